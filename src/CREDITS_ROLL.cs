@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CREDITS_ROLL : MonoBehaviour
+{
+	private float CreditSpeed;
+
+	private float speedcontrol;
+
+	private float ga;
+
+	[NonSerialized]
+	public static bool roll;
+
+	public CREDITS_ROLL()
+	{
+		CreditSpeed = 0.125f;
+		speedcontrol = 0.2f;
+	}
+
+	static CREDITS_ROLL()
+	{
+		roll = false;
+	}
+
+	public virtual void Update()
+	{
+		if (roll)
+		{
+			// ga grows by 0.0125 per second, so the offset falls from 1 to 0 in 80 seconds.
+			ga += CreditSpeed * Time.deltaTime / 10;
+			// ga is never reset or clamped, so the offset keeps decreasing while roll is true.
+			float offset = 1 - ga;
+			renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, offset));
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,88 @@
+using Boo.Lang.Runtime;
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class SHUFFLE_BAG_CODE : MonoBehaviour
+{
+    public UnityScript.Lang.Array arr1;
+
+    public int from1;
+
+    public int to1;
+
+    public bool once;
+
+    public SHUFFLE_BAG_CODE()
+    {
+        this.arr1 = new UnityScript.Lang.Array();
+        this.from1 = 1;
+        this.to1 = 5;
+        this.once = true;
+        return;
+    }
+
+    /// <summary>
+    /// Each frame while once is set, draws one entry from the bag, maps 1 to 5 onto 0.9 to 1.0, and
+    /// removes it. Once the bag is empty, once is cleared and drawing stops.
+    /// </summary>
+    public virtual void Update()
+    {
+        if (!this.once)
+        {
+        }
+        else
+        {
+            MonoBehaviour.print(this.arr1);
+            int seedVariable1 = 1;
+            // Reseeding with 1 every frame makes the draw order the same on every run.
+            UnityEngine.Random.seed = seedVariable1;
+            // The integer Range excludes its upper end, so the index is always a valid position in
+            // the current array.
+            int generateRandom1 = UnityEngine.Random.Range(0, this.arr1.length);
+            float valueAtpos_anon1 = 0f;
+            if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 1))
+            {
+                valueAtpos_anon1 = 0.9f;
+            }
+            if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 2))
+            {
+                valueAtpos_anon1 = 0.925f;
+            }
+            if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 3))
+            {
+                valueAtpos_anon1 = 0.95f;
+            }
+            if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 4))
+            {
+                valueAtpos_anon1 = 0.975f;
+            }
+            if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 5))
+            {
+                valueAtpos_anon1 = 1;
+            }
+            MonoBehaviour.print(valueAtpos_anon1);
+            MonoBehaviour.print(RuntimeServices.op_Addition("bingo", this.arr1[generateRandom1]));
+            this.arr1.RemoveAt(generateRandom1);
+            int dlength = this.arr1.length;
+            if (dlength == 0)
+            {
+                this.once = false;
+            }
+        }
+        return;
+    }
+
+    /// <summary>
+    /// Main fills the bag with the numbers from from1 to to1, both included (1 to 5 by default).
+    /// </summary>
+    public virtual void Main()
+    {
+        for (int i = this.from1; i <= this.to1; i++)
+        {
+            this.arr1.Push(i);
+        }
+        return;
+    }
+}
