@@ -79,7 +79,7 @@ public class FLOWERS_CIRCLE : MonoBehaviour
 			}
 			else
 			{
-				FMODsound.heart_end_walk = true;
+				FMODsound.end_heart = true;
 			}
 			
 			CONTROL_RAINGRASS.brighten = true;

@@ -16,4 +16,6 @@ public class MAGIC_GRAVE_SEED : MonoBehaviour
     }
 
     [NonSerialized] public static int seedval;
+
+    [NonSerialized] public static bool robmove;
 }

@@ -87,6 +87,8 @@ public class MASTER_CONTROL : MonoBehaviour
 	public static bool maindoorjammed;
 	[System.NonSerialized]
 	public static bool cart_in_hall;
+	[System.NonSerialized]
+	public static bool cart_gunshot;
 	public GameObject cart_prefab;
 	
 	public Camera iconparent;

@@ -214,6 +214,7 @@ public class RESET_STATIC_VARIABLES : MonoBehaviour {
 		GRAVEYARDMASTER_2DARRAY.robposZ					= 0;
 		// This seed resets to 0, not to the -1 unset marker that the door and key seeds use.
 		MAGIC_GRAVE_SEED.seedval						= 0;
+		MAGIC_GRAVE_SEED.robmove						= false;
 		CONTROL_RAINGRASS.magicgrave_pos				= Vector3.zero;
 		CONTROL_RAINGRASS.brighten						= false;
 		// These two counters restart at 1, not 0.
@@ -257,6 +258,7 @@ public class RESET_STATIC_VARIABLES : MonoBehaviour {
 		MASTER_CONTROL.janitor_exists					= false;
 		MASTER_CONTROL.maindoorjammed					= false;
 		MASTER_CONTROL.cart_in_hall						= false;
+		MASTER_CONTROL.cart_gunshot						= false;
 		MASTER_CONTROL.secretdoorfound					= false;
 		MASTER_CONTROL.eyesclosed						= false;
 		MASTER_CONTROL.secretdoorcomplete				= false;
