@@ -334,13 +334,22 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Scripts())
                 if (Live(b) && b.started) Call(b, "OnGUI", null, false);
 
+            DestroyDue();
+            if (pendingLevel != null)
+            {
+                LoadNow();
+                DestroyDue();
+            }
+        }
+
+        static void DestroyDue()
+        {
             foreach (Object o in pendingDestroys.ToArray())
                 if (Time.time >= o.destroyAt - 1e-4f)
                 {
                     pendingDestroys.Remove(o);
                     DestroyNow(o);
                 }
-            if (pendingLevel != null) LoadNow();
         }
 
         static void DestroyNow(Object o)

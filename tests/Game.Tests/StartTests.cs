@@ -1,39 +1,97 @@
+using Play;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 1: start, title and character choice.</summary>
+    /// <summary>Job 1: start, title and character choice, through the start program's scenes.</summary>
     public class StartTests : GameTest
     {
-        [Fact]
-        public void SplashFadesEachLogoInAndOutThenLoadsTheTitle()
+        public StartTests()
         {
-            Material[] logos = { new Material("LOGO_A"), new Material("LOGO_B"), new Material("LOGO_C") };
-            Host.Register("SPLASH", () =>
-            {
-                GameObject camera = new GameObject("Main Camera");
-                camera.AddComponent<Camera>();
-                camera.AddComponent<test>();
-                GameObject logo = new GameObject("LOGOS");
-                logo.AddComponent<Renderer>();
-                logo.AddComponent<LOGOS>().materials = logos;
-            });
-            Application.LoadLevel("SPLASH");
+            Scenes.Register();
+            Application.LoadLevel(Scenes.First);
             Host.Step(0.02f);
-            Assert.Equal(3.6f, GameObject.Find("Main Camera").camera.orthographicSize, 3);
+        }
 
+        static Material Logo
+        {
+            get { return GameObject.Find("LOGOS").renderer.material; }
+        }
+
+        static bool IntroCueActive()
+        {
+            FMOD.MusicSystem music = null;
+            FMOD.MusicPrompt cue = null;
+            bool active = false;
+            FMODsystem.eventsystem.getMusicSystem(ref music);
+            music.prepareCue(19, ref cue);
+            cue.isActive(ref active);
+            return active;
+        }
+
+        [Fact]
+        public void LogosFadeThenTheTitleTakesTheChoiceAndLoadsTheApartment()
+        {
+            Assert.Equal(3.6f, GameObject.Find("Main Camera").camera.orthographicSize, 3);
             Host.Run(3.5f);
-            Assert.Equal(1f, logos[0].color.a, 2);
+            Assert.Equal("LOGO_1", Logo.name);
+            Assert.Equal(1f, Logo.color.a, 2);
             Host.Run(3f);
-            Assert.Equal(0f, logos[0].color.a, 2);
-            Host.Run(2f);
-            Assert.True(logos[1].color.a > 0.5f);
-            Assert.Equal("SPLASH", Application.loadedLevelName);
-            Host.Run(8f);
-            Assert.True(logos[2].color.a < 0.01f);
+            Assert.Equal("LOGO_2", Logo.name);
+            Host.Run(10f);
             Assert.Equal("TITLE_SCREEN", Application.loadedLevelName);
+            Assert.True(IntroCueActive());
+
+            Material pressStart = GameObject.Find("PRESS_START").renderer.material;
+            float first = pressStart.GetTextureOffset("_MainTex").y;
+            Host.Run(1f);
+            Assert.NotEqual(first, pressStart.GetTextureOffset("_MainTex").y);
+
+            Host.Run(2f);
+            Host.SetAxis("Horizontal", 1);
+            Host.Step(0.02f);
+            Assert.Equal("PLAYER", MASTER_CONTROL.player_select);
+            Host.Press("Jump");
+            Host.Run(2.3f);
+            Assert.False(IntroCueActive());
+            Host.Run(0.5f);
+            Assert.Equal("APARTMENT", Application.loadedLevelName);
+            Host.Run(1f);
+            Assert.True(GameObject.FindWithTag("PLAYER").transform.position.x > 2);
             AssertNoException();
+        }
+
+        [Fact]
+        public void BananaEndingReturnsToATitleWhoseMusicStillPlays()
+        {
+            Host.Run(20f);
+            Host.Press("Jump");
+            Host.Run(3f);
+            Assert.Equal("BANANA", MASTER_CONTROL.player_select);
+            Assert.NotNull(GameObject.FindWithTag("BANANA"));
+            Assert.Null(GameObject.FindWithTag("PLAYER"));
+            Host.Run(14.5f);
+            Assert.Equal("TITLE_SCREEN", Application.loadedLevelName);
+            Assert.True(IntroCueActive());
+            Assert.DoesNotContain(Host.log, line => line.StartsWith("FMOD error"));
+            AssertNoException();
+        }
+
+        [Fact]
+        public void FTogglesFullScreenAndEscapeQuits()
+        {
+            Host.Run(17f);
+            Host.Press("f");
+            Host.Step(0.02f);
+            Assert.True(Screen.fullScreen);
+            Host.Press("f");
+            Host.Step(0.02f);
+            Assert.False(Screen.fullScreen);
+            Assert.False(Host.quit);
+            Host.Press("escape");
+            Host.Step(0.02f);
+            Assert.True(Host.quit);
         }
     }
 }
