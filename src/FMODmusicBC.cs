@@ -214,8 +214,7 @@ public class FMODmusicBC : MonoBehaviour
 		result = eventsystem.getMusicSystem(ref musicsystem);
 		ERRCHECK(result);
 		
-		// This prepares cue 33 regardless of id, so after a reset the cue no longer matches id.
-		result = musicsystem.prepareCue(33, ref musiccue);
+		result = musicsystem.prepareCue((uint)id, ref musiccue);
 		ERRCHECK(result);
 
 		result = musicsystem.reset();

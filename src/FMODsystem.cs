@@ -170,9 +170,10 @@ public class FMODsystem : MonoBehaviour
 	//delete everything when object disables
 	void OnDisable()
 	{
-		// Disabling any FMODsystem, including the duplicate destroyed in Awake, releases the
-		// shared static system used by every sound.
-		Shutdown();
+		// Only the kept instance releases the shared static system; the duplicate destroyed in
+		// Awake leaves it to the sounds that use it.
+		if (instance == gameObject)
+			Shutdown();
 	}
 
 	public virtual void Main()

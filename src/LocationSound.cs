@@ -3,13 +3,14 @@ using System;
 [Serializable]
 public class LocationSound : FMODsound
 {
-    public virtual void Start()
+    public override void Start()
     {
+        base.Start();
         result = Thing.start();
         ERRCHECK(result);
     }
 
-    public virtual void Update()
+    public override void Update()
     {
         var vec3Position = VectorConvert(transform.position);
         FMOD.VECTOR vec3Velocity;

@@ -121,6 +121,11 @@ namespace UnityEngine
         /// <summary>Clears the engine for a new run: objects, time, input, log and scenes.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in Scene.objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             Scene.objects.Clear();
             Scene.pendingDestroys.Clear();
             Scene.builders.Clear();
@@ -282,9 +287,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Awake, enabled, active and not due to be destroyed this frame.</summary>
         static bool Live(Behaviour b)
         {
-            return !b.destroyed && b.awoken && b.enabledFlag && b.gameObject.activeInHierarchy;
+            return !b.destroyed && b.awoken && b.enabledFlag && b.gameObject.activeInHierarchy && !Due(b) && !Due(b.gameObject);
+        }
+
+        static bool Due(Object o)
+        {
+            return o.destroyAt >= 0 && Time.time >= o.destroyAt - 1e-4f;
         }
 
         static List<MonoBehaviour> Scripts()

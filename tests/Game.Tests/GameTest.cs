@@ -26,5 +26,57 @@ namespace Game.Tests
         {
             Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception"));
         }
+
+        /// <summary>The object tagged FMOD_SOUND_CONTROL that every scene holds.</summary>
+        protected static void SoundControl()
+        {
+            GameObject control = new GameObject("FMOD_SOUND_CONTROL");
+            control.tag = "FMOD_SOUND_CONTROL";
+            control.AddComponent<FMODsystem>();
+        }
+
+        protected static FMOD.Event Event(string group, string name)
+        {
+            FMOD.EventGroup g = null;
+            FMOD.Event e = null;
+            FMODsystem.eventsystem.getGroup(group, false, ref g);
+            g.getEvent(name, FMOD.EVENT_MODE.USERDSP, ref e);
+            return e;
+        }
+
+        protected static bool Playing(FMOD.Event e)
+        {
+            FMOD.EVENT_STATE state = 0;
+            e.getState(ref state);
+            return state == (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE);
+        }
+
+        protected static float Value(FMOD.Event e, string parameter)
+        {
+            FMOD.EventParameter p = null;
+            float value = 0;
+            e.getParameter(parameter, ref p);
+            p.getValue(ref value);
+            return value;
+        }
+
+        protected static FMOD.MusicSystem Music
+        {
+            get
+            {
+                FMOD.MusicSystem music = null;
+                FMODsystem.eventsystem.getMusicSystem(ref music);
+                return music;
+            }
+        }
+
+        protected static bool CueActive(uint id)
+        {
+            FMOD.MusicPrompt cue = null;
+            bool active = false;
+            Music.prepareCue(id, ref cue);
+            cue.isActive(ref active);
+            return active;
+        }
     }
 }

@@ -19,17 +19,6 @@ namespace Game.Tests
             get { return GameObject.Find("LOGOS").renderer.material; }
         }
 
-        static bool IntroCueActive()
-        {
-            FMOD.MusicSystem music = null;
-            FMOD.MusicPrompt cue = null;
-            bool active = false;
-            FMODsystem.eventsystem.getMusicSystem(ref music);
-            music.prepareCue(19, ref cue);
-            cue.isActive(ref active);
-            return active;
-        }
-
         [Fact]
         public void LogosFadeThenTheTitleTakesTheChoiceAndLoadsTheApartment()
         {
@@ -41,7 +30,7 @@ namespace Game.Tests
             Assert.Equal("LOGO_2", Logo.name);
             Host.Run(10f);
             Assert.Equal("TITLE_SCREEN", Application.loadedLevelName);
-            Assert.True(IntroCueActive());
+            Assert.True(CueActive(19));
 
             Material pressStart = GameObject.Find("PRESS_START").renderer.material;
             float first = pressStart.GetTextureOffset("_MainTex").y;
@@ -54,7 +43,7 @@ namespace Game.Tests
             Assert.Equal("PLAYER", MASTER_CONTROL.player_select);
             Host.Press("Jump");
             Host.Run(2.3f);
-            Assert.False(IntroCueActive());
+            Assert.False(CueActive(19));
             Host.Run(0.5f);
             Assert.Equal("APARTMENT", Application.loadedLevelName);
             Host.Run(1f);
@@ -73,7 +62,7 @@ namespace Game.Tests
             Assert.Null(GameObject.FindWithTag("PLAYER"));
             Host.Run(14.5f);
             Assert.Equal("TITLE_SCREEN", Application.loadedLevelName);
-            Assert.True(IntroCueActive());
+            Assert.True(CueActive(19));
             Assert.DoesNotContain(Host.log, line => line.StartsWith("FMOD error"));
             AssertNoException();
         }
