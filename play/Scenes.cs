@@ -38,6 +38,14 @@ namespace Play
             return camera;
         }
 
+        /// <summary>The object tagged FMOD_SOUND_CONTROL that every scene holds; the first one is kept.</summary>
+        public static void SoundControl()
+        {
+            GameObject control = new GameObject("FMOD_SOUND_CONTROL");
+            control.tag = "FMOD_SOUND_CONTROL";
+            control.AddComponent<FMODsystem>();
+        }
+
         public static T Sound<T>(string name, string group, string useEvent) where T : FMODsound
         {
             T sound = new GameObject(name).AddComponent<T>();
@@ -58,9 +66,7 @@ namespace Play
         static void TitleScreen()
         {
             new GameObject("RESET_STATIC_VARIABLES").AddComponent<RESET_STATIC_VARIABLES>();
-            GameObject control = new GameObject("FMOD_SOUND_CONTROL");
-            control.tag = "FMOD_SOUND_CONTROL";
-            control.AddComponent<FMODsystem>();
+            SoundControl();
             GameObject game = new GameObject("GAME_CONTROL");
             game.AddComponent<DONT_DESTROY>();
             game.AddComponent<FULLSCREEN>();
@@ -81,12 +87,10 @@ namespace Play
 
         static void Apartment()
         {
+            SoundControl();
             new GameObject("CLEAN_UP").AddComponent<CLEAN_UP>();
             Camera camera = Camera("Main Camera");
-            GameObject player = Sprite("PLAYER", "PLAYER", new Vector3(1, 1, 0));
-            player.AddComponent<BoxCollider>();
-            player.AddComponent<Animation>();
-            player.AddComponent<PLAYER_SCRIPT>();
+            GameObject player = Player(new Vector3(1, 1, 0));
             player.AddComponent<FMODPlayer>().facing = player;
             CAMERA_FOLLOW follow = camera.gameObject.AddComponent<CAMERA_FOLLOW>();
             follow.target = player.transform;
@@ -98,14 +102,59 @@ namespace Play
             techno.UseEvent = "TECHNO";
             techno.volume = techno.fade_volume = 1;
             new GameObject("TEXT_CONTROL").tag = "TEXT_CONTROL";
+            Master(camera).techno_pos = techno.transform;
+        }
+
+        /// <summary>The player as the walking scenes hold it.</summary>
+        public static GameObject Player(Vector3 position)
+        {
+            GameObject player = Sprite("PLAYER", "PLAYER", position);
+            player.AddComponent<BoxCollider>();
+            player.AddComponent<Rigidbody>();
+            player.AddComponent<Animation>();
+            player.AddComponent<PLAYER_SCRIPT>();
+            return player;
+        }
+
+        /// <summary>MASTER_CONTROL with the prefabs it instantiates: icons under the camera, bikes, the banana.</summary>
+        public static MASTER_CONTROL Master(Camera camera)
+        {
             MASTER_CONTROL master = new GameObject("MASTER_CONTROL").AddComponent<MASTER_CONTROL>();
             master.iconparent = camera;
-            master.techno_pos = techno.transform;
+            master.milkicon_prefab = Icon("MILK_ICON");
+            master.ticketicon_prefab = Icon("TICKET_ICON");
+            master.keyicon_prefab = Icon("KEYS_ICON");
+            master.fiveicon_prefab = Icon("FIVE_ICON");
+            master.threeicon_prefab = Icon("THREE_ICON");
+            master.eighticon_prefab = Icon("EIGHT_ICON");
+            master.prefab = Bicycle("BICYCLE");
+            master.oldbike_prefab = Bicycle("OLD_BICYCLE");
             master.banana_prefab = Host.Prefab("BANANA", banana =>
             {
                 banana.tag = "BANANA";
                 banana.AddComponent<Renderer>().material = new Material("BANANA");
                 banana.AddComponent<BANANA_SCRIPT>();
+            });
+            return master;
+        }
+
+        static GameObject Icon(string tag)
+        {
+            return Host.Prefab(tag, icon =>
+            {
+                icon.tag = tag;
+                icon.AddComponent<Renderer>().material = new Material(tag);
+            });
+        }
+
+        static GameObject Bicycle(string name)
+        {
+            return Host.Prefab(name, bike =>
+            {
+                bike.tag = "BICYCLE";
+                bike.AddComponent<Renderer>().material = new Material(name);
+                bike.AddComponent<BoxCollider>().isTrigger = true;
+                bike.AddComponent<BICYCLE_SCRIPT>();
             });
         }
     }

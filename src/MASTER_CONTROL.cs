@@ -676,7 +676,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		// While killedstate is set, no mounting, dismounting or bike respawn is handled.
 		if (!killedstate)
 		{
-			if (Application.loadedLevelName != "CYCLING_TO_SHOP" || Application.loadedLevelName != "CYCLING_AFTER_THIEF")
+			if (Application.loadedLevelName != "CYCLING_TO_SHOP" && Application.loadedLevelName != "CYCLING_AFTER_THIEF")
 			{
 				if (combination_acquired == isTrue)
 				{

@@ -802,7 +802,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 										FMODsound.walking = false;
 										FMODsound.cycling_off = true;
 										FMODsound.oldbike_cycling_on = true;
-										framePlay(46, 49);
+										framePlay(46, 50);
 									}
 								}
 							}

@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,28 +11,24 @@ namespace Game.Tests
     /// <summary>Each test starts a new run: a clear engine and the game's statics at their start values.</summary>
     public abstract class GameTest
     {
+        static Dictionary<FieldInfo, object> startValues;
+
         protected GameTest()
         {
             Host.Reset();
-            foreach (Type type in typeof(LOGOS).Assembly.GetTypes())
+            if (startValues == null)
             {
-                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
-                if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+                startValues = new Dictionary<FieldInfo, object>();
+                foreach (Type type in typeof(LOGOS).Assembly.GetTypes())
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                        if (!f.IsLiteral && !f.IsInitOnly) startValues[f] = f.GetValue(null);
             }
+            foreach (KeyValuePair<FieldInfo, object> start in startValues) start.Key.SetValue(null, start.Value);
         }
 
         protected static void AssertNoException()
         {
             Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception"));
-        }
-
-        /// <summary>The object tagged FMOD_SOUND_CONTROL that every scene holds.</summary>
-        protected static void SoundControl()
-        {
-            GameObject control = new GameObject("FMOD_SOUND_CONTROL");
-            control.tag = "FMOD_SOUND_CONTROL";
-            control.AddComponent<FMODsystem>();
         }
 
         protected static FMOD.Event Event(string group, string name)

@@ -23,7 +23,7 @@ namespace Game.Tests
         {
             Host.Register("HALLWAY", () =>
             {
-                SoundControl();
+                Scenes.SoundControl();
                 Player(new Vector3(2, 1, -1));
                 Scenes.Sound<FMODsound>("DOOR", "DOORS", "DOOR_OPEN");
                 Scenes.Sound<FMODsound>("FMOD_WALKING", "PLAYER", "WALKING");
@@ -84,7 +84,7 @@ namespace Game.Tests
             foreach (string scene in new[] { "APARTMENT", "HALLWAY", "GRAVEYARD" })
                 Host.Register(scene, () =>
                 {
-                    SoundControl();
+                    Scenes.SoundControl();
                     if (scene != "GRAVEYARD") copy = Football();
                 });
             Application.LoadLevel("APARTMENT");
@@ -117,7 +117,7 @@ namespace Game.Tests
             foreach (string room in new[] { "MAIN_GALLERY", "MONA_ROOM" })
                 Host.Register(room, () =>
                 {
-                    SoundControl();
+                    Scenes.SoundControl();
                     FMODsound_DALI dali = new GameObject("DALI").AddComponent<FMODsound_DALI>();
                     dali.group = "GALLERY";
                     dali.UseEvent = "DALI";
@@ -162,7 +162,7 @@ namespace Game.Tests
         {
             Host.Register("CYCLING_TO_SHOP", () =>
             {
-                SoundControl();
+                Scenes.SoundControl();
                 FMODmusicCC cc = new GameObject("MUSIC_CC").AddComponent<FMODmusicCC>();
                 cc.id = 21;
                 cc.fade_volume = 0.8f;
@@ -200,7 +200,7 @@ namespace Game.Tests
         {
             Host.Register("OUTSIDE_SHOP", () =>
             {
-                SoundControl();
+                Scenes.SoundControl();
                 FMODmusicBC bc = new GameObject("MUSIC_BC").AddComponent<FMODmusicBC>();
                 bc.id = 39;
                 bc.fade_volume = 1;
