@@ -22,7 +22,7 @@ public class SPEED_CONTROL : MonoBehaviour {
 		}
 		
 		else if (Application.loadedLevelName=="CYCLING_AFTER_THIEF"){
-			FMODsound.bikespeed=0.35f;
+			FMODsound.oldbikespeed=0.35f;
 			FMODsound.oldbike_cycling_on=true;
 			FMODsound.stranger_newbikespeed=0.35f;
 			FMODsound.stranger_newcycling_on=true;
@@ -94,7 +94,7 @@ public class SPEED_CONTROL : MonoBehaviour {
 				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
 				b.z= a;
 				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
-				FMODsound.bikespeed=0.4f;
+				FMODsound.oldbikespeed=0.4f;
 				FMODsound.stranger_newbikespeed=0.4f;
 			}
 			

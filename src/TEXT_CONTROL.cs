@@ -580,7 +580,7 @@ public IEnumerator typeText() {
 	 MASTER_CONTROL.conversation_over = true;
 	} else if(triggerarea == "INSTALL_JANITOR3_TEXT" && installation_once == false){
 	 Destroy(GameObject.FindWithTag("INSTALL_HELLO_TEXT"));
-	} else if(triggerarea != "SHOP_PRICE_TEXT" || triggerarea != "SHOP_BIKE_STOLEN_TEXT" || 	triggerarea != "INSTALL_HELLO_TEXT" || triggerarea != "INSTALL_JANITOR_TEXT" || 	triggerarea != "INSTALL_REACTION_TEXT" || triggerarea != "INSTALL_JANITOR2_TEXT" || 	triggerarea != "INSTALL_REACTION2_TEXT" || triggerarea != "INSTALL_JANITOR3_TEXT"){
+	} else if(triggerarea != "SHOP_PRICE_TEXT" && triggerarea != "SHOP_BIKE_STOLEN_TEXT" && 	triggerarea != "INSTALL_HELLO_TEXT" && triggerarea != "INSTALL_JANITOR_TEXT" && 	triggerarea != "INSTALL_REACTION_TEXT" && triggerarea != "INSTALL_JANITOR2_TEXT" && 	triggerarea != "INSTALL_REACTION2_TEXT" && triggerarea != "INSTALL_JANITOR3_TEXT"){
 	 textfin = true;
 	 }
 	if(triggerarea == "BREAKER_TEXT"){

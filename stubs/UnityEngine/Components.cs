@@ -149,6 +149,7 @@ namespace UnityEngine
     }
 
     /// <summary>A curve through its keys, straight between them and level past the ends.</summary>
+    [Serializable]
     public class AnimationCurve
     {
         public Keyframe[] keys;
@@ -156,6 +157,10 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys)
         {
             this.keys = keys;
+        }
+
+        public AnimationCurve() : this(new Keyframe[0])
+        {
         }
 
         public float Evaluate(float time)
@@ -361,12 +366,14 @@ namespace UnityEngine
         }
     }
 
+    [Serializable]
     public class GUIStyleState
     {
         public Texture2D background;
         public Color textColor;
     }
 
+    [Serializable]
     public class GUIStyle
     {
         public GUIStyleState normal = new GUIStyleState();

@@ -181,9 +181,26 @@ namespace UnityEngine
                 if (GetComponent(((RequireComponent)a).type) == null) AddComponent(((RequireComponent)a).type);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObjectRef = this;
+            if (c is MonoBehaviour) SerializedDefaults(c);
             components.Add(c);
             if (c is Behaviour) Scene.Added((Behaviour)c);
             return c;
+        }
+
+        /// <summary>As Unity's serializer leaves a script: its serialized strings, arrays and
+        /// serializable classes are never null.</summary>
+        static void SerializedDefaults(Component script)
+        {
+            for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.GetValue(script) != null) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(script, "");
+                    else if (ft.IsArray) f.SetValue(script, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                        f.SetValue(script, Activator.CreateInstance(ft));
+                }
         }
 
         public T AddComponent<T>() where T : Component

@@ -24,6 +24,7 @@ namespace Game.Tests
                         if (!f.IsLiteral && !f.IsInitOnly) startValues[f] = f.GetValue(null);
             }
             foreach (KeyValuePair<FieldInfo, object> start in startValues) start.Key.SetValue(null, start.Value);
+            UnityEngine.Random.seed = 1;
         }
 
         protected static void AssertNoException()
