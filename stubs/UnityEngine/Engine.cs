@@ -427,11 +427,15 @@ namespace UnityEngine
             {
                 object mapped;
                 if (value != null && map.TryGetValue(value, out mapped)) return mapped;
-                Object[] array = value as Object[];
-                if (array == null) return value;
-                Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++) copy.SetValue(remap(array[i]), i);
-                return copy;
+                Array array = value as Array;
+                if (array != null)
+                {
+                    Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
+                    for (int i = 0; i < array.Length; i++) copy.SetValue(remap(array.GetValue(i)), i);
+                    return copy;
+                }
+                if (value == null || value is Object || value is string || value.GetType().IsValueType) return value;
+                return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
             };
             foreach (KeyValuePair<object, object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform))

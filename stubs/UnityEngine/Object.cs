@@ -280,13 +280,20 @@ namespace UnityEngine
             gameObjectRef.SendMessage(methodName, value);
         }
 
-        /// <summary>Instantiate's copy: a script's serialized fields (public, not NonSerialized),
-        /// with references into the cloned hierarchy pointed at the clones.</summary>
+        /// <summary>Instantiate's copy: a script's serialized fields (public, not NonSerialized, of a
+        /// type Unity serializes), with references into the cloned hierarchy pointed at the clones.</summary>
         internal virtual void CopyFrom(Component source, Func<object, object> remap)
         {
             for (Type t = GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly) f.SetValue(this, remap(f.GetValue(source)));
+                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && Serialized(f.FieldType))
+                        f.SetValue(this, remap(f.GetValue(source)));
+        }
+
+        internal static bool Serialized(Type type)
+        {
+            if (type.IsArray) return Serialized(type.GetElementType());
+            return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || type.IsDefined(typeof(SerializableAttribute), false);
         }
     }
 

@@ -43,6 +43,25 @@ namespace Game.Tests
             return Mathf.Abs(local.x) <= box.size.x / 2 && Mathf.Abs(local.z) <= box.size.z / 2;
         }
 
+        /// <summary>A surface heard with the eyes closed: its ripple, and its locator's bang emitters.</summary>
+        static GameObject Audible<T>(string name, GameObject parent, string locator, params string[] bangs) where T : MonoBehaviour
+        {
+            GameObject surface = Scenes.Sprite(name, "Untagged", new Vector3(2, 1, 2));
+            surface.AddComponent<BoxCollider>();
+            surface.transform.parent = parent.transform;
+            T ripple = surface.AddComponent<T>();
+            typeof(T).GetField("textures").SetValue(ripple, Ripple());
+            GameObject spot = new GameObject(locator);
+            typeof(T).GetField("locater").SetValue(ripple, spot.transform);
+            foreach (string bang in bangs)
+            {
+                FMODsoundVIBES emitter = spot.AddComponent<FMODsoundVIBES>();
+                emitter.group = "VIBES";
+                emitter.UseEvent = bang;
+            }
+            return surface;
+        }
+
         static void ApartmentInTheDark()
         {
             Host.Register("APARTMENT", () =>
@@ -56,19 +75,9 @@ namespace Game.Tests
                 eyes.closeeyeshere = new GameObject("CLOSE_EYES_HERE").AddComponent<TEXT_CONTROL>();
                 eyes.smelly = new GameObject("TOILET_TEXT").AddComponent<TEXT_CONTROL>();
                 GameObject audible = new GameObject("AUDITORY_OBJECTS");
-                GameObject tv = Scenes.Sprite("TV_AUD", "Untagged", new Vector3(2, 1, 2));
-                tv.AddComponent<BoxCollider>();
-                tv.transform.parent = audible.transform;
-                A_VIBES_ANI_FMOD ripple = tv.AddComponent<A_VIBES_ANI_FMOD>();
-                ripple.textures = Ripple();
-                GameObject locator = new GameObject("LOCATOR_A");
-                ripple.locater = locator.transform;
-                FMODsoundVIBES bang = locator.AddComponent<FMODsoundVIBES>();
-                bang.group = "VIBES";
-                bang.UseEvent = "TV_BANG";
-                FMODsoundVIBES keys = locator.AddComponent<FMODsoundVIBES>();
-                keys.group = "VIBES";
-                keys.UseEvent = "KEYS_BANG";
+                Audible<A_VIBES_ANI_FMOD>("TV_AUD", audible, "LOCATOR_A", "TV_BANG", "KEYS_BANG").AddComponent<VIBES_COLOR>();
+                Audible<B_VIBES_ANI_FMOD>("WALL_RIGHT_AUD", audible, "LOCATOR_B", "APART_WALL_BANG_B");
+                Audible<C_VIBES_ANI_FMOD>("SINK_AUD", audible, "LOCATOR_C", "SINK_BANG");
                 audible.SetActive(false);
                 GameObject furniture = Scenes.Sprite("FURNITURE", "Untagged", new Vector3(2, 1, 2));
                 PNG_SEQ_EYE_A eyeA = Sequence<PNG_SEQ_EYE_A>("EYE_A");
@@ -114,12 +123,13 @@ namespace Game.Tests
             player.transform.position = keys.transform.TransformPoint(keys.center);
             Assert.True(Inside(keys, player.transform.position));
             keys.SendMessage("OnTriggerEnter", player.collider);
-            Bump(tv);
+            Bump(GameObject.Find("SINK_AUD"));
             Host.Run(0.5f);
             Assert.True(MASTER_CONTROL.got_keys);
+            Assert.True(C_VIBES_ANI_FMOD.vibbing_c);
             Assert.True(Playing(Event("VIBES", "KEYS_BANG")));
             Assert.NotNull(GameObject.FindWithTag("KEYS_ICON"));
-            Host.Run(1f);
+            Host.Run(2f);
             Assert.False(MASTER_CONTROL.APARTeyesclosed);
             Assert.True(player.renderer.enabled);
             AssertNoException();
@@ -170,6 +180,18 @@ namespace Game.Tests
                 FMODsoundVIBES bang = ripple.locater.gameObject.AddComponent<FMODsoundVIBES>();
                 bang.group = "VIBES";
                 bang.UseEvent = "SDOOR_BANG";
+                GameObject floor = Scenes.Sprite("HALLWAY_FLOOR", "Untagged", new Vector3(-20, 0, 0));
+                floor.transform.parent = audible.transform;
+                floor.AddComponent<AudioSource>();
+                VIBE_ANI tiles = floor.AddComponent<VIBE_ANI>();
+                tiles.player = player;
+                tiles.textures = Ripple();
+                tiles.audiotoplay = new AudioSource[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    tiles.audiotoplay[i] = new GameObject("FLOOR_SOUND_" + i).AddComponent<AudioSource>();
+                    tiles.audiotoplay[i].clip = new AudioClip { length = 1 };
+                }
                 audible.SetActive(false);
                 PNG_SEQ_EYE_A eyeA = Sequence<PNG_SEQ_EYE_A>("EYE_A");
                 eyeA.auditroyobjects = audible;
@@ -192,8 +214,10 @@ namespace Game.Tests
             player.transform.position = new Vector3(door.transform.position.x, 1, 1.5f);
             GameObject.Find("SECRET_DOOR_RANGE").SendMessage("OnTriggerEnter", player.collider);
             Bump(GameObject.Find("HALLWAY_WALL"));
+            Bump(GameObject.Find("HALLWAY_FLOOR"));
             Host.Run(0.2f);
             Assert.True(MASTER_CONTROL.secretdoorfound);
+            Assert.True(GameObject.Find("FLOOR_SOUND_1").audio.isPlaying);
             Assert.True(Playing(Event("VIBES", "SDOOR_BANG")));
             Host.Run(5f);
             Assert.False(MASTER_CONTROL.eyesclosed);
