@@ -366,11 +366,9 @@ public class LAYER_ALLOCATION : MonoBehaviour
                 objects[objlength - 3] = LL;
                 intArray[objlength - 3] = objects[objlength - 3].transform.position.z;
             }
-            // This test looks for the placeholder, not the player, so whenever a placeholder
-            // exists it takes slot objlength - 3, even when the player is present.
-            if (GameObject.FindWithTag("PLAYER_PLACEHOLDER") != null)
+            if (GameObject.FindWithTag("PLAYER") != null)
             {
-                LL = GameObject.FindWithTag("PLAYER_PLACEHOLDER");
+                LL = GameObject.FindWithTag("PLAYER");
                 objects[objlength - 3] = LL;
                 intArray[objlength - 3] = objects[objlength - 3].transform.position.z;
             }

@@ -182,10 +182,20 @@ namespace UnityEngine
         internal float length;
     }
 
-    /// <summary>Plays clips by name: a clip plays for its length (one frame when the host gave none).</summary>
+    /// <summary>Plays clips by name: a clip plays for its length (one frame when the host gave none).
+    /// The default clip plays by itself when the object wakes, as Unity's Play Automatically.</summary>
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        public AnimationClip clip;
+        public bool playAutomatically = true;
+
+        internal override void OnActivate()
+        {
+            if (clip == null || !playAutomatically) return;
+            AddClip(clip, clip.name);
+            Play(clip.name);
+        }
         string playing;
         float endTime;
         int endFrame;
@@ -245,6 +255,8 @@ namespace UnityEngine
         internal override void CopyFrom(Component source, Func<object, object> remap)
         {
             base.CopyFrom(source, remap);
+            clip = ((Animation)source).clip;
+            playAutomatically = ((Animation)source).playAutomatically;
             foreach (KeyValuePair<string, AnimationState> s in ((Animation)source).states)
                 this[s.Key].length = s.Value.length;
         }

@@ -248,6 +248,7 @@ namespace UnityEngine
             if (!b.awoken)
             {
                 b.awoken = true;
+                b.OnActivate();
                 Call(b as MonoBehaviour, "Awake", null, false);
             }
             if (b.enabledFlag && !b.destroyed) Call(b as MonoBehaviour, "OnEnable", null, false);

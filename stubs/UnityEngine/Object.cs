@@ -303,6 +303,11 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
+        /// <summary>What a built-in component does when its object wakes.</summary>
+        internal virtual void OnActivate()
+        {
+        }
+
         public bool enabled
         {
             get { return enabledFlag; }

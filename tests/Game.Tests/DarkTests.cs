@@ -14,15 +14,6 @@ namespace Game.Tests
             return frames;
         }
 
-        static T Sequence<T>(string name) where T : MonoBehaviour
-        {
-            T eye = Scenes.Sprite(name, "Untagged", new Vector3(0, 5, 0)).AddComponent<T>();
-            typeof(T).GetField("folderName").SetValue(eye, "EYES");
-            typeof(T).GetField("imageSequenceName").SetValue(eye, name);
-            typeof(T).GetField("numberOfFrames").SetValue(eye, 6);
-            return eye;
-        }
-
         /// <summary>The player's collision with a surface, as the physics reports it.</summary>
         static void Bump(GameObject surface)
         {
@@ -80,11 +71,11 @@ namespace Game.Tests
                 Audible<C_VIBES_ANI_FMOD>("SINK_AUD", audible, "LOCATOR_C", "SINK_BANG");
                 audible.SetActive(false);
                 GameObject furniture = Scenes.Sprite("FURNITURE", "Untagged", new Vector3(2, 1, 2));
-                PNG_SEQ_EYE_A eyeA = Sequence<PNG_SEQ_EYE_A>("EYE_A");
+                PNG_SEQ_EYE_A eyeA = Sequence<PNG_SEQ_EYE_A>("EYE_A", 6);
                 eyeA.auditroyobjects = audible;
                 eyeA.visualobjects = new[] { furniture };
                 eyeA.player = player;
-                Sequence<PNG_SEQ_EYE_B>("EYE_B");
+                Sequence<PNG_SEQ_EYE_B>("EYE_B", 6);
                 GameObject keyArea = new GameObject("KEYS");
                 keyArea.AddComponent<BoxCollider>().isTrigger = true;
                 keyArea.AddComponent<KEYS_IN_RANGE>();
@@ -102,7 +93,7 @@ namespace Game.Tests
             Host.Press("Jump");
             Host.Run(0.5f);
             Assert.True(MASTER_CONTROL.APARTeyesclosed);
-            Assert.Equal("EYES/EYE_A0005", GameObject.Find("EYE_A").renderer.material.mainTexture.name);
+            Assert.Equal("EYE_A/EYE_A0005", GameObject.Find("EYE_A").renderer.material.mainTexture.name);
             Assert.NotNull(GameObject.Find("TV_AUD"));
             Assert.Null(GameObject.Find("FURNITURE"));
             Assert.False(GameObject.FindWithTag("PLAYER").renderer.enabled);
@@ -193,11 +184,11 @@ namespace Game.Tests
                     tiles.audiotoplay[i].clip = new AudioClip { length = 1 };
                 }
                 audible.SetActive(false);
-                PNG_SEQ_EYE_A eyeA = Sequence<PNG_SEQ_EYE_A>("EYE_A");
+                PNG_SEQ_EYE_A eyeA = Sequence<PNG_SEQ_EYE_A>("EYE_A", 6);
                 eyeA.auditroyobjects = audible;
                 eyeA.visualobjects = new GameObject[1];
                 eyeA.player = player;
-                Sequence<PNG_SEQ_EYE_B>("EYE_B");
+                Sequence<PNG_SEQ_EYE_B>("EYE_B", 6);
             });
             MASTER_CONTROL.cart_in_hall = TEXT_CONTROL.checkeddoor = true;
             Application.LoadLevel("MUSEUM_HALLWAY_ABC");
@@ -259,10 +250,7 @@ namespace Game.Tests
                 NUMBERS_SPAWNER spawner = new GameObject("NUMBERS_SPAWNER").AddComponent<NUMBERS_SPAWNER>();
                 spawner.numbers_prefabs = new[] { Number("5"), Number("3"), Number("8") };
                 spawner.targetScript = Scenes.Sound<FMODsound>("FMOD_WALKING", "PLAYER", "WALKING");
-                PNG_SEQ_DS dream = Scenes.Sprite("DREAM", "Untagged", new Vector3(0, 5, 0)).AddComponent<PNG_SEQ_DS>();
-                dream.folderName = "DREAM";
-                dream.imageSequenceName = "DREAM";
-                dream.numberOfFrames = 4;
+                Sequence<PNG_SEQ_DS>("DREAM", 4);
                 Scenes.Sprite("BED", "Untagged", new Vector3(-2.7f, 1, 2.5f)).AddComponent<BED_DEATH>();
             });
             Application.LoadLevel("NIGHTMARE_WORLD");

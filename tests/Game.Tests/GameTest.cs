@@ -32,6 +32,16 @@ namespace Game.Tests
             Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception"));
         }
 
+        /// <summary>An image sequence on a sprite, its frames loaded from Resources as name/name0000...</summary>
+        protected static T Sequence<T>(string name, int frames) where T : MonoBehaviour
+        {
+            T sequence = Play.Scenes.Sprite(name, "Untagged", new Vector3(0, 5, 0)).AddComponent<T>();
+            typeof(T).GetField("folderName").SetValue(sequence, name);
+            typeof(T).GetField("imageSequenceName").SetValue(sequence, name);
+            typeof(T).GetField("numberOfFrames").SetValue(sequence, frames);
+            return sequence;
+        }
+
         protected static FMOD.Event Event(string group, string name)
         {
             FMOD.EventGroup g = null;
