@@ -329,21 +329,9 @@ namespace FMOD
             return Check();
         }
 
-        public RESULT getVolume(ref float volume)
-        {
-            volume = this.volume;
-            return Check();
-        }
-
         public RESULT setPaused(bool paused)
         {
             this.paused = paused;
-            return Check();
-        }
-
-        public RESULT getPaused(ref bool paused)
-        {
-            paused = this.paused;
             return Check();
         }
 
@@ -353,21 +341,9 @@ namespace FMOD
             return Check();
         }
 
-        public RESULT getPitch(ref float pitch, EVENT_PITCHUNITS units)
-        {
-            pitch = units == EVENT_PITCHUNITS.TONES ? this.pitch / 2 : units == EVENT_PITCHUNITS.OCTAVES ? this.pitch / 12 : this.pitch;
-            return Check();
-        }
-
         public RESULT set3DAttributes(ref VECTOR position, ref VECTOR velocity, ref VECTOR orientation)
         {
             this.position = position;
-            return Check();
-        }
-
-        public RESULT get3DAttributes(ref VECTOR position)
-        {
-            position = this.position;
             return Check();
         }
 
@@ -438,12 +414,6 @@ namespace FMOD
             return Check();
         }
 
-        public RESULT getVolume(ref float volume)
-        {
-            volume = this.volume;
-            return Check();
-        }
-
         public RESULT setParameterValue(uint id, float value)
         {
             parameterValues[id] = value;
@@ -494,12 +464,6 @@ namespace FMOD
         public RESULT setProperties(ref REVERB_PROPERTIES properties)
         {
             this.properties = properties;
-            return Check();
-        }
-
-        public RESULT getProperties(ref REVERB_PROPERTIES properties)
-        {
-            properties = this.properties;
             return Check();
         }
 

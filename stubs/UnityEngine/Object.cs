@@ -93,12 +93,6 @@ namespace UnityEngine
             return original is Component ? (Object)clone.GetComponent(original.GetType()) : clone;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
-        }
-
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in Scene.objects)
@@ -126,10 +120,6 @@ namespace UnityEngine
             isAsset = Scene.makingAsset;
             components.Add(new Transform { gameObjectRef = this });
             if (!isAsset) Scene.objects.Add(this);
-        }
-
-        public GameObject() : this("New Game Object")
-        {
         }
 
         public GameObject gameObject { get { return this; } }
@@ -194,7 +184,7 @@ namespace UnityEngine
             for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.GetValue(script) != null) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(script) != null) continue;
                     Type ft = f.FieldType;
                     if (ft == typeof(string)) f.SetValue(script, "");
                     else if (ft.IsArray) f.SetValue(script, Array.CreateInstance(ft.GetElementType(), 0));
@@ -286,7 +276,7 @@ namespace UnityEngine
         {
             for (Type t = GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && Serialized(f.FieldType))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && Serialized(f.FieldType))
                         f.SetValue(this, remap(f.GetValue(source)));
         }
 
@@ -458,10 +448,6 @@ namespace UnityEngine
             invocations.Add(new Invocation { methodName = methodName, at = Time.time + time, repeatRate = repeatRate });
         }
 
-        public void CancelInvoke()
-        {
-            invocations.Clear();
-        }
     }
 
     public class Transform : Component
@@ -510,7 +496,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -568,11 +553,5 @@ namespace UnityEngine
             Translate(new Vector3(x, y, z));
         }
 
-        public Transform Find(string name)
-        {
-            foreach (Transform child in children)
-                if (child.name == name && !child.destroyed) return child;
-            return null;
-        }
     }
 }

@@ -58,8 +58,8 @@ namespace Game.Tests
                 rain.playerpos = player.transform;
                 rain.RAINgoalpos = Marker("RAIN_GOAL").transform;
                 rain.LIGHTINGgoalpos = Marker("LIGHTING_GOAL").transform;
-                rain.GB_script = Music(46);
-                rain.GA_script = Music(52);
+                rain.GB_script = GraveMusic(46);
+                rain.GA_script = GraveMusic(52);
                 weather.AddComponent<RAIN_SCRIPT>().rainmaterial = rain.rainmaterial;
                 CAMERA_PULL_BACK pullBack = new GameObject("CAMERA_PULL_BACK").AddComponent<CAMERA_PULL_BACK>();
                 pullBack.cameras = cameras;
@@ -101,7 +101,7 @@ namespace Game.Tests
             });
         }
 
-        static GameObject Music(int id)
+        static GameObject GraveMusic(int id)
         {
             GameObject music = new GameObject("MUSIC_" + id);
             FMODmusicGRAVE grave = music.AddComponent<FMODmusicGRAVE>();
