@@ -57,10 +57,8 @@ namespace Game.Tests
         {
             Host.Register("APARTMENT", () =>
             {
-                Scenes.SoundControl();
-                Camera camera = Scenes.Camera("CAM1");
-                GameObject player = Scenes.Player(new Vector3(0, 1, 0));
-                Scenes.Master(camera);
+                Walkable(new Vector3(0, 1, 0));
+                GameObject player = GameObject.FindWithTag("PLAYER");
                 new GameObject("TEXT_CONTROL").tag = "TEXT_CONTROL";
                 APART_EYES_CLOSED_MASTER eyes = new GameObject("EYES_CLOSED").AddComponent<APART_EYES_CLOSED_MASTER>();
                 eyes.closeeyeshere = new GameObject("CLOSE_EYES_HERE").AddComponent<TEXT_CONTROL>();
@@ -145,10 +143,8 @@ namespace Game.Tests
         {
             Host.Register("MUSEUM_HALLWAY_ABC", () =>
             {
-                Scenes.SoundControl();
-                Camera camera = Scenes.Camera("CAM1");
-                GameObject player = Scenes.Player(new Vector3(-20, 1, 1.5f));
-                Scenes.Master(camera).cart_prefab = Host.Prefab("CART", cart => cart.tag = "CART");
+                Walkable(new Vector3(-20, 1, 1.5f)).cart_prefab = Host.Prefab("CART", cart => cart.tag = "CART");
+                GameObject player = GameObject.FindWithTag("PLAYER");
                 new GameObject("TEXT_CONTROL").tag = "TEXT_CONTROL";
                 EYES_CLOSED_MASTER eyes = new GameObject("CLOSE_EYES_ZONE").AddComponent<EYES_CLOSED_MASTER>();
                 eyes.closeeyeshere = new GameObject("CLOSE_EYES_HERE").AddComponent<TEXT_CONTROL>();

@@ -22,27 +22,18 @@ namespace Game.Tests
             return spot.AddComponent<TEXT_CONTROL>();
         }
 
-        static void Cross(GameObject trigger, string message)
-        {
-            trigger.SendMessage(message, GameObject.FindWithTag("PLAYER").collider);
-        }
-
         [Fact]
         public void FivePaintingsSeenFromTheirBenchesJamTheDoorAndBringTheJanitorButFourDoNot()
         {
             Host.Register("MAIN_GALLERY", () =>
             {
-                Scenes.SoundControl();
-                Camera camera = Scenes.Camera("CAM1");
-                Scenes.Player(new Vector3(0, 1, 0));
-                Scenes.Master(camera);
+                Walkable(new Vector3(0, 1, 0));
                 new GameObject("TEXT_CONTROL").tag = "TEXT_CONTROL";
                 Scenes.Sprite("CART_PLACEHOLDER", "CART_PLACEHOLDER", Vector3.zero);
                 Scenes.Sprite("JANITOR_PLACEHOLDER", "JANITOR_PLACEHOLDER", Vector3.zero);
                 foreach (string bench in Benches)
                 {
-                    GameObject seat = Scenes.Sprite(bench, "Untagged", Vector3.zero);
-                    seat.AddComponent<BoxCollider>().isTrigger = true;
+                    GameObject seat = Trigger(bench, "Untagged", Vector3.zero);
                     seat.AddComponent<BENCH_PLAYER_SWAP>().bench = seat;
                 }
                 FULLSCREEN_ART art = new GameObject("FULLSCREEN_ART").AddComponent<FULLSCREEN_ART>();
@@ -68,8 +59,7 @@ namespace Game.Tests
             for (int i = 0; i < Benches.Length; i++)
             {
                 Assert.False(MASTER_CONTROL.maindoorjammed);
-                GameObject bench = GameObject.Find(Benches[i]);
-                Cross(bench, "OnTriggerEnter");
+                Cross(Benches[i], "OnTriggerEnter");
                 Host.Press("Jump");
                 Host.Run(1f);
                 Assert.True(GameObject.Find("ART_" + 2 * i).renderer.enabled);
@@ -77,7 +67,7 @@ namespace Game.Tests
                 if (i == 0) Assert.True(Playing(Event("GALLERY", "DALI")));
                 Host.Run(4.5f);
                 Assert.False(GameObject.Find("ART_" + 2 * i).renderer.enabled);
-                Cross(bench, "OnTriggerExit");
+                Cross(Benches[i], "OnTriggerExit");
             }
             Assert.True(MASTER_CONTROL.maindoorjammed);
             Assert.False(Playing(Event("GALLERY", "DALI")));
@@ -103,10 +93,7 @@ namespace Game.Tests
             Scenes.Register();
             Host.Register("JANITOR_INSTALLATION", () =>
             {
-                Scenes.SoundControl();
-                Camera camera = Scenes.Camera("CAM1");
-                Scenes.Player(new Vector3(0, 1, 1.5f));
-                Scenes.Master(camera);
+                Walkable(new Vector3(0, 1, 1.5f));
                 GameObject png = new GameObject("PNG_OBJECTS");
                 Sequence<PNG_SEQ_A>("TELEPORT_A", 20).transform.parent = png.transform;
                 Sequence<PNG_SEQ_B>("TELEPORT_B", 20).transform.parent = png.transform;

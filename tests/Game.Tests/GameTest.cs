@@ -32,6 +32,29 @@ namespace Game.Tests
             Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception"));
         }
 
+        /// <summary>What a walking scene holds: its sound control, the camera, the player and
+        /// MASTER_CONTROL with its prefabs.</summary>
+        protected static MASTER_CONTROL Walkable(Vector3 playerAt)
+        {
+            Play.Scenes.SoundControl();
+            Camera camera = Play.Scenes.Camera("CAM1");
+            Play.Scenes.Player(playerAt);
+            return Play.Scenes.Master(camera);
+        }
+
+        protected static GameObject Trigger(string name, string tag, Vector3 position)
+        {
+            GameObject go = Play.Scenes.Sprite(name, tag, position);
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            return go;
+        }
+
+        /// <summary>The physics' part: the player enters or leaves the named trigger.</summary>
+        protected static void Cross(string name, string message)
+        {
+            GameObject.Find(name).SendMessage(message, GameObject.FindWithTag("PLAYER").collider);
+        }
+
         /// <summary>An image sequence on a sprite, its frames loaded from Resources as name/name0000...</summary>
         protected static T Sequence<T>(string name, int frames) where T : MonoBehaviour
         {

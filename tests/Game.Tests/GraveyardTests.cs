@@ -24,11 +24,6 @@ namespace Game.Tests
             });
         }
 
-        static GameObject Marker(string name)
-        {
-            return new GameObject(name);
-        }
-
         static void Graveyard()
         {
             Material[] graves = Materials("GRAVE_", 24);
@@ -56,15 +51,15 @@ namespace Game.Tests
                 rain.rainmaterial = new Material("RAIN");
                 rain.darkmaterials = Materials("DARK_", 35);
                 rain.playerpos = player.transform;
-                rain.RAINgoalpos = Marker("RAIN_GOAL").transform;
-                rain.LIGHTINGgoalpos = Marker("LIGHTING_GOAL").transform;
+                rain.RAINgoalpos = new GameObject("RAIN_GOAL").transform;
+                rain.LIGHTINGgoalpos = new GameObject("LIGHTING_GOAL").transform;
                 rain.GB_script = GraveMusic(46);
                 rain.GA_script = GraveMusic(52);
                 weather.AddComponent<RAIN_SCRIPT>().rainmaterial = rain.rainmaterial;
                 CAMERA_PULL_BACK pullBack = new GameObject("CAMERA_PULL_BACK").AddComponent<CAMERA_PULL_BACK>();
                 pullBack.cameras = cameras;
                 pullBack.playerpos = player.transform;
-                pullBack.CAMgoalpos = Marker("CAM_GOAL").transform;
+                pullBack.CAMgoalpos = new GameObject("CAM_GOAL").transform;
                 pullBack.targetScript = walking;
                 Scenes.Sprite("CLOUDS", "Untagged", new Vector3(0, 3, 0)).AddComponent<CLOUDS>().materials = Materials("CLOUDS_", 2);
                 Material[] grass = Materials("GRASS_", 8);

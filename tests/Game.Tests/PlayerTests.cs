@@ -101,26 +101,6 @@ namespace Game.Tests
             AssertNoException();
         }
 
-        static MASTER_CONTROL Walkable(Vector3 playerAt)
-        {
-            Scenes.SoundControl();
-            Camera camera = Scenes.Camera("Main Camera");
-            Scenes.Player(playerAt);
-            return Scenes.Master(camera);
-        }
-
-        static GameObject Trigger(string name, string tag, Vector3 position)
-        {
-            GameObject go = Scenes.Sprite(name, tag, position);
-            go.AddComponent<BoxCollider>().isTrigger = true;
-            return go;
-        }
-
-        static void Enter(string name)
-        {
-            GameObject.Find(name).SendMessage("OnTriggerEnter", GameObject.FindWithTag("PLAYER").collider);
-        }
-
         static int Count(string tag)
         {
             return GameObject.FindGameObjectsWithTag(tag).Length;
@@ -154,13 +134,13 @@ namespace Game.Tests
             Host.Run(1f);
             Assert.False(MASTER_CONTROL.buyingmilk);
 
-            Enter("MILK");
+            Cross("MILK", "OnTriggerEnter");
             Host.Press("Jump");
             Host.Run(0.5f);
             Assert.True(MASTER_CONTROL.gotmilk);
             Assert.Null(GameObject.FindWithTag("MILK"));
             Assert.Equal(1, Count("MILK_ICON"));
-            Assert.Same(GameObject.Find("Main Camera").transform, GameObject.FindWithTag("MILK_ICON").transform.parent);
+            Assert.Same(GameObject.Find("CAM1").transform, GameObject.FindWithTag("MILK_ICON").transform.parent);
             Application.LoadLevel("SHOP");
             Host.Run(0.5f);
             Assert.Null(GameObject.FindWithTag("MILK"));
@@ -253,14 +233,14 @@ namespace Game.Tests
             Assert.Null(GameObject.FindWithTag("PLAYER").transform.parent);
             Assert.True(GameObject.Find("PARK_HERE").renderer.enabled);
 
-            Enter("PARK_HERE");
+            Cross("PARK_HERE", "OnTriggerEnter");
             Host.Press("Jump");
             Host.Run(0.1f);
             Assert.False(MASTER_CONTROL.onbike);
             Assert.Equal(new Vector3(-0.5f, 1, -2.83f), GameObject.FindWithTag("BICYCLE").transform.position);
             Assert.False(GameObject.Find("PARK_HERE").renderer.enabled);
 
-            Enter("BAG");
+            Cross("BAG", "OnTriggerEnter");
             Host.Press("Jump");
             Host.Run(0.8f);
             Assert.Equal(Vector2.zero, GameObject.Find("BAG").renderer.material.GetTextureOffset("_MainTex"));
@@ -290,7 +270,7 @@ namespace Game.Tests
             MASTER_CONTROL.needcombination = true;
             Application.LoadLevel("APARTMENT");
             Host.Step(0.02f);
-            Enter("BED");
+            Cross("BED", "OnTriggerEnter");
             Host.Press("Jump");
             Host.Run(0.5f);
             Assert.True(PLAYER_SCRIPT.inbed);
@@ -302,7 +282,7 @@ namespace Game.Tests
 
             Application.LoadLevel("MAIN_GALLERY");
             Host.Step(0.02f);
-            Enter("BENCH_UP_DALI");
+            Cross("BENCH_UP_DALI", "OnTriggerEnter");
             Host.Press("Jump");
             Host.Run(0.5f);
             Assert.True(PLAYER_SCRIPT.sitting);
@@ -340,13 +320,13 @@ namespace Game.Tests
             CIRCUIT_DOOR.circuidoorlocked = true;
             Application.LoadLevel("HALLWAY");
             Host.Step(0.02f);
-            Enter("TO_OUTSIDE_APART");
+            Cross("TO_OUTSIDE_APART", "OnTriggerEnter");
             Host.Run(0.5f);
             Assert.Equal("HALLWAY", Application.loadedLevelName);
             Assert.False(MASTER_CONTROL.keys_used);
 
             MASTER_CONTROL.got_keys = true;
-            Enter("TO_OUTSIDE_APART");
+            Cross("TO_OUTSIDE_APART", "OnTriggerEnter");
             Host.Run(0.2f);
             Assert.True(MASTER_CONTROL.keys_used);
             Assert.Equal("OUTSIDE_APART", Application.loadedLevelName);
@@ -356,11 +336,11 @@ namespace Game.Tests
             Assert.Equal(0.5f, GameObject.Find("TO_HALLWAY_FROM_OUTSIDE").renderer.material.GetTextureOffset("_MainTex").y);
             Assert.Equal(1, Event("DOORS", "DOOR_CLOSED").startCount);
 
-            Enter("SHED_DOOR");
+            Cross("SHED_DOOR", "OnTriggerEnter");
             Host.Run(0.5f);
             Assert.Equal(0f, GameObject.Find("SHED_DOOR").renderer.material.GetTextureOffset("_MainTex").y);
             Assert.True(Playing(Event("DOORS", "DOOR_OPEN")));
-            GameObject.Find("SHED_DOOR").SendMessage("OnTriggerExit", GameObject.FindWithTag("PLAYER").collider);
+            Cross("SHED_DOOR", "OnTriggerExit");
             Host.Run(0.5f);
             Assert.Equal(0.5f, GameObject.Find("SHED_DOOR").renderer.material.GetTextureOffset("_MainTex").y);
             Assert.Equal(2, Event("DOORS", "DOOR_CLOSED").startCount);
@@ -393,7 +373,7 @@ namespace Game.Tests
             });
             Application.LoadLevel("HALLWAY");
             Host.Run(0.1f);
-            Enter("CIRCUIT_BOX");
+            Cross("CIRCUIT_BOX", "OnTriggerEnter");
             Host.Run(0.2f);
         }
 

@@ -31,11 +31,6 @@ namespace Game.Tests
             Host.Step(0.02f);
         }
 
-        static void Cross(string name, string message)
-        {
-            GameObject.Find(name).SendMessage(message, GameObject.FindWithTag("PLAYER").collider);
-        }
-
         [Fact]
         public void LineIsTypedLetterByLetterAndMovingToAnotherHotspotCutsItShort()
         {
