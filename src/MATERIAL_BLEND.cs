@@ -22,7 +22,7 @@ public class MATERIAL_BLEND : MonoBehaviour
         {
             if (hasgrown != true)
                 StartCoroutine_Auto(grow());
-            if (hasgrown == true)
+            else if (hasgrown == true)
                 StartCoroutine_Auto(die());
         }
     }

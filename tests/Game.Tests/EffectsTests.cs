@@ -20,7 +20,8 @@ namespace Game.Tests
                 sign.AddComponent<ART_SIGN_SCRIPT>().artsign = sign;
                 Scenes.Sound<FMODsound>("FMOD_SIGN", "OUTSIDE", "NEON_LIGHT");
                 Sequence<pngseqmaster>("LOOP", 3);
-                Scenes.Sprite("BLEND", "Untagged", new Vector3(2, 1, 3)).AddComponent<MATERIAL_BLEND>().on = true;
+                MATERIAL_BLEND pulse = Scenes.Sprite("BLEND", "Untagged", new Vector3(2, 1, 3)).AddComponent<MATERIAL_BLEND>();
+                pulse.seconds = 0.5f;
                 Scenes.Sprite("FADING", "Untagged", new Vector3(3, 1, 3)).AddComponent<ALPHA_FADE>().yep = faded;
                 DISTANCE_FADE near = new GameObject("DISTANCE_FADE").AddComponent<DISTANCE_FADE>();
                 near.fadecam = Scenes.Camera("CAM1").transform;
@@ -29,8 +30,17 @@ namespace Game.Tests
                 near.fademat = new Material("NEAR");
             });
             Application.LoadLevel("OUTSIDE_G&M");
-            Host.Run(0.1f);
-            Assert.True(GameObject.Find("BLEND").renderer.material.GetFloat("_Blend") > 0.9f);
+            Host.Step(0.02f);
+            MATERIAL_BLEND blend = GameObject.Find("BLEND").GetComponent<MATERIAL_BLEND>();
+            foreach (float end in new[] { 1f, 0f })
+            {
+                blend.on = true;
+                Host.Step(0.02f);
+                blend.on = false;
+                Host.Run(0.6f);
+                Assert.Equal(end, blend.renderer.material.GetFloat("_Blend"));
+                Assert.Equal(end == 1f, blend.hasgrown);
+            }
             GameObject sign = GameObject.Find("ART_SIGN");
             float blink = sign.renderer.material.GetTextureOffset("_MainTex").y;
             Host.Run(1f);
