@@ -85,6 +85,7 @@ public class FMODsound_SHOP_MUS : MonoBehaviour{
 		if (SoundController == null){
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
 			Destroy (this);
+			return;
 		}
 		else{
 			FMODsystem SoundControllerScript = (FMODsystem)SoundController.GetComponent(typeof(FMODsystem));

@@ -93,6 +93,7 @@ public class FMODsound_STARRY : MonoBehaviour{
 		if (SoundController == null){
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
 			Destroy (this);
+			return;
 		}
 		else{
 			// The event system and low-level system come from the shared controller, which must

@@ -103,9 +103,8 @@ public class FMODsound_car : MonoBehaviour
 		if (SoundController == null)
 		{
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
-			// Destroy takes effect at the end of the frame, so the lookups below still run with a
-			// null eventsystem in this call.
 			Destroy(this);
+			return;
 		}
 		//else the sound system was found, so find System and EventSystem from FMODsystem
 		else

@@ -100,9 +100,8 @@ public class FMODsound_crowd : MonoBehaviour
 		if (SoundController == null)
 		{
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
-			// Destroy is deferred to the end of the frame, so the lookups below still run with a
-			// null eventsystem.
 			Destroy(this);
+			return;
 		}
 		//else the sound system was found, so find System and EventSystem from FMODsystem
 		else

@@ -75,9 +75,8 @@ public class FMODsound_football : MonoBehaviour
 		if (SoundController == null)
 		{
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
-			// Destroy is deferred to the end of the frame, so the event lookups below still run
-			// with a null eventsystem.
 			Destroy(this);
+			return;
 		}
 		//else the sound system was found, so find System and EventSystem from FMODsystem
 		else

@@ -101,9 +101,8 @@ public class FMODsound_robin : MonoBehaviour
 		if (SoundController == null)
 		{
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
-			// Destroying the component takes effect at the end of the frame, so the lines below
-			// still run and will fail on the null eventsystem.
 			UnityEngine.Object.Destroy(this);
+			return;
 		}		
 		else
 		{	

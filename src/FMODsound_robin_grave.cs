@@ -83,9 +83,8 @@ public class FMODsound_robin_grave : MonoBehaviour
 		if (SoundController == null)
 		{
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
-			// The lines below still run after this destroy and need eventsystem, so a missing
-			// controller leads to errors on them.
 			UnityEngine.Object.Destroy(this);
+			return;
 		}		
 		else
 		{	

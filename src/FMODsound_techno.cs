@@ -100,9 +100,8 @@ public class FMODsound_techno : MonoBehaviour
 		if (SoundController == null)
 		{
 			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
-			// The setup below still runs after this destroy, so a missing controller leads to
-			// errors on the null eventsystem.
 			UnityEngine.Object.Destroy(this);
+			return;
 		}		
 		else
 		{	

@@ -142,18 +142,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EmitterWithoutSoundControlLogsItsErrorInsteadOfPlaying()
+        public void EmittersWithoutSoundControlLogTheirErrorAndRemoveThemselves()
         {
+            System.Type[] emitters = { typeof(FMODsound_PICASSO), typeof(FMODsound_football), typeof(FMODsound_techno), typeof(FMODsound_robin),
+                typeof(FMODsound_robin_grave), typeof(FMODsound_crowd), typeof(FMODsound_SHOP_MUS), typeof(FMODsound_car), typeof(FMODsound_STARRY) };
             Host.Register("MAIN_GALLERY", () =>
             {
-                FMODsound_PICASSO picasso = new GameObject("PICASSO").AddComponent<FMODsound_PICASSO>();
-                picasso.group = "GALLERY";
-                picasso.UseEvent = "PICASSO";
+                new GameObject("PLAYER").tag = "PLAYER";
+                foreach (System.Type emitter in emitters) new GameObject(emitter.Name).AddComponent(emitter);
             });
             Application.LoadLevel("MAIN_GALLERY");
             Host.Run(0.1f);
-            Assert.Contains(Host.log, line => line.StartsWith("Error: FMODsystem for") && line.Contains("PICASSO"));
-            Assert.Null(Object.FindObjectOfType(typeof(FMODsound_PICASSO)));
+            foreach (System.Type emitter in emitters)
+            {
+                Assert.Contains(Host.log, line => line.StartsWith("Error: FMODsystem for") && line.EndsWith(emitter.Name + " not found!"));
+                Assert.Null(Object.FindObjectOfType(emitter));
+            }
             AssertNoException();
         }
 
