@@ -298,7 +298,11 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
 			else
 				ypos = 0;
 		   
-			clone[g] = (GameObject)Instantiate (prefabrandom, new Vector3 (combinetiles0[r].x*10, ypos, combinetiles0[r].y*7), Quaternion.Euler (0, 180, 0));
+			// THE SEEDED MAGIC GRAVE TILE TAKES ITS OWN PREFAB
+			switchprefab = prefabrandom;
+			if (combinetiles0[r].x == randomnumX && combinetiles0[r].y == randomnumY)
+				switchprefab = prefabmagicgrave;
+			clone[g] = (GameObject)Instantiate (switchprefab, new Vector3 (combinetiles0[r].x*10, ypos, combinetiles0[r].y*7), Quaternion.Euler (0, 180, 0));
 			partA = combinetiles0[r].x.ToString();
 		    partB = combinetiles0[r].y.ToString();
 		    clone[g].name = partA + ":" + partB;            
@@ -328,8 +332,7 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
 	         	} 
 	         		//RANDOMISED MAGIC GRAVE
     if (!MASTER_CONTROL.birdhasflown) {
-	  		            // Unseeded here, so each grid move rolls a new position from wherever the
-	  		            // shared Random state is.
+	  		            Random.seed = MAGIC_GRAVE_SEED.seedval; //SAME ROLL AS AWAKE, SO THE ROBIN FINDS THE MAGIC GRAVE
 	  		            randomnumX = Random.Range(10,13);
             int rand = Random.Range(0,2);
                 if (rand == 0) 

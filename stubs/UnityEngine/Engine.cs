@@ -154,6 +154,7 @@ namespace UnityEngine
         /// <summary>A prefab: an object outside the scene that the game instantiates.</summary>
         public static GameObject Prefab(string name, Action<GameObject> build)
         {
+            bool outer = Scene.makingAsset;
             Scene.makingAsset = true;
             try
             {
@@ -163,7 +164,7 @@ namespace UnityEngine
             }
             finally
             {
-                Scene.makingAsset = false;
+                Scene.makingAsset = outer;
             }
         }
 

@@ -27,6 +27,7 @@ namespace Game.Tests
         static void Graveyard()
         {
             Material[] graves = Materials("GRAVE_", 24);
+            Material[] grass = Materials("GRASS_", 8);
             Host.Register("GRAVEYARD", () =>
             {
                 Scenes.SoundControl();
@@ -40,11 +41,11 @@ namespace Game.Tests
                 robin.group = "GRAVEYARD";
                 robin.UseEvent = "BIRD_GRAVE";
                 Scenes.Master(cameras[0]).ticket_prefab = Ticket();
-                new GameObject("MAGIC_GRAVE_SEED").AddComponent<MAGIC_GRAVE_SEED>();
                 GRAVEYARDMASTER_2DARRAY master = new GameObject("GRAVEYARDMASTER").AddComponent<GRAVEYARDMASTER_2DARRAY>();
                 master.prefabenterance = Tile("ENTRANCE", graves);
                 master.prefabrandomedge = Tile("EDGE", graves);
                 master.prefabrandom = Tile("GRAVES", graves);
+                master.prefabmagicgrave = MagicGrave(grass);
 
                 GameObject weather = Scenes.Sprite("RAIN_OVERLAY", "Untagged", new Vector3(0, 2, 0));
                 CONTROL_RAINGRASS rain = weather.AddComponent<CONTROL_RAINGRASS>();
@@ -62,18 +63,28 @@ namespace Game.Tests
                 pullBack.CAMgoalpos = new GameObject("CAM_GOAL").transform;
                 pullBack.targetScript = walking;
                 Scenes.Sprite("CLOUDS", "Untagged", new Vector3(0, 3, 0)).AddComponent<CLOUDS>().materials = Materials("CLOUDS_", 2);
-                Material[] grass = Materials("GRASS_", 8);
                 Scenes.Sprite("GRASS", "Untagged", Vector3.zero).AddComponent<SET_GRASS>().allmaterials = grass;
                 Scenes.Sprite("GATE_GRASS", "Untagged", Vector3.zero).AddComponent<GM_GRASS_SWAP>().materials = Materials("GATE_", 2);
                 GameObject hint = Scenes.Sprite("READ_GRAVE", "Untagged", new Vector3(-2, 1, 1));
                 hint.AddComponent<HINT_ARROWS_GRAVE>().milk = hint;
+            });
+            Host.Register("OUTSIDE_G&M", () => new GameObject("MAGIC_GRAVE_SEED").AddComponent<MAGIC_GRAVE_SEED>());
+        }
 
-                GameObject circle = Scenes.Sprite("FLOWERS_CIRCLE", "Untagged", Vector3.zero);
-                circle.AddComponent<BoxCollider>().isTrigger = true;
-                FLOWERS_CIRCLE flowers = circle.AddComponent<FLOWERS_CIRCLE>();
-                flowers.flowers = Scenes.Sprite("FLOWERS", "Untagged", Vector3.zero);
-                flowers.allmaterials = grass;
-                flowers.flyby_prefab = Host.Prefab("ROBIN_FLY", robin =>
+        /// <summary>The magic grave: its trigger, the flower circle with its flowers, and the robin
+        /// that brings the ticket.</summary>
+        static GameObject MagicGrave(Material[] grass)
+        {
+            return Host.Prefab("MAGIC_GRAVE", grave =>
+            {
+                grave.AddComponent<Renderer>().material = new Material("MAGIC_GRAVE");
+                grave.AddComponent<BoxCollider>().isTrigger = true;
+                FLOWERS_CIRCLE circle = grave.AddComponent<FLOWERS_CIRCLE>();
+                circle.flowers = new GameObject("FLOWERS");
+                circle.flowers.AddComponent<Renderer>().material = new Material("FLOWERS");
+                circle.flowers.transform.parent = grave.transform;
+                circle.allmaterials = grass;
+                circle.flyby_prefab = Host.Prefab("ROBIN_FLY", robin =>
                 {
                     robin.AddComponent<Renderer>().material = new Material("ROBIN");
                     robin.AddComponent<ROBIN_FLY>().ticketfall_prefab = Host.Prefab("TICKET_FALL", falling =>
@@ -147,20 +158,15 @@ namespace Game.Tests
         [Fact]
         public void NearingTheSeededMagicGraveBringsRainDarknessAndHeartbeatAndTheFlowerCircleSendsTheRobinWithTheTicket()
         {
-            MAGIC_GRAVE_SEED.seedval = 4321;
             Graveyard();
+            Application.LoadLevel("OUTSIDE_G&M");
+            Host.Run(0.1f);
+            Assert.NotEqual(0, MAGIC_GRAVE_SEED.seedval);
             Application.LoadLevel("GRAVEYARD");
             Host.Run(0.1f);
             Vector3 grave = CONTROL_RAINGRASS.magicgrave_pos;
             Assert.Contains(grave.x, new[] { 100f, 110f, 120f });
             Assert.Contains(grave.z, new[] { -21f, -14f, 14f, 21f });
-            Assert.NotEqual(4321, MAGIC_GRAVE_SEED.seedval);
-            Application.LoadLevel("OUTSIDE_G&M");
-            Host.Run(0.1f);
-            MAGIC_GRAVE_SEED.seedval = 4321;
-            Application.LoadLevel("GRAVEYARD");
-            Host.Run(0.1f);
-            Assert.Equal(grave, CONTROL_RAINGRASS.magicgrave_pos);
             float wide = GameObject.Find("CAM3").camera.orthographicSize;
 
             Material dark = GameObject.Find("RAIN_OVERLAY").GetComponent<CONTROL_RAINGRASS>().darkmaterials[5];
@@ -180,7 +186,9 @@ namespace Game.Tests
             Assert.True(CueActive(46));
             Assert.True(GameObject.Find("CAM3").camera.orthographicSize > wide);
 
-            GameObject.Find("FLOWERS_CIRCLE").SendMessage("OnTriggerEnter", player.collider);
+            GameObject magic = GameObject.Find(GRAVEYARDMASTER_2DARRAY.randomnumX + ":" + GRAVEYARDMASTER_2DARRAY.randomnumY);
+            Assert.Equal(new Vector2(grave.x, grave.z), new Vector2(magic.transform.position.x, magic.transform.position.z));
+            magic.SendMessage("OnTriggerEnter", player.collider);
             Host.Run(1.5f);
             Assert.False(Playing(heart));
             Assert.True(MASTER_CONTROL.grass_is_green);
@@ -190,6 +198,8 @@ namespace Game.Tests
             Host.Run(8f);
             GameObject ticket = GameObject.FindWithTag("TICKET");
             Assert.True(MASTER_CONTROL.tickeronground);
+            Assert.Equal(grave.x, ticket.transform.position.x, 0.5f);
+            Assert.InRange(ticket.transform.position.z, grave.z, grave.z + 1);
             player.transform.position = ticket.transform.position;
             ticket.SendMessage("OnTriggerEnter", player.collider);
             Host.Press("Jump");
