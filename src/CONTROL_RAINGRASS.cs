@@ -396,8 +396,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 					if (index <= 34 && index > 0)
 					{
 						// The renderer's sharedMaterial is reassigned only as a handle for editing
-						// each asset. The renderer is set back to rainmaterial before the next
-						// frame's edits.
+						// each asset. The renderer is set back to rainmaterial after the tinting.
 						renderer.sharedMaterial = darkmaterials[index];
 						Color darkColor = renderer.sharedMaterial.color;
 						darkColor.r = dark_map;
@@ -438,6 +437,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 					}
 				}
 			}
+			renderer.sharedMaterial = rainmaterial;
 		}
 	}
 

@@ -607,12 +607,14 @@ public class MASTER_CONTROL : MonoBehaviour
 		if (Application.loadedLevelName == "JANITOR_INSTALLATION" && fadeout == isTrue)
 		{
 			StartCoroutine(Fadein(Color.white,Color.black,2));
+			fadeout = false;
 		}
 		else if (Application.loadedLevelName == "APARTMENT")
 		{
 			if (fadeout == isTrue)
 			{
 				StartCoroutine(Fadein(Color.white,Color.black,2));
+				fadeout = false;
 			}
 			// Each icon is created the first frame its item flag is set. The posted flag is set at
 			// once so only one copy is made, and Awake rebuilds it in later scenes.
@@ -629,6 +631,7 @@ public class MASTER_CONTROL : MonoBehaviour
 			if (fadeout == isTrue)
 			{
 				StartCoroutine(Fadein(Color.white,Color.black,(float)(1)));
+				fadeout = false;
 			}
 			if (gotfive == isTrue && five_icon_posted == false)
 			{

@@ -169,7 +169,8 @@ namespace Game.Tests
             Assert.Contains(grave.z, new[] { -21f, -14f, 14f, 21f });
             float wide = GameObject.Find("CAM3").camera.orthographicSize;
 
-            Material dark = GameObject.Find("RAIN_OVERLAY").GetComponent<CONTROL_RAINGRASS>().darkmaterials[5];
+            CONTROL_RAINGRASS rain = GameObject.Find("RAIN_OVERLAY").GetComponent<CONTROL_RAINGRASS>();
+            Material dark = rain.darkmaterials[5];
             Assert.True(dark.color.r > 0.7f);
             GameObject player = GameObject.FindWithTag("PLAYER");
             Vector3 entrance = new Vector3(-5, 0, 0);
@@ -178,6 +179,7 @@ namespace Game.Tests
             Assert.True(FMODsound.rain_strength > 0);
             Assert.True(Playing(Event("GRAVEYARD", "RAIN")));
             Assert.Equal(0.6f, dark.color.r, 3);
+            Assert.Same(rain.rainmaterial, rain.renderer.sharedMaterial);
 
             player.transform.position = grave - new Vector3(2, 0, 0);
             Host.Run(0.5f);

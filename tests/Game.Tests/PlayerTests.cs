@@ -277,7 +277,9 @@ namespace Game.Tests
             Assert.Equal(0.75f, GameObject.Find("BED").renderer.material.GetTextureOffset("_MainTex").y);
             Host.Run(1f);
             Assert.Equal(0.625f, GameObject.Find("BED").renderer.material.GetTextureOffset("_MainTex").y);
-            Host.Run(2f);
+            Host.Run(1.8f);
+            Assert.InRange(RenderSettings.ambientLight.r, 0f, 0.15f);
+            Host.Run(0.2f);
             Assert.Equal("NIGHTMARE_WORLD", Application.loadedLevelName);
 
             Application.LoadLevel("MAIN_GALLERY");
