@@ -30,8 +30,9 @@ public class NEW_TILE_COUNTER : MonoBehaviour
     {
         posX = transform.position.x;
         posXint = (int)posX;
-        // Integer division rounds toward zero: x of 14.9 becomes 14, then 19 / 10 gives column 1.
-        calXint = (posXint + 5) / 10;
+        // Columns are 10 wide around multiples of 10 on both sides of 0: x of 14.9 gives column 1,
+        // x of -7 gives column -1.
+        calXint = Mathf.FloorToInt((posX + 5) / 10);
         gridcentre.x = calXint;
         posZ = transform.position.z;
         posZfloat = posZ;

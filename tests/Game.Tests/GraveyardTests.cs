@@ -147,6 +147,9 @@ namespace Game.Tests
             Host.Run(0.1f);
             Assert.Equal(new Vector2(1, 0), GRAVEYARDMASTER_2DARRAY.tilesorigin);
             AssertRing(1, 0);
+            player.transform.position = new Vector3(-7, 1, 0);
+            Host.Run(0.1f);
+            AssertRing(-1, 0);
             player.transform.position = new Vector3(0, 1, 0);
             Host.Run(0.1f);
             AssertRing(0, 0);
