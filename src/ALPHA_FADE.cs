@@ -28,9 +28,7 @@ public class ALPHA_FADE : MonoBehaviour
 		{
 			i += Time.deltaTime * rate;
 			Color faded = yep.color;
-			// The alpha is multiplied each frame, not set, so the fade compounds on the current
-			// value.
-			faded.a *= Mathf.Lerp(startPos, endPos, i);
+			faded.a = Mathf.Lerp(startPos, endPos, i);
 			yep.color = faded;
 
 			yield return null;

@@ -80,7 +80,7 @@ public class APART_EYES_CLOSED_MASTER : MonoBehaviour
 			//if eyes open
 		}
 		
-		else if (APARTeyesclosedtrigger == truth && !(MASTER_CONTROL.keys_used)) {
+		else if (APARTeyesclosedtrigger == truth && MASTER_CONTROL.keys_used) {
 			 
 			PNG_SEQ_EYE_A.eyeopenA = true;
 			PNG_SEQ_EYE_B.eyeopenB = true;

@@ -145,6 +145,7 @@ public class FULLSCREEN_ART : MonoBehaviour
     /// </summary>
     public IEnumerator heresjohnny()
     {
+        janitorcreated = true;
         MASTER_CONTROL.maindoorjammed = true;
         FMODsound_PICASSO.picasso_off = true;
         FMODsound_MARILYN.marilyn_off = true;
@@ -154,6 +155,5 @@ public class FULLSCREEN_ART : MonoBehaviour
         yield return new WaitForSeconds(2);
         GameObject janitor1 = (GameObject)Instantiate(janitor_prefab, new Vector3(2,1,-1.5f), Quaternion.Euler(0,180,0));
         janitor1.name = "JANITOR";
-        janitorcreated = true;
     }
 }

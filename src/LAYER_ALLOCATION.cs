@@ -77,11 +77,10 @@ public class LAYER_ALLOCATION : MonoBehaviour
                 if ((MASTER_CONTROL.player_select == "BANANA") && GameObject.FindWithTag("BANANA") == null)
                 {
                     JJ = GameObject.FindWithTag("PLAYER_PLACEHOLDER");
-                    // The depth written here is read from slot objlength - 1, not from the
-                    // placeholder; the scene's depth block further down overwrites it before the
-                    // sort in APARTMENT, so it only holds until then.
+                    // The scene's depth block further down overwrites this depth before the sort
+                    // in APARTMENT, so it only holds until then.
                     objects[objlength - 2] = JJ;
-                    intArray[objlength - 2] = objects[objlength - 1].transform.position.z;
+                    intArray[objlength - 2] = objects[objlength - 2].transform.position.z;
                 }
             }
             if (Application.loadedLevelName == "APARTMENT")
@@ -90,7 +89,7 @@ public class LAYER_ALLOCATION : MonoBehaviour
                 {
                     JJ = GameObject.FindWithTag("PLAYER_PLACEHOLDER");
                     objects[objlength - 2] = JJ;
-                    intArray[objlength - 2] = objects[objlength - 1].transform.position.z;
+                    intArray[objlength - 2] = objects[objlength - 2].transform.position.z;
                 }
             }
             if (Application.loadedLevelName != "APARTMENT")
@@ -99,7 +98,7 @@ public class LAYER_ALLOCATION : MonoBehaviour
                 {
                     JJ = GameObject.FindWithTag("PLAYER_PLACEHOLDER");
                     objects[objlength - 2] = JJ;
-                    intArray[objlength - 2] = objects[objlength - 1].transform.position.z;
+                    intArray[objlength - 2] = objects[objlength - 2].transform.position.z;
                 }
             }
             // The placeholder is only a fallback: the paired test below runs after it and puts the
@@ -507,11 +506,9 @@ public class LAYER_ALLOCATION : MonoBehaviour
             intArray[1] = objects[1].transform.position.z + tweek2;
             intArray[2] = objects[2].transform.position.z + tweek3;
             intArray[3] = objects[3].transform.position.z + tweek4;
-            // Slots 3 and 4 both use tweek4 here, so CYCLING_AFTER_THIEF's seven slots use tweek1
-            // to tweek6 only.
-            intArray[4] = objects[4].transform.position.z + tweek4;
-            intArray[5] = objects[5].transform.position.z + tweek5;
-            intArray[6] = objects[6].transform.position.z + tweek6;
+            intArray[4] = objects[4].transform.position.z + tweek5;
+            intArray[5] = objects[5].transform.position.z + tweek6;
+            intArray[6] = objects[6].transform.position.z + tweek7;
             intArraytweeked[0] = intArray[0];
             intArraytweeked[1] = intArray[1];
             intArraytweeked[2] = intArray[2];

@@ -100,9 +100,7 @@ public class OBSTACLE_SCROLL : MonoBehaviour
                 // 0..60. For example, -75 % 60 is -15, which gives 15 and then x = 15.
                 absvalue = Mathf.Abs(posoffset % 60);
                 if (absvalue < 0) absvalue = 0 + absvalue;
-                // An exact multiple of 60 leaves absvalue at 0, so x becomes 0 and not 30 for that
-                // one frame.
-                if (absvalue > 0) absvalue = 30 - absvalue;
+                if (absvalue >= 0) absvalue = 30 - absvalue;
                 float src = absvalue;
                 Vector3 newPosition;
                 newPosition = sphere.transform.position;
@@ -114,7 +112,7 @@ public class OBSTACLE_SCROLL : MonoBehaviour
                 posoffset = position + offset;
                 absvalue = Mathf.Abs(posoffset % 40);
                 if (absvalue < 0) absvalue = 0 + absvalue;
-                if (absvalue > 0) absvalue = 20 - absvalue;
+                if (absvalue >= 0) absvalue = 20 - absvalue;
                 float src = absvalue;
                 Vector3 newPosition;
                 newPosition = sphere.transform.position;

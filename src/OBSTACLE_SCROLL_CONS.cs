@@ -45,7 +45,7 @@ public class OBSTACLE_SCROLL_CONS : MonoBehaviour
         float absvalue = Mathf.Abs(posoffset % 40);
 
         if (absvalue < 0) absvalue = 0 + absvalue;
-        if (absvalue > 0) absvalue = 20 - absvalue;
+        if (absvalue >= 0) absvalue = 20 - absvalue;
         float src = absvalue;
         Vector3 newPosition;
         newPosition = sphere.transform.position;

@@ -203,7 +203,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
             float posoffset = position + offset;
             float absvalue = Mathf.Abs(posoffset % 40);
             if (absvalue < 0) absvalue = 0 + absvalue;
-            if (absvalue > 0) absvalue = 20 - absvalue;
+            if (absvalue >= 0) absvalue = 20 - absvalue;
             float src = absvalue;
             newPosition = sphere.transform.position;
             newPosition.x = src;

@@ -46,7 +46,7 @@ public virtual void Update()
        
    }//right
 
-    if (Input.GetButtonDown("Jump") && fadeispalying == false)
+    if (Input.GetButtonDown("Jump") && once == false && fadeispalying == false)
     {
 		UnityEngine.Object.Destroy(press_start_obj);
 		FMODsound.player_selected = true;

@@ -49,6 +49,7 @@ public class PNG_SEQ_A : MonoBehaviour
                 once = false;
             }//end once
             FMODsound.teleport_off = true;
+            goMaterial.mainTexture = texture;
             StartCoroutine(load_endcredits());
             endonce = true;
         }
