@@ -2,8 +2,8 @@ using System;
 using Boo.Lang;
 using UnityEngine;
 /// <summary>
-/// Follows only while target x is at or below 0, and then only vertically. For x above 0 the camera
-/// stays put.
+/// Follows only while target x is at or below 0, and then only along the hallway, horizontally. For
+/// x above 0 the camera stays put.
 /// </summary>
 [Serializable]
 public class CAMERA_FOLLOW_HALLWAY : MonoBehaviour
@@ -24,8 +24,7 @@ public class CAMERA_FOLLOW_HALLWAY : MonoBehaviour
             if (!((target.position.x > 0)))
             {
                 Vector3 pos = camcam.WorldToViewportPoint(target.position);
-                // Keeps the target's viewport x and y, so delta stays near zero and the camera
-                // barely moves, apart from SmoothDamp settling any leftover velocity.
+                // Keeps the target's viewport y, so only the x offset from the centre counts.
                 Vector3 delta = target.position - camcam.ViewportToWorldPoint(new Vector3(0.5f, pos.y, pos.z));
                 Vector3 destination = transform.position + delta;
                 transform.position = Vector3.SmoothDamp(transform.position, destination, ref velocity, dampTime);

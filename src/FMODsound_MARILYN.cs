@@ -135,6 +135,7 @@ public class FMODsound_MARILYN : MonoBehaviour
 		if(Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && Application.loadedLevelName != "MONA_ROOM" && Application.loadedLevelName != "MAIN_GALLERY"
 			&& Application.loadedLevelName != "OUTSIDE_G&M" && Application.loadedLevelName != "SCULPT_ROOM" && Application.loadedLevelName != "JANITOR_INSTALLATION")
 		{
+			End();
 			Destroy(this.gameObject);
 		}
 		

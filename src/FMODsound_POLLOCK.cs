@@ -148,7 +148,7 @@ public class FMODsound_POLLOCK : MonoBehaviour{
 			Application.loadedLevelName != "MAIN_GALLERY" &&
 			Application.loadedLevelName != "OUTSIDE_G&M" && 
 			Application.loadedLevelName != "SCULPT_ROOM" &&
-			Application.loadedLevelName != "JANITOR_INSTALLATION") Destroy (gameObject);
+			Application.loadedLevelName != "JANITOR_INSTALLATION") { End(); Destroy (gameObject); }
 			
 		
 		// Each room has its own fixed spot. The matching once flag stops the move repeating every

@@ -115,7 +115,7 @@ public class FMODsound_SHOP_MUS : MonoBehaviour{
 		
 		// destroy if loading level is not main Area!
 		if (Application.loadedLevelName != "SHOP" && 
-			Application.loadedLevelName != "OUTSIDE_SHOP") Destroy (gameObject);
+			Application.loadedLevelName != "OUTSIDE_SHOP") { End(); Destroy (gameObject); }
 			
 		// set volume of our artifact
 		result = Thing.setVolume(volume);

@@ -153,7 +153,7 @@ public class FMODsound_crowd : MonoBehaviour
 		theTruth = true;
 		
 		// remove the sound object once the player is outside the gallery levels
-		if (Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && Application.loadedLevelName != "MONA_ROOM" && Application.loadedLevelName != "MAIN_GALLERY" && Application.loadedLevelName != "OUTSIDE_G&M" && Application.loadedLevelName != "SCULPT_ROOM" && Application.loadedLevelName != "JANITOR_INSTALLATION") Destroy(gameObject);
+		if (Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && Application.loadedLevelName != "MONA_ROOM" && Application.loadedLevelName != "MAIN_GALLERY" && Application.loadedLevelName != "OUTSIDE_G&M" && Application.loadedLevelName != "SCULPT_ROOM" && Application.loadedLevelName != "JANITOR_INSTALLATION") { End(); Destroy(gameObject); }
 		
 		//crowd changes positions based on distance player travels through the gallery
 		if (Application.loadedLevelName == "MAIN_GALLERY" && !once1)

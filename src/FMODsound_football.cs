@@ -119,7 +119,7 @@ public class FMODsound_football : MonoBehaviour
 		result = Thing.setVolume(volume);
 		
 		// remove the sound object once the player is outside the apartment levels
-		if (Application.loadedLevelName != "HALLWAY" && Application.loadedLevelName != "OUTSIDE_APART" && Application.loadedLevelName != "APARTMENT" && Application.loadedLevelName != "NIGHTMARE_WORLD" ) Destroy(gameObject);
+		if (Application.loadedLevelName != "HALLWAY" && Application.loadedLevelName != "OUTSIDE_APART" && Application.loadedLevelName != "APARTMENT" && Application.loadedLevelName != "NIGHTMARE_WORLD" ) { End(); Destroy(gameObject); }
 
 		if (UseEvent == "FOOTBALL_GAME")
 		{

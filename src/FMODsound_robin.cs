@@ -154,6 +154,7 @@ public class FMODsound_robin : MonoBehaviour
 		// it.
 		if (Application.loadedLevelName != "HALLWAY" && Application.loadedLevelName != "OUTSIDE_APART"  && Application.loadedLevelName != "APARTMENT")
 		{
+			End();
 			Destroy(gameObject);
 		}
 		

@@ -164,6 +164,7 @@ public class FMODsound_techno : MonoBehaviour
 		// OUTSIDE_APART.
 		if (Application.loadedLevelName != "HALLWAY" && Application.loadedLevelName != "APARTMENT")
 		{
+			End();
 			Destroy(gameObject);
 		}
 		

@@ -108,6 +108,7 @@ namespace Game.Tests
             Application.LoadLevel("GRAVEYARD");
             Host.Run(0.1f);
             Assert.False(first);
+            Assert.False(Playing(football));
             AssertNoException();
         }
 
