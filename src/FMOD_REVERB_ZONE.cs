@@ -87,6 +87,14 @@ public class FMOD_REVERB_ZONE : MonoBehaviour
 		this.ERRCHECK(result);
 	}
 
+	public virtual void OnDestroy()
+	{
+		// The reverb lives in the event system, so it is freed with the zone; a zone that found
+		// no controller never made one.
+		if (reverb != null)
+			reverb.release();
+	}
+
 	public virtual void ERRCHECK(FMOD.RESULT result)
 	{
 		if (result != FMOD.RESULT.OK)

@@ -111,6 +111,9 @@ public class FMODmusicGRAVE : MonoBehaviour
 		{
 			if (begin_GB == true)
 			{
+					// Stops a fade-out and EndMus still pending from an earlier end, so they
+					// don't end this cue.
+					StopAllCoroutines();
 					BeginMus();
 					// Over 6 seconds, at 60 fps, i rises by about 0.0028 per frame, so the fade
 					// takes about 360 frames.
@@ -129,6 +132,7 @@ public class FMODmusicGRAVE : MonoBehaviour
 		{
 			if (begin_GA == true)
 			{
+					StopAllCoroutines();
 					BeginMus();
 					StartCoroutine( FadeInSound(6) );
 					begin_GA = false;

@@ -1160,9 +1160,8 @@ public class FMODsound : MonoBehaviour
 			if (night_mus_off == id)
 			{
                 End();
-				// night_mus_off is never cleared here, so while it stays true this branch calls
-				// End and starts a new fade-out coroutine on every frame.
 				StartCoroutine(FadeOutSound(2));
+				night_mus_off = false;
 			}
 		} 
 		

@@ -482,5 +482,13 @@ namespace FMOD
             maxdistance = this.maxdistance;
             return Check();
         }
+
+        /// <summary>Frees the reverb; its handle stops working.</summary>
+        public RESULT release()
+        {
+            RESULT result = Check();
+            owner = null;
+            return result;
+        }
     }
 }

@@ -382,6 +382,7 @@ namespace UnityEngine
             }
             Component comp = (Component)o;
             if (comp is Behaviour && comp.gameObject.activeInHierarchy) Deactivate((Behaviour)comp, true);
+            if (comp is Behaviour && ((Behaviour)comp).awoken) Call(comp as MonoBehaviour, "OnDestroy", null, false);
             comp.destroyed = true;
             comp.gameObject.components.Remove(comp);
         }

@@ -74,6 +74,10 @@ namespace Game.Tests
             Host.Run(0.1f);
             Assert.False(A_VIBES_ANI_FMOD.vibbing_a);
             Assert.Same(system, FMODsystem.eventsystem);
+
+            Application.LoadLevel("HALLWAY");
+            Host.Run(0.1f);
+            Assert.Equal(FMOD.RESULT.ERR_INVALID_HANDLE, reverb.get3DAttributes(ref pos, ref min, ref max));
             AssertNoException();
         }
 
