@@ -175,6 +175,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 					playerpos.renderer.material.color = playerColor;
 				}
 			}
+			renderer.sharedMaterial = rainmaterial;
 		}
 	}
 
