@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Fades the "_Blend" float of this renderer's material between 0 and 1 while on is set; hasgrown
+/// Fades the "_Blend" float of this renderer's material between 0 and 1 when on is set; hasgrown
 /// records which way the last fade went.
 /// </summary>
 [System.Serializable]
@@ -13,8 +13,7 @@ public class MATERIAL_BLEND : MonoBehaviour
     public float seconds = 3;
 
     /// <summary>
-    /// Runs every frame while on, so a new coroutine starts each frame and several fades can
-    /// overlap on the same property.
+    /// Setting on starts one fade, the other way from the last, and on is cleared with it.
     /// </summary>
     public new void LateUpdate()
     {
@@ -24,6 +23,7 @@ public class MATERIAL_BLEND : MonoBehaviour
                 StartCoroutine_Auto(grow());
             else if (hasgrown == true)
                 StartCoroutine_Auto(die());
+            on = false;
         }
     }
 

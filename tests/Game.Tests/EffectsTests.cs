@@ -35,8 +35,6 @@ namespace Game.Tests
             foreach (float end in new[] { 1f, 0f })
             {
                 blend.on = true;
-                Host.Step(0.02f);
-                blend.on = false;
                 Host.Run(0.6f);
                 Assert.Equal(end, blend.renderer.material.GetFloat("_Blend"));
                 Assert.Equal(end == 1f, blend.hasgrown);
