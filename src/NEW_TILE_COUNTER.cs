@@ -8,7 +8,6 @@ using UnityEngine;
 public class NEW_TILE_COUNTER : MonoBehaviour
 {
     private float posX;
-    private int posXint;
     private float posZ;
     private int posZint;
 
@@ -29,7 +28,6 @@ public class NEW_TILE_COUNTER : MonoBehaviour
     public new void Update()
     {
         posX = transform.position.x;
-        posXint = (int)posX;
         // Columns are 10 wide around multiples of 10 on both sides of 0: x of 14.9 gives column 1,
         // x of -7 gives column -1.
         calXint = Mathf.FloorToInt((posX + 5) / 10);
