@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using FMODUnity;
-using System;
-using System.Collections;
 
 [Serializable]
 public class FMODmusicINTRO : MonoBehaviour

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using FMODUnity;
 
 [System.Serializable]
 public class FMODsound_SHOP_MUS : MonoBehaviour{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FMODUnity;
 
 [System.Serializable]
 public class FMODsound_STARRY : MonoBehaviour{

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using UnityEngine;
 
 /// <summary>
 /// Scrolls one obstacle leftward by moving the x of sphere; the speed and the wrap length depend on

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using UnityEngine;
 
 /// <summary>
 /// Scrolls a cone along x over a 40 unit cycle at the background speed; it only advances in the two

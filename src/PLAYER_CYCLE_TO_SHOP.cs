@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using UnityEngine;
 
 /// <summary>
 /// Player on the bike: vertical input moves it along local z, and a hit freezes it, scrolls it with

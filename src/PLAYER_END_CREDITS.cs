@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using UnityEngine;
 
 /// <summary>
 /// Walks the player in the end credits under an animation clip that calls Direction, milkswap and

@@ -5,14 +5,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace FMODUnity
-{
-    /// <summary>Holds the namespace the scripts import; nothing in it is called.</summary>
-    internal static class Namespace
-    {
-    }
-}
-
 namespace FMOD
 {
     public enum RESULT
