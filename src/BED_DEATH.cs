@@ -18,8 +18,7 @@ public class BED_DEATH : MonoBehaviour
     }
     public virtual void LateUpdate()
     {
-        bool baby = true;
-        if (bed_death == baby && !once)
+        if (bed_death && !once)
         {
             StartCoroutine(dieinbed());
             // once makes sure the coroutine starts a single time per instance.

@@ -14,9 +14,8 @@ public class BED_PLAYER_SWAP : MonoBehaviour
     private bool once1;
     public virtual void LateUpdate()
     {
-        bool sausage = true;
         // The bed pictures play once only. Later getting in or out does not replay them.
-        if (PLAYER_SCRIPT.inbed == sausage && MASTER_CONTROL.needcombination == sausage && !MASTER_CONTROL.combination_acquired && !once)
+        if (PLAYER_SCRIPT.inbed && MASTER_CONTROL.needcombination && !MASTER_CONTROL.combination_acquired && !once)
         {
             StartCoroutine(getinbed());
             once = true;

@@ -10,9 +10,8 @@ public class BENCH_PLAYER_SWAP : MonoBehaviour
     public GameObject bench;
     public virtual void LateUpdate()
     {
-        bool boss = true;
         // Only the bench whose name matches currentbench changes, so benches need unique names.
-        if (PLAYER_SCRIPT.sitting == boss && PLAYER_SCRIPT.currentbench == this.bench.name)
+        if (PLAYER_SCRIPT.sitting && PLAYER_SCRIPT.currentbench == this.bench.name)
         {
             this.bench.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.5f));
         }

@@ -74,7 +74,6 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool ted = true;
         // The texture tiles scale with the object. A plane scaled 1 gets 10 tiles, the same ×10
         // used for its half-extent below.
         renderer.material.SetTextureScale("_VIBES", new Vector2(transform.localScale.x * 10, transform.localScale.z * 10));
@@ -82,7 +81,7 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
         {
             // audonce limits the bang to one per contact. It clears only once the animation
             // reaches reset and contact has ended.
-            if (contact == ted && !audonce)
+            if (contact && !audonce)
             {
                 if (Application.loadedLevelName == "APARTMENT")
                 {
@@ -163,7 +162,7 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
                     }
                     // Bumping anything while the keys are in range collects them and, through
                     // audiofinished, ends the ambience.
-                    if (KEYS_IN_RANGE.keys_in_range == ted)
+                    if (KEYS_IN_RANGE.keys_in_range)
                     {
                         FMODsoundVIBES.keys_on = true;
                         MASTER_CONTROL.got_keys = true;
@@ -177,7 +176,7 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
 
         // Runs only between animations (aniover). maponce is never set here, so it does not stop
         // this block.
-        if (contact == ted && !maponce && aniover == ted)
+        if (contact && !maponce && aniover)
         {
             // With the player inside the object's footprint, the offset centres the vibration on
             // the player. The half-extent is localScale * 10 / 2, so scale 1 gives 5 units.
@@ -291,7 +290,7 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
         }
 
         // The && binds tighter than ||, so "yes" keeps the animation running after contact ends.
-        if (contact == ted && madecontact == "start" || madecontact == "yes")
+        if (contact && madecontact == "start" || madecontact == "yes")
         {
             aniover = false;
             // When vibbing_b is off, loopswitch is set to "midbreak" and ends the middle loop
@@ -343,7 +342,7 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
         }
 
         // The end frames play while in contact, or after contact once the loop has broken.
-        if (contact == ted || !contact && madecontact == "midbreak" && !vibbing_b)
+        if (contact || !contact && madecontact == "midbreak" && !vibbing_b)
         {
             // Jumps from the middle loop to the start of the end sequence.
             if (index == 6 && madecontact == "midbreak" || index == 7 && madecontact == "midbreak")

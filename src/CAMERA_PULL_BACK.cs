@@ -63,7 +63,6 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
           this.CAMto3 = this.CAMrangebegin - this.CAMrangeend;
     }
     public virtual void LateUpdate() {
-          bool isTrue = true;
           int index;
           float playerZ = this.playerpos.transform.position.z;
           Vector3 goalPos = this.CAMgoalpos.transform.position;
@@ -97,7 +96,7 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
                 this.wind_map = Mathf.Lerp(0f,1f,Mathf.InverseLerp(3.68f,13.5f,this.CAMposvalue));
           }
           else {
-                if (MASTER_CONTROL.grass_is_green == isTrue) {
+                if (MASTER_CONTROL.grass_is_green) {
                       this.wind_map = Mathf.Lerp(0f,0.3f,Mathf.InverseLerp(3.68f,13.5f,this.CAMposvalue));
                 }
           }

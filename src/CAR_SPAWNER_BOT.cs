@@ -58,8 +58,7 @@ public class CAR_SPAWNER_BOT : MonoBehaviour {
     /// before any repeats.
     /// </summary>
     public virtual void Shuffle(bool once) {
-          bool isTrue = true;
-          if (once == isTrue) {
+          if (once) {
                 // arr1 is filled in Main; if Main has not run, the list is empty and nothing is
                 // picked.
                 int pick = Random.Range(0,this.arr1.length);

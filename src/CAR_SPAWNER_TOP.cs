@@ -71,8 +71,7 @@ public class CAR_SPAWNER_TOP : MonoBehaviour {
     /// Same no-repeat draw as the bottom lane, mapping values 1 to 8 onto prefab 0 to 7.
     /// </summary>
     public virtual void Shuffle(bool once) {
-          bool isTrue = true;
-          if (once == isTrue) {
+          if (once) {
                 int pick = Random.Range(0,this.arr1.length);
                 if (object.Equals(this.arr1[pick], 1)) {
                       this.cartoclone = this.prefab[0];

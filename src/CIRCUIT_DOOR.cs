@@ -29,10 +29,9 @@ public class CIRCUIT_DOOR : MonoBehaviour {
     static CIRCUIT_DOOR() {
     }
     public virtual void LateUpdate() {
-          bool isTrue = true;
           // Closing steps frames up from 0 to 2; once frame reaches 3 the close flags clear, and
           // the door locks if circuidoorlocked was requested.
-          if (CIRCUIT_DOOR.circuidoorclose == isTrue && !CIRCUIT_DOOR.locked || CIRCUIT_DOOR.angry_close == isTrue && !CIRCUIT_DOOR.locked) {
+          if (CIRCUIT_DOOR.circuidoorclose && !CIRCUIT_DOOR.locked || CIRCUIT_DOOR.angry_close && !CIRCUIT_DOOR.locked) {
                 if (Time.time <= this.nextframe) {
                 }
                 else {
@@ -47,7 +46,7 @@ public class CIRCUIT_DOOR : MonoBehaviour {
                             if (this.frame == 3) {
                                   CIRCUIT_DOOR.angry_close = false;
                                   CIRCUIT_DOOR.circuidoorclose = false;
-                                  if (CIRCUIT_DOOR.circuidoorlocked == isTrue) {
+                                  if (CIRCUIT_DOOR.circuidoorlocked) {
                                         CIRCUIT_DOOR.locked = true;
                                   }
                             }
@@ -91,13 +90,12 @@ public class CIRCUIT_DOOR : MonoBehaviour {
           }
     }
     public virtual void OnTriggerExit(Collider col) {
-          bool isTrue = true;
           string colliderName;
           Transform colliderTransform = col.transform;
           colliderName = colliderTransform.name;
           // Closes only if this trigger opened it, so leaving after entering on the bike does
           // nothing.
-          if (colliderName == "PLAYER" && CIRCUIT_DOOR.circuitopen == isTrue) {
+          if (colliderName == "PLAYER" && CIRCUIT_DOOR.circuitopen) {
                 this.open = false;
                 CIRCUIT_DOOR.circuidoorclose = true;
                 CIRCUIT_DOOR.circuitopen = false;

@@ -19,14 +19,13 @@ public class CLOUDS : MonoBehaviour {
           this.speedcontrol = 0.2f;
     }
     public virtual void LateUpdate() {
-          bool isTrue = true;
           // Material is swapped once per state; once and once2 stop the assignment each frame.
           if (!MASTER_CONTROL.grass_is_green && !this.once) {
                 this.renderer.material = this.materials[0];
                 this.once = true;
           }
           else {
-                if (MASTER_CONTROL.grass_is_green == isTrue && !this.once2) {
+                if (MASTER_CONTROL.grass_is_green && !this.once2) {
                       this.CloudSpeed = 0.25f;
                       this.renderer.material = this.materials[1];
                       this.once2 = true;
@@ -39,7 +38,7 @@ public class CLOUDS : MonoBehaviour {
                 this.renderer.material.SetTextureOffset("_MainTex", new Vector2(this.offset,0f));
           }
           else {
-                if (MASTER_CONTROL.grass_is_green == isTrue) {
+                if (MASTER_CONTROL.grass_is_green) {
                       this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0 - this.offset,0f));
                 }
           }

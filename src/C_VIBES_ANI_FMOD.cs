@@ -156,7 +156,6 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Texture tiling follows the object's scale times ten, so one texture unit maps to one
 		// world unit on a ten-unit plane.
 		renderer.material.SetTextureScale("_VIBES", new Vector2(transform.localScale.x * 10f, transform.localScale.z * 10f));
@@ -164,7 +163,7 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 		{
 			// audonce keeps each touch to a single sound trigger until the state returns to
 			// "start".
-			if (contact == flag && !audonce)
+			if (contact && !audonce)
 			{
 				if (Application.loadedLevelName == "APARTMENT")
 				{
@@ -214,7 +213,7 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 					}
 					// Touching while the keys are in range also collects them and schedules the
 					// ambience and eyes-closed changes.
-					if (KEYS_IN_RANGE.keys_in_range == flag)
+					if (KEYS_IN_RANGE.keys_in_range)
 					{
 						FMODsoundVIBES.keys_on = true;
 						MASTER_CONTROL.got_keys = true;
@@ -223,7 +222,7 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 				}
 				audonce = true;
 			}
-			if (contact == flag && !maponce && aniover == flag)
+			if (contact && !maponce && aniover)
 			{
 				// The player is inside the object's footprint: centre plus or minus half of scale
 				// times ten on each axis.
@@ -319,7 +318,7 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 		}
 		// && binds before ||, so once madecontact is "yes" the in and loop frames keep playing
 		// even after contact ends.
-		if (contact == flag && madecontact == "start" || madecontact == "yes")
+		if (contact && madecontact == "start" || madecontact == "yes")
 		{
 			aniover = false;
 			if (Time.time > nextframe)
@@ -362,7 +361,7 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 				nextframe = Time.time + framerate;
 			}
 		}
-		if (contact == flag || (!contact && madecontact == "midbreak" && !vibbing_c))
+		if (contact || (!contact && madecontact == "midbreak" && !vibbing_c))
 		{
 			// Leaving the loop from either loop frame jumps straight to the first out frame.
 			if (index == 6 && madecontact == "midbreak" || index == 7 && madecontact == "midbreak")

@@ -82,8 +82,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (close == flag)
+		if (close)
 		{
 			if (Time.time > nextframe)
 			{
@@ -122,7 +121,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 				}
 			}
 		}
-		else if (open == flag)
+		else if (open)
 		{
 			if (Time.time > nextframe)
 			{
@@ -165,7 +164,6 @@ public class DOOR_SCRIPT : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider col)
 	{
-		bool flag = true;
 		// Outside the listed scenes any player touch opens the door with no item check.
 		if (Application.loadedLevelName != "HALLWAY" && Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && Application.loadedLevelName != "OUTSIDE_SHOP" && Application.loadedLevelName != "SHOP" && Application.loadedLevelName != "OUTSIDE_G&M" && col.tag == "PLAYER" && Application.loadedLevelName != "MAIN_GALLERY")
 		{
@@ -195,7 +193,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 			{
 				// This door needs the keys; the first use plays the item sound, removes the keys
 				// icon and marks them used.
-				if (gameObject.name == "TO_OUTSIDE_APART" && MASTER_CONTROL.got_keys == flag)
+				if (gameObject.name == "TO_OUTSIDE_APART" && MASTER_CONTROL.got_keys)
 				{
 					if (!MASTER_CONTROL.keys_used)
 					{
@@ -217,7 +215,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 				open = true;
 				close = false;
 			}
-			else if (Application.loadedLevelName == "SHOP" && MASTER_CONTROL.gotmilk == flag && MASTER_CONTROL.paidformilk == flag && col.tag == "PLAYER")
+			else if (Application.loadedLevelName == "SHOP" && MASTER_CONTROL.gotmilk && MASTER_CONTROL.paidformilk && col.tag == "PLAYER")
 			{
 				open = true;
 				close = false;
@@ -227,7 +225,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 				open = true;
 				close = false;
 			}
-			else if (Application.loadedLevelName == "OUTSIDE_G&M" && col.tag == "PLAYER" && !MASTER_CONTROL.onbike && !MASTER_CONTROL.onoldbike && MASTER_CONTROL.gotticket == flag)
+			else if (Application.loadedLevelName == "OUTSIDE_G&M" && col.tag == "PLAYER" && !MASTER_CONTROL.onbike && !MASTER_CONTROL.onoldbike && MASTER_CONTROL.gotticket)
 			{
 				if (!MASTER_CONTROL.usedticket)
 				{
@@ -244,7 +242,6 @@ public class DOOR_SCRIPT : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider col)
 	{
-		bool flag = true;
 		// && binds before ||, so PHYSICAL_PRESENCE leaving closes the door in every scene.
 		if (Application.loadedLevelName != "OUTSIDE_SHOP" && Application.loadedLevelName != "SHOP" && Application.loadedLevelName != "OUTSIDE_G&M" && col.tag == "PLAYER" || col.tag == "PHYSICAL_PRESENCE")
 		{
@@ -256,7 +253,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 			open = false;
 			close = true;
 		}
-		else if (Application.loadedLevelName == "SHOP" && MASTER_CONTROL.gotmilk == flag && MASTER_CONTROL.paidformilk == flag && col.tag == "PLAYER")
+		else if (Application.loadedLevelName == "SHOP" && MASTER_CONTROL.gotmilk && MASTER_CONTROL.paidformilk && col.tag == "PLAYER")
 		{
 			open = false;
 			close = true;
@@ -266,7 +263,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 			open = false;
 			close = true;
 		}
-		else if (Application.loadedLevelName == "OUTSIDE_G&M" && col.tag == "PLAYER" && !MASTER_CONTROL.onbike && !MASTER_CONTROL.onoldbike && MASTER_CONTROL.gotticket == flag)
+		else if (Application.loadedLevelName == "OUTSIDE_G&M" && col.tag == "PLAYER" && !MASTER_CONTROL.onbike && !MASTER_CONTROL.onoldbike && MASTER_CONTROL.gotticket)
 		{
 			open = false;
 			close = true;

@@ -44,8 +44,7 @@ public class DOT_OF_DEATH : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool flag = true;
-		if (DOT_OF_DEATH.dotshrink == flag && !once)
+		if (DOT_OF_DEATH.dotshrink && !once)
 		{
 			FMODsound.dot_end = true;
 			PLAYER_SCRIPT.warp = false;

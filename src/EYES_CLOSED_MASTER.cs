@@ -22,7 +22,6 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool yes = true;
 		
 		// Mirrored every frame, so other scripts see the trigger through
 		// MASTER_CONTROL.eyesclosed.
@@ -30,7 +29,7 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 		
 		// Toggling needs every door and cart condition at once and stops for good once the secret
 		// door is found or complete.
-		if(!MASTER_CONTROL.secretdoorfound && Input.GetButtonDown("Jump") && ineyesclosedzone == yes && MASTER_CONTROL.secretdoorcomplete != yes && MASTER_CONTROL.cart_in_hall == yes && TEXT_CONTROL.checkeddoor == yes)
+		if(!MASTER_CONTROL.secretdoorfound && Input.GetButtonDown("Jump") && ineyesclosedzone && !MASTER_CONTROL.secretdoorcomplete && MASTER_CONTROL.cart_in_hall && TEXT_CONTROL.checkeddoor)
 		{
 			EYES_CLOSED_MASTER.eyesclosedtrigger = !EYES_CLOSED_MASTER.eyesclosedtrigger;
 			
@@ -45,7 +44,7 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 			}
 			else
 			{
-				if(once == yes && !once1)
+				if(once && !once1)
 				{
 					FMODsound_crowd.crowd_on = true;
 					FMODsound.ambience_pause_on = true;
@@ -53,7 +52,7 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 				}
 				else
 				{
-					if(once == yes && once1 == yes)
+					if(once && once1)
 					{
 						FMODsound_crowd.crowd_off = true;
 						
@@ -68,7 +67,7 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 		
 		// Runs every frame, so the eye sequences and text are forced to match the trigger while
 		// inside the zone.
-		if(EYES_CLOSED_MASTER.eyesclosedtrigger == yes && ineyesclosedzone == yes)
+		if(EYES_CLOSED_MASTER.eyesclosedtrigger && ineyesclosedzone)
 		{
 			closeeyeshere.StopCoroutine("typeText");
 			
@@ -80,7 +79,7 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 		}
 		else
 		{
-			if(!EYES_CLOSED_MASTER.eyesclosedtrigger && ineyesclosedzone == yes)
+			if(!EYES_CLOSED_MASTER.eyesclosedtrigger && ineyesclosedzone)
 			{
 				PNG_SEQ_EYE_A.eyeopenA = true;
 				
@@ -90,7 +89,7 @@ public class EYES_CLOSED_MASTER : MonoBehaviour
 			{
 				// Leaving the zone with eyes closed reopens them and restores crowd and paused
 				// ambience; once1 is set so the next press takes the crowd-off branch.
-				if(EYES_CLOSED_MASTER.eyesclosedtrigger == yes && ineyesclosedzone != yes)
+				if(EYES_CLOSED_MASTER.eyesclosedtrigger && !ineyesclosedzone)
 				{
 					PNG_SEQ_EYE_A.eyeopenA = true;
 					PNG_SEQ_EYE_B.eyeopenB = true;

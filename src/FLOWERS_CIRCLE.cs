@@ -32,13 +32,12 @@ public class FLOWERS_CIRCLE : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		bool yes = true;
 		
 		// 0.9375 is 15/16, the first of 16 frames, so the flowers start hidden unless already
 		// grown.
 		flowers.renderer.material.SetTextureOffset("_MainTex", new Vector2(0,  0.9375f));
 		
-		if(MASTER_CONTROL.flowersgrown == yes)
+		if(MASTER_CONTROL.flowersgrown)
 
 			flowers.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 	}
@@ -47,9 +46,8 @@ public class FLOWERS_CIRCLE : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		bool yes = true;
 		
-		if(MASTER_CONTROL.grass_is_green != yes)
+		if(!MASTER_CONTROL.grass_is_green)
 		{
 			int i;
 			
@@ -71,9 +69,9 @@ public class FLOWERS_CIRCLE : MonoBehaviour
 		}
 		
 		// once2 limits the grow sounds, brightening and fade to one run per instance.
-		if(grow == yes && !MASTER_CONTROL.flowersgrown && !once2)
+		if(grow && !MASTER_CONTROL.flowersgrown && !once2)
 		{
-			if(MASTER_CONTROL.cart_gunshot == yes)
+			if(MASTER_CONTROL.cart_gunshot)
 			{
 				FMODsound.end_heart = true;
 			}
@@ -89,7 +87,7 @@ public class FLOWERS_CIRCLE : MonoBehaviour
 			once2 = true;
 		}
 		
-		if(grow == yes && MASTER_CONTROL.flowersgrown != yes && Time.time <= nextframe != yes)
+		if(grow && !MASTER_CONTROL.flowersgrown && Time.time > nextframe)
 		{
 			if(frame == 16)
 			
@@ -113,7 +111,7 @@ public class FLOWERS_CIRCLE : MonoBehaviour
 					{
 						// The bird spawns at the player's grid position only if no bird has flown
 						// yet, and the grown state is saved so later scenes skip the growth.
-						if(MASTER_CONTROL.birdhasflown != yes)
+						if(!MASTER_CONTROL.birdhasflown)
 						{
 							Instantiate(flyby_prefab, new Vector3(GRAVEYARDMASTER_2DARRAY.robposX, 1f, GRAVEYARDMASTER_2DARRAY.robposZ), Quaternion.Euler(0f, 180f, 0f));
 							

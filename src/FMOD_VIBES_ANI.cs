@@ -106,15 +106,14 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool yes = true;
 		
 		// The tiling tracks the object's scale every frame; the factor 10 matches a plane mesh of
 		// 10 units per scale unit.
 		renderer.material.SetTextureScale("_VIBES", new Vector2(transform.localScale.x*10, transform.localScale.z*10));
 		
-		if(FMOD_VIBES_ANI.vibbing != yes)
+		if(!FMOD_VIBES_ANI.vibbing)
 		{
-			if(contact == yes && !audonce)
+			if(contact && !audonce)
 			{
 				// Wall-bang sounds only play in this level, once per contact (audonce). Near the
 				// secret door it marks the door found and starts the ambience change after the
@@ -127,7 +126,7 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 					
 					else
 					{
-						if(SECRET_DOOR_IN_RANGE.secret_door_in_range == yes)
+						if(SECRET_DOOR_IN_RANGE.secret_door_in_range)
 						{
 							FMODsoundVIBES.Sbang_on = true;
 							
@@ -141,7 +140,7 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 				audonce = true;
 			}
 			
-			if(contact == yes && maponce != yes && aniover == yes)
+			if(contact && !maponce && aniover)
 			{
 				// While the player stands inside the surface's footprint, the offset places the
 				// texture centre under the player, shifted by half the width less 0.5. Example:
@@ -237,7 +236,7 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 		
 		// A new contact starts the sequence only from "start"; once running ("yes") it keeps going
 		// even after contact ends.
-		if(contact == yes && madecontact == "start" || madecontact == "yes")
+		if(contact && madecontact == "start" || madecontact == "yes")
 		{
 			aniover = false;
 			if(Time.time > nextframe)
@@ -246,7 +245,7 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 				// sustain loop is left after its current step.
 				loopswitch = "yes";
 				
-				if(FMOD_VIBES_ANI.vibbing != yes)
+				if(!FMOD_VIBES_ANI.vibbing)
 				
 				loopswitch = "midbreak";
 			}
@@ -305,7 +304,7 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 		
 		// This nested if only runs when contact has ended or the loop was broken: it jumps from
 		// the sustain loop to the release frames at index 8.
-		if(contact != yes || contact == yes && (madecontact == "midbreak" && FMOD_VIBES_ANI.vibbing != yes))
+		if(!contact || contact && (madecontact == "midbreak" && !FMOD_VIBES_ANI.vibbing))
 		
 		if(index == 6 && madecontact == "midbreak" || index == 7 && madecontact == "midbreak")
 			
@@ -340,7 +339,7 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 		}
 		
 		// Re-arming needs the contact to end, so one touch plays the sequence once.
-		if(contact != yes && madecontact == "reset" && FMOD_VIBES_ANI.vibbing != yes)
+		if(!contact && madecontact == "reset" && !FMOD_VIBES_ANI.vibbing)
 		{
 			madecontact = "start";
 			

@@ -65,20 +65,19 @@ public class FMODmusicINTRO : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Volume is pushed to the music system every frame, so the fade coroutines only need to
 		// change the field.
 		result = musicsystem.setVolume(volume);
 		ERRCHECK(result);
 		if (id == 19)
 		{
-			if (begin_TM == flag)
+			if (begin_TM)
 			{
 				BeginMus();
 				StartCoroutine(FadeInSound((float)2));
 				begin_TM = false;
 			}
-			if (end_TM == flag)
+			if (end_TM)
 			{
 				StartCoroutine(FadeOutSound((float)2));
 				// EndMus waits 2.1 seconds, just past the 2-second fade-out, so the cue ends after

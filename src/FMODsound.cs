@@ -472,7 +472,6 @@ public class FMODsound : MonoBehaviour
 	public virtual void Update ()
 	{
 		
-		bool id = true;
 
 		// Volume is pushed every frame from the public field, which lets the fade coroutines and
 		// the Inspector drive loudness.
@@ -530,7 +529,7 @@ public class FMODsound : MonoBehaviour
 		{
 			// fadewalk is an instance field, so the fade-out runs only on the component that had
 			// the flag set, and the flag is cleared at once so the fade starts only once.
-			if (fadewalk == id)
+			if (fadewalk)
 			{
 				StartCoroutine (FadeOutSound(2));
 				fadewalk = false;
@@ -541,7 +540,7 @@ public class FMODsound : MonoBehaviour
 			// once makes this a two-state edge detector. Begin runs only when walking turns true,
 			// and End runs only after walking drops back to false, so holding the flag true does
 			// not restart the event every frame.
-			if (walking == id && once == id) 
+			if (walking && once) 
 			{
 				once = false;
                 Begin();
@@ -559,25 +558,25 @@ public class FMODsound : MonoBehaviour
 			// as a one-frame trigger. Because these flags are static, one component clears them
 			// for every instance with the same UseEvent, and only the first instance that updates
 			// in a frame reacts.
-			if (ambience_on == id) 
+			if (ambience_on) 
 			{
                 Begin();
 				ambience_on = false;
 			}
 			
-			else if (ambience_off == id) 
+			else if (ambience_off) 
 			{
 				End ();
 				ambience_off = false;
 			}
 
-			if (ambience_pause_on == id) 
+			if (ambience_pause_on) 
 			{
 				Thing.setPaused(true);
 				ambience_pause_on = false;
 			}
 			
-			else if (ambience_pause_off == id) 
+			else if (ambience_pause_off) 
 			{
 				Thing.setPaused(false);
 				ambience_pause_off = false;
@@ -586,25 +585,25 @@ public class FMODsound : MonoBehaviour
 
 		else if (UseEvent == "APART_AMBIENCE") 
 		{
-			if (apart_ambience_on == id) 
+			if (apart_ambience_on) 
 			{
 				Begin ();
 				apart_ambience_on = false;
 			}
 			
-			else if (apart_ambience_off == id) 
+			else if (apart_ambience_off) 
 			{
                 End ();
 				apart_ambience_off = false;
 			}
 
-			if (apart_ambience_pause_on == id) 
+			if (apart_ambience_pause_on) 
 			{
 				Thing.setPaused(true);
 				apart_ambience_pause_on = false;
 			}
 			
-			else if (apart_ambience_pause_off == id) 
+			else if (apart_ambience_pause_off) 
 			{
 				Thing.setPaused(false);
 				apart_ambience_pause_off = false;
@@ -613,14 +612,14 @@ public class FMODsound : MonoBehaviour
 
 		else if (UseEvent == "DRIPS") 
 		{
-			if (drips_on == id) 
+			if (drips_on) 
 			{
                 Begin();
 				drips_on = false;
 			}
 			// The on and off flags are checked separately, so if both are set in the same frame
 			// the event starts and then stops at once.
-			if (drips_off == id) 
+			if (drips_off) 
 			{
                 End();
 				drips_off = false;
@@ -629,7 +628,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "EATING") 
 		{
-			if (eating == id) 
+			if (eating) 
 			{
                 Begin();
 				eating = false;
@@ -638,7 +637,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "BANANA_WALK") 
 		{
-			if (banana_walk == id && once == id) 
+			if (banana_walk && once) 
 			{
 				once = false;
                 Begin();
@@ -654,7 +653,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "PLAYER_TALKING") 
 		{
 			
-			if (player_talking == id && once == id) 
+			if (player_talking && once) 
 			{
 				once = false;
                 Begin();
@@ -669,7 +668,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "SHOPKEEPER_TALKING") 
 		{
 			
-			if (shopkeeper_talking == id && once == id) 
+			if (shopkeeper_talking && once) 
 			{
 				once = false;
                 Begin();
@@ -684,7 +683,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "SECURITY_TALKING") 
 		{
 			
-			if (security_talking == id && once == id) 
+			if (security_talking && once) 
 			{
 				once = false;
                 Begin();
@@ -699,7 +698,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "JANITOR_TALKING") 
 		{
 			
-			if (janitor_talking == id && once == id) 
+			if (janitor_talking && once) 
 			{
 				once = false;
                 Begin();
@@ -717,12 +716,12 @@ public class FMODsound : MonoBehaviour
 			result = SPEED.setValue(FMODsound.bikespeed);
 			
 			ERRCHECK(result);
-			if (cycling_on == id)
+			if (cycling_on)
 			{
 				cycling_on = false;
                 Begin();
 			}
-			if (cycling_off == id)
+			if (cycling_off)
 			{
 				cycling_off = false;
                 End();
@@ -734,12 +733,12 @@ public class FMODsound : MonoBehaviour
 			result = OLDBIKE_SPEED.setValue(FMODsound.oldbikespeed);
 			
 			ERRCHECK(result);
-			if (oldbike_cycling_on == id)
+			if (oldbike_cycling_on)
 			{
 				oldbike_cycling_on = false;
                 Begin();
 			}
-			if (oldbike_cycling_off == id)
+			if (oldbike_cycling_off)
 			{
 				oldbike_cycling_off = false;
                 End();
@@ -751,12 +750,12 @@ public class FMODsound : MonoBehaviour
 			result = STRANGER_SPEED.setValue(FMODsound.stranger_bikespeed);
 			
 			ERRCHECK(result);
-			if (stranger_cycling_on == id)
+			if (stranger_cycling_on)
 			{
 				stranger_cycling_on = false;
                 Begin();
 			}
-			if (stranger_cycling_off == id)
+			if (stranger_cycling_off)
 			{
 				stranger_cycling_off = false;
                 End();
@@ -768,12 +767,12 @@ public class FMODsound : MonoBehaviour
 			result = STRANGER_NEWSPEED.setValue(FMODsound.stranger_newbikespeed);
 			
 			ERRCHECK(result);
-			if (stranger_newcycling_on == id)
+			if (stranger_newcycling_on)
 			{
 				stranger_newcycling_on = false;
                 Begin();
 			}
-			if (stranger_newcycling_off == id)
+			if (stranger_newcycling_off)
 			{
 				stranger_newcycling_off = false;
                 End();
@@ -786,7 +785,7 @@ public class FMODsound : MonoBehaviour
 
 			ERRCHECK(result);			
 
-			if (angry_walking == id && once == id) 
+			if (angry_walking && once) 
 			{
 				once = false;
                 Begin();
@@ -803,12 +802,12 @@ public class FMODsound : MonoBehaviour
 			result = JANITOR_LOCATION.setValue(FMODsound.janitor_floorvalue);
 			
 			ERRCHECK(result);
-			if (janitor_walking_start == id)
+			if (janitor_walking_start)
 			{
 				janitor_walking_start = false;
                 Begin();
 			}
-			if (janitor_walking_end == id)
+			if (janitor_walking_end)
 			{
 				janitor_walking_end = false;
                 End();
@@ -817,12 +816,12 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "SNAIL_MUS") 
 		{
-			if (snail_mus_start == id)
+			if (snail_mus_start)
 			{
 				snail_mus_start = false;
                 Begin();
 			}
-			if (snail_mus_end == id)
+			if (snail_mus_end)
 			{
 				snail_mus_end = false;
                 End();
@@ -831,12 +830,12 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "SNAIL_SING") 
 		{
-			if (snail_sing_start == id)
+			if (snail_sing_start)
 			{
 				snail_sing_start = false;
                 Begin();
 			}
-			if (snail_sing_end == id)
+			if (snail_sing_end)
 			{
 				snail_sing_end = false;
                 End();
@@ -857,12 +856,12 @@ public class FMODsound : MonoBehaviour
 
 			ERRCHECK(result);
 			
-			if (dot_start == id)
+			if (dot_start)
 			{
 				dot_start = false;
                 Begin();
 			}
-			if (dot_end == id)
+			if (dot_end)
 			{
 				dot_end = false;
                 End();
@@ -881,12 +880,12 @@ public class FMODsound : MonoBehaviour
 			
 			ERRCHECK(result);
 			
-			if (guide_on == id)
+			if (guide_on)
 			{
 				guide_on = false;
                 Begin();
 			}
-			if (guide_off == id)
+			if (guide_off)
 			{
 				guide_off = false;
                 End();
@@ -895,12 +894,12 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "GUIDE_AMBIENT") 
 		{
-			if (guide_ambience_on == id)
+			if (guide_ambience_on)
 			{
 				guide_ambience_on = false;
                 Begin();
 			}
-			if (guide_ambience_off == id)
+			if (guide_ambience_off)
 			{
 				guide_ambience_off = false;
                 End();
@@ -909,7 +908,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (gameObject.name == "FMOD_NUMBER_COLLECTED")
 		{
-			if (number_collected == id)
+			if (number_collected)
 			{
 				result = COLLECT_PITCH.setValue(FMODsound.collected_pitch);
                 Begin();
@@ -919,7 +918,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (gameObject.name == "FMOD_PLAYER_SELECT")
 		{
-			if (player_selected == id)
+			if (player_selected)
 			{
                 Begin();
 				player_selected = false;
@@ -928,7 +927,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (gameObject.name == "FMOD_START_DREAM")
 		{
-			if (dream_start == id)
+			if (dream_start)
 			{
                 Begin();
 				dream_start = false;
@@ -937,7 +936,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (gameObject.name == "FMOD_HIT_BY_CAR")
 		{
-			if (hitbycar == id)
+			if (hitbycar)
 			{
                 Begin();
 				hitbycar = false;
@@ -947,7 +946,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "BIKE_BOOST")
 		{
 
-			if (bike_boost == id)
+			if (bike_boost)
 			{
                 Begin();
 				bike_boost = false;
@@ -957,7 +956,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "TRANSACTION")
 		{
 			
-			if (transaction == id)
+			if (transaction)
 			{
 				
 				Begin();
@@ -968,7 +967,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (gameObject.name == "FMOD_PUNCHED")
 		{
-			if (fmodpunch == id)
+			if (fmodpunch)
 			{
                 Begin();
 				fmodpunch = false;
@@ -978,7 +977,7 @@ public class FMODsound : MonoBehaviour
 		else if (UseEvent == "DOOR_CLOSED")
 		{
 			
-			if (doorclosed == id)
+			if (doorclosed)
 			{
 				
 				// For these named doors, the same event is raised by 12 semitones (one octave). If
@@ -996,7 +995,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "DOOR_OPEN")
 		{
-			if (dooropen == id)
+			if (dooropen)
 			{
 				
 				if (gameObject.name == "SHOP_OUT" || gameObject.name == "SHOP_IN" || gameObject.name == "MUSEUM_IN" || gameObject.name == "MUSEUM_MAIN_DOOR_OUT")
@@ -1012,7 +1011,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "SHOP_BELL")
 		{
-			if (dingding == id)
+			if (dingding)
 			{
                 Begin();
 				dingding = false;
@@ -1021,7 +1020,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "SHOP_BELL2")
 		{
-			if (dingding2 == id)
+			if (dingding2)
 			{
                 Begin();
 				dingding2 = false;
@@ -1030,7 +1029,7 @@ public class FMODsound : MonoBehaviour
 	
 		else if (UseEvent == "IDEA_COLLECTED")
 		{
-			if (ideacollected == id)
+			if (ideacollected)
 			{
 				result = IDEA_PITCH.setValue(FMODsound.idea_pitch);
 				Begin();
@@ -1040,7 +1039,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "BAG_BOMB")
 		{
-			if (bang == id)
+			if (bang)
 			{
                 Begin();
 				bang = false;
@@ -1049,7 +1048,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "USED_ITEM")
 		{
-			if (item_used == id)
+			if (item_used)
 			{
 				Begin();
 				item_used = false;
@@ -1058,7 +1057,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "JUMP_OFF_BIKE")
 		{
-			if (jump_off_bike == id)
+			if (jump_off_bike)
 			{
                 Begin();
 				jump_off_bike = false;
@@ -1068,7 +1067,7 @@ public class FMODsound : MonoBehaviour
 
 		else if (UseEvent == "ON_BENCH")
 		{
-			if (jump_on_bench == id)
+			if (jump_on_bench)
 			{
                 Begin();
 				jump_on_bench = false;
@@ -1077,7 +1076,7 @@ public class FMODsound : MonoBehaviour
 
 		else if (UseEvent == "END_CREDITS_MUS")
 		{
-			if (end_mus == id)
+			if (end_mus)
 			{
                 Begin();
 				end_mus = false;
@@ -1086,12 +1085,12 @@ public class FMODsound : MonoBehaviour
 
 		else if (UseEvent == "BEAMING_DOWN") {
 
-			if (beaming_down == id) {
+			if (beaming_down) {
 				Begin ();
 				beaming_down = false;
 			}
 
-			if (beaming_down_end == id) {
+			if (beaming_down_end) {
 				End ();
 				beaming_down_end = false;
 			}
@@ -1099,12 +1098,12 @@ public class FMODsound : MonoBehaviour
 
 		else if (UseEvent == "RAIN") {
 			
-			if (raining == id) {
+			if (raining) {
 				Begin ();
 				raining = false;
 			}
 			
-			if (raining_end == id) {
+			if (raining_end) {
 				End ();
 				raining_end = false;
 			}
@@ -1112,12 +1111,12 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "WIND") {
 			
-			if (wind_on == id) {
+			if (wind_on) {
 				Begin ();
 				wind_on = false;
 			}
 			
-			if (wind_off == id) {
+			if (wind_off) {
 				End ();
 				wind_off = false;
 			}
@@ -1125,7 +1124,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "NEON_LIGHT")
 		{
-			if (lighton == id)
+			if (lighton)
 			{
                 Begin();
 				lighton = false;
@@ -1134,7 +1133,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "STRANGER_BOOST")
 		{
-			if (stranger_boost == id)
+			if (stranger_boost)
 			{
                 Begin();
 				stranger_boost = false;
@@ -1143,7 +1142,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "CIRCUIT_SWITCH")
 		{
-			if (circuit_switch == id)
+			if (circuit_switch)
 			{
                 Begin();
 				circuit_switch = false;
@@ -1152,12 +1151,12 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "NIGHTMARE_MUS") 
 		{
-			if (night_mus_on == id)
+			if (night_mus_on)
 			{
                 Begin();
 				night_mus_on = false;
 			}
-			if (night_mus_off == id)
+			if (night_mus_off)
 			{
                 End();
 				StartCoroutine(FadeOutSound(2));
@@ -1167,7 +1166,7 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "FLOWERS_GROW") 
 		{
-			if (flowers_grow == id)
+			if (flowers_grow)
 			{
                 Begin();
 				flowers_grow = false;
@@ -1176,13 +1175,13 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "HEARTBEAT") 
 		{
-			if (begin_heart == id)
+			if (begin_heart)
 			{
                 Begin();
 				begin_heart = false;
 			}
 
-			if (end_heart == id)
+			if (end_heart)
 			{
                 End();
 				end_heart = false;
@@ -1191,13 +1190,13 @@ public class FMODsound : MonoBehaviour
 		
 		else if (UseEvent == "BEAMS") 
 		{
-			if (beams_on == id)
+			if (beams_on)
 			{
                 Begin();
 				beams_on = false;
 			}
 			
-			if (beams_off == id)
+			if (beams_off)
 			{
                 End();
 				beams_off = false;
@@ -1208,13 +1207,13 @@ public class FMODsound : MonoBehaviour
 		{
 			result = TELEPORT_SEEK.setValue(teleport_seek);
 			
-			if (teleport_on == id)
+			if (teleport_on)
 			{
                 Begin();
 				teleport_on = false;
 			}
 			
-			if (teleport_off == id)
+			if (teleport_off)
 			{
                 End();
 				teleport_off = false;
@@ -1225,13 +1224,13 @@ public class FMODsound : MonoBehaviour
 		{
 			// beep is set by OnTriggerEnter on this same instance, so unlike the static flags it
 			// only triggers this car's horn.
-			if (beep == id)
+			if (beep)
 			{
                 Begin();
 				beep = false;
 			} 
 			
-			if (beep_off == id)
+			if (beep_off)
 			{
 				End();
 				beep_off = false;

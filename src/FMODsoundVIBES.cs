@@ -148,7 +148,6 @@ public class FMODsoundVIBES : MonoBehaviour
     public virtual void Update()
     {
 		// Always true; comparing once with boo is the same as checking once == true.
-		bool boo = true;
 		
 		result = Thing.setVolume(volume);
 		// Read before the locator checks below so they see this frame's state.
@@ -183,7 +182,7 @@ public class FMODsoundVIBES : MonoBehaviour
 				// once makes the shader flag change only on a transition, not every frame.
 				once = true;
 			}
-			else if (isplaying != (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE) && once == boo)
+			else if (isplaying != (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE) && once)
 			{
 				A_VIBES_ANI_FMOD.vibbing_a = false; //turns off shader
 				once = false;
@@ -196,7 +195,7 @@ public class FMODsoundVIBES : MonoBehaviour
 				B_VIBES_ANI_FMOD.vibbing_b = true; //turns on shader
 				once = true;
 			}
-			else if (isplaying != (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE) && once == boo)
+			else if (isplaying != (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE) && once)
 			{
 				B_VIBES_ANI_FMOD.vibbing_b = false; //turns off shader
 				once = false;
@@ -209,7 +208,7 @@ public class FMODsoundVIBES : MonoBehaviour
 				C_VIBES_ANI_FMOD.vibbing_c = true; //turns on shader
 				once = true;
 			}
-			else if (isplaying != (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE) && once == boo)
+			else if (isplaying != (FMOD.EVENT_STATE.PLAYING | FMOD.EVENT_STATE.CHANNELSACTIVE) && once)
 			{
 				C_VIBES_ANI_FMOD.vibbing_c = false; //turns off shader
 				once = false;

@@ -129,7 +129,6 @@ public class FMODsound_DALI : MonoBehaviour
 	
     public virtual void Update()
     {
-		bool boo = true;
 		
 		// In any scene other than these six the voice object is removed. JANITOR_INSTALLATION
 		// keeps it but has no position case, so it stays where the previous room put it.
@@ -214,12 +213,12 @@ public class FMODsound_DALI : MonoBehaviour
 		result = Thing.setVolume(volume);
 		
 		// On is handled before off; if both are set in one frame the event starts and then stops.
-		if(dali_on == boo)
+		if(dali_on)
 		{
 			Begin();
 			dali_on = false;
 		}
-		if(dali_off == boo)
+		if(dali_off)
 		{
 			End();
 			dali_off = false;

@@ -128,7 +128,6 @@ public class FMODsound_MARILYN : MonoBehaviour
 	
     public virtual void Update()
     {
-		bool boo = true;
 		
 		// In any scene other than these six the voice object is removed. JANITOR_INSTALLATION
 		// keeps it but has no position case, so it stays where the previous room put it.
@@ -213,12 +212,12 @@ public class FMODsound_MARILYN : MonoBehaviour
 		result = Thing.setVolume(volume);
 		
 		// On is handled before off; if both are set in one frame the event starts and then stops.
-		if(marilyn_on == boo)
+		if(marilyn_on)
 		{
 			Begin();
 			marilyn_on = false;
 		}
-		if(marilyn_off == boo)
+		if(marilyn_off)
 		{
 			End();
 			marilyn_off = false;

@@ -139,7 +139,6 @@ public class FMODsound_PICASSO : MonoBehaviour{
 	// Update is called once per frame
 	public virtual void Update () {
 		
-		bool turn_on = true;
 		
 		// destroy if loading level is not main Area!
 		if (Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && 
@@ -232,11 +231,11 @@ public class FMODsound_PICASSO : MonoBehaviour{
 		result = Thing.setVolume(volume);
 		
 		// if game turns this on, turn on the sound!
-		if (picasso_on == turn_on){
+		if (picasso_on){
 			Begin();
 			picasso_on = false;
 		}
-		if (picasso_off == turn_on){
+		if (picasso_off){
 			End();
 			picasso_off = false;
 		}

@@ -139,7 +139,6 @@ public class FMODsound_POLLOCK : MonoBehaviour{
 	// Update is called once per frame
 	public virtual void Update () {
 		
-		bool turn_on = true;
 		
 		// destroy if loading level is not main Area!
 		if (Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && 
@@ -230,11 +229,11 @@ public class FMODsound_POLLOCK : MonoBehaviour{
 		result = Thing.setVolume(volume);
 		
 		// if game turns this on, turn on the sound!
-		if (pollock_on == turn_on){
+		if (pollock_on){
 			Begin();
 			pollock_on = false;
 		}
-		if (pollock_off == turn_on){
+		if (pollock_off){
 			End();
 			pollock_off = false;
 		}

@@ -110,7 +110,6 @@ public class FMODsound_SHOP_MUS : MonoBehaviour{
 	// Update is called once per frame
 	public virtual void Update () {
 		
-		bool turn_on = true;
 		
 		// destroy if loading level is not main Area!
 		if (Application.loadedLevelName != "SHOP" && 
@@ -123,12 +122,12 @@ public class FMODsound_SHOP_MUS : MonoBehaviour{
 		result = SHOP_DOOR.setValue(shop_door_open);
 		
 		// if game turns this on, turn on the sound!
-		if (shop_mus_on == turn_on && !once){
+		if (shop_mus_on && !once){
 			Begin();
 			shop_mus_on = false;
 			once = true;
 		}
-		if (shop_mus_off == turn_on){
+		if (shop_mus_off){
 			End();
 			shop_mus_off = false;
 		}

@@ -139,7 +139,6 @@ public class FMODsound_STARRY : MonoBehaviour{
 	// Update is called once per frame
 	public virtual void Update () {
 		
-		bool turn_on = true;
 		
 		// destroy if loading level is not main Area!
 		if (Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && 
@@ -231,11 +230,11 @@ public class FMODsound_STARRY : MonoBehaviour{
 		result = Thing.setVolume(volume);
 		
 		// if game turns this on, turn on the sound!
-		if (starry_on == turn_on){
+		if (starry_on){
 			Begin();
 			starry_on = false;
 		}
-		if (starry_off == turn_on){
+		if (starry_off){
 			End();
 			starry_off = false;
 		}

@@ -162,7 +162,6 @@ public class FMODsound_robin : MonoBehaviour
 		// Apply the current volume
 		result = Thing.setVolume(volume);
 		// The flags are compared to true, so this local only stands for true.
-		bool go = true;
 		
 		
 		// Find Velocity with current position and last updated position
@@ -193,14 +192,14 @@ public class FMODsound_robin : MonoBehaviour
 	// Flags are one-shot: each one is cleared after it is handled, so setting it again restarts or
 	// stops the event again. If both are set in one frame, Begin runs first and End stops it at
 	// once.
-	if(robin_go == go){
+	if(robin_go){
 			// robin_condition is written just before starting or stopping, so changing it later
 			// has no effect until the next flag is set.
 			result = 	BIRD_STATE.setValue(robin_condition);
 			Begin();
 			robin_go = false;
 	}
-	if(robin_gone == go){
+	if(robin_gone){
 			result = 	BIRD_STATE.setValue(robin_condition);
 		
 			End();

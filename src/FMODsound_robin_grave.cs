@@ -132,7 +132,6 @@ public class FMODsound_robin_grave : MonoBehaviour
 
 	void Update ()
 	{
-		bool go = true;
 		
 		// Apply the current volume
 		result = Thing.setVolume(volume);
@@ -171,11 +170,11 @@ public class FMODsound_robin_grave : MonoBehaviour
 		{
 			// Each flag is one-shot and shared by every BIRD_GRAVE instance; the first instance to
 			// handle it clears it, so a second instance will not react.
-			if(robin_go_grave == go){
+			if(robin_go_grave){
 				Begin();
 				robin_go_grave = false;
 			}
-			if(robin_gone_grave == go){		
+			if(robin_gone_grave){		
 				End();
 				robin_gone_grave = false;
 			}

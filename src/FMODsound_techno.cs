@@ -159,7 +159,6 @@ public class FMODsound_techno : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		bool go = true;
 		// Only HALLWAY and APARTMENT keep the object, unlike the robin, which also allows
 		// OUTSIDE_APART.
 		if (Application.loadedLevelName != "HALLWAY" && Application.loadedLevelName != "APARTMENT")
@@ -205,12 +204,12 @@ public class FMODsound_techno : MonoBehaviour
 		result = 		TECHNO_SPREAD.setValue(techno_spread);
 		// Both flags are cleared after they are handled. If both are set in the same frame, the
 		// event starts and then stops at once.
-		if(techno_on == go){
+		if(techno_on){
 				
 				Begin();
 				techno_on = false;
 		}
-		if(techno_off == go){
+		if(techno_off){
 			
 			End();
 			techno_off = false;

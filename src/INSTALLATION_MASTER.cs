@@ -19,10 +19,9 @@ public partial class INSTALLATION_MASTER : MonoBehaviour {
 	static INSTALLATION_MASTER() {
 	}
 	public virtual  void Update()  {
-		bool active = true;
 		// callonce makes the coroutine start only once per instance, even though the static flag
 		// stays true.
-		if (startinstallation == active && !callonce) {
+		if (startinstallation && !callonce) {
 			callonce = true;
 			StartCoroutine(begininstallation());
 		}

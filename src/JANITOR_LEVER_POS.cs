@@ -8,10 +8,9 @@ public partial class JANITOR_LEVER_POS : MonoBehaviour {
 	}
 	public static  bool lever_up = true;
 	public virtual  void LateUpdate()  {
-		bool active = true;
 		// Runs in LateUpdate, so lever changes made during Update are shown in the same frame.
 		// Lever up shows the upper texture half and turns the beam off.
-		if (lever_up == active) {
+		if (lever_up) {
 			renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 0.5f));
 			MAGIC_BEAM.beaming = false;
 		}

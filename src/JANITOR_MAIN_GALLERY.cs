@@ -31,12 +31,11 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 	/// janitorcondition. The external animation must be playing for any movement to happen.
 	/// </summary>
 	public virtual  void Update()  {
-		bool active = true;
 		// Only ever sets the flag to true. Clearing it is left to JanEnd.
-		if (animation.isPlaying == active) {
+		if (animation.isPlaying) {
 			MASTER_CONTROL.janitor_exists = true;
 		}
-		if (rendererON == active) {
+		if (rendererON) {
 			renderer.enabled = true;
 		}
 		else if (!rendererON) {

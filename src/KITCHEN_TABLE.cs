@@ -15,11 +15,10 @@ public partial class KITCHEN_TABLE : MonoBehaviour {
 	static KITCHEN_TABLE() {
 	}
 	public virtual  void LateUpdate()  {
-		bool active = true;
 		// once stops a restart while a chew is in progress, and it is cleared again at the end.
 		// Chewing loops for as long as the flag stays true. once1 keeps the ending fade to a
 		// single run.
-		if (eat_cornflakes == active && !once) {
+		if (eat_cornflakes && !once) {
 			if (!once1) {
 				StartCoroutine(startfade());
 				once1 = true;

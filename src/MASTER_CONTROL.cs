@@ -146,7 +146,6 @@ public class MASTER_CONTROL : MonoBehaviour
 	// Use this for initialization
 	public virtual void Awake()
 	{
-		bool isTrue = true;
 		// Counts Awake calls across every scene load, because the field is static.
 		keeper ++;
 		fadeout = false;
@@ -217,7 +216,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		{
 			// Returning to the shop front puts the player at a fixed spot on foot. The first
 			// arrival instead marks the player as riding the new bike, which is parked here.
-			if (outsideshoparrived == isTrue)
+			if (outsideshoparrived)
 			{
 				GameObject.FindWithTag("PLAYER").transform.parent = null;
 				GameObject.FindWithTag("PLAYER").transform.position = new Vector3(-2.25f,1,2);
@@ -237,21 +236,21 @@ public class MASTER_CONTROL : MonoBehaviour
 			// old bike.
 			if (!gotmilk)
 			{
-				if (killedoutsideshop == isTrue && onbike == isTrue && !onoldbike)
+				if (killedoutsideshop && onbike && !onoldbike)
 				{
 					GameObject.FindWithTag("PLAYER").transform.parent = null;
 					GameObject.FindWithTag("PLAYER").transform.position = new Vector3(-2.25f,1,2);
 					PLAYER_SCRIPT.lastmove = "right";
 					killedoutsideshop = false;
 				}
-				else if (killedoutsideshop == isTrue && !onbike && !onoldbike)
+				else if (killedoutsideshop && !onbike && !onoldbike)
 				{
 					GameObject.FindWithTag("PLAYER").transform.parent = null;
 					GameObject.FindWithTag("PLAYER").transform.position = new Vector3(-2.25f,1,2);
 					PLAYER_SCRIPT.lastmove = "right";
 					killedoutsideshop = false;
 				}
-				else if (killedoutsideshop == isTrue && onoldbike == isTrue && !onbike)
+				else if (killedoutsideshop && onoldbike && !onbike)
 				{
 					PLAYER_SCRIPT.speed = 3;
 					GameObject.FindWithTag("PLAYER").transform.parent = null;
@@ -260,23 +259,23 @@ public class MASTER_CONTROL : MonoBehaviour
 					killedoutsideshop = false;
 				}
 			}
-			else if (gotmilk == isTrue)
+			else if (gotmilk)
 			{
-				if (killedoutsideshop == isTrue && onbike == isTrue && !onoldbike)
+				if (killedoutsideshop && onbike && !onoldbike)
 				{
 					GameObject.FindWithTag("PLAYER").transform.parent = null;
 					GameObject.FindWithTag("PLAYER").transform.position = new Vector3(2.5f,1,-2);
 					PLAYER_SCRIPT.lastmove = "right";
 					killedoutsideshop = false;
 				}
-				else if (killedoutsideshop == isTrue && !onbike && !onoldbike)
+				else if (killedoutsideshop && !onbike && !onoldbike)
 				{
 					GameObject.FindWithTag("PLAYER").transform.parent = null;
 					GameObject.FindWithTag("PLAYER").transform.position = new Vector3(2.5f,1,-2);
 					PLAYER_SCRIPT.lastmove = "right";
 					killedoutsideshop = false;
 				}
-				else if (killedoutsideshop == isTrue && onoldbike == isTrue && !onbike)
+				else if (killedoutsideshop && onoldbike && !onbike)
 				{
 					PLAYER_SCRIPT.speed = 3;
 					GameObject.FindWithTag("PLAYER").transform.parent = null;
@@ -288,7 +287,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		}
 		else if (Application.loadedLevelName == "OUTSIDE_APART")
 		{
-			if (neveronbike == isTrue)
+			if (neveronbike)
 			{
 				bikepos = new Vector3(1.15f,1,0);
 				GameObject bicycle;
@@ -300,7 +299,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		{
 			// Returning uses a fixed spot. The first arrival sets up the post-milk state: gotmilk
 			// is true, the player is riding the old bike and its parking position is stored.
-			if (outsideGMarrived == isTrue)
+			if (outsideGMarrived)
 			{
 				GameObject.FindWithTag("PLAYER").transform.parent = null;
 				GameObject.FindWithTag("PLAYER").transform.position = new Vector3(-2.25f,1,2);
@@ -319,7 +318,7 @@ public class MASTER_CONTROL : MonoBehaviour
 				PLAYER_SCRIPT.speed = 3;
 			}
 			// The snail is spawned at its last stored position until snailexists is cleared.
-			if (snailexists == isTrue)
+			if (snailexists)
 			{
 				GameObject snail;
 				snail = ((GameObject)(Instantiate(snail_prefab, snailposition, Quaternion.Euler(0,180,0))));
@@ -365,7 +364,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		{
 			// Once removed, the cart is destroyed on each visit. inrange is also cleared so a
 			// stale bike range does not carry over.
-			if (cartremoved == isTrue)
+			if (cartremoved)
 			{
 				Destroy(GameObject.FindWithTag("CART"));
 				BICYCLE_SCRIPT.inrange = false;
@@ -373,14 +372,14 @@ public class MASTER_CONTROL : MonoBehaviour
 		}
 		else if (Application.loadedLevelName == "MUSEUM_HALLWAY_ABC")
 		{
-			if (cart_in_hall == isTrue)
+			if (cart_in_hall)
 			{
 				Instantiate(cart_prefab, new Vector3(- 10,1,0), Quaternion.Euler(0,180,0));
 			}
 		}
 		else if (Application.loadedLevelName == "GRAVEYARD")
 		{
-			if (tickeronground == isTrue)
+			if (tickeronground)
 			{
 				Instantiate(ticket_prefab, ticketposition, Quaternion.Euler(0,180,0));
 			}
@@ -389,14 +388,14 @@ public class MASTER_CONTROL : MonoBehaviour
 		// Inventory icons are children of this scene's camera, so they vanish on each load. Every
 		// flag that is still posted rebuilds its icon here. Local z 9 keeps it in front of the
 		// camera, and the x values -4.5, -4 and -3.5 are the slots.
-		if (milk_icon_posted == isTrue)
+		if (milk_icon_posted)
 		{
 			GameObject milkIcon;
 			milkIcon = ((GameObject)(Instantiate(milkicon_prefab, new Vector3(- 4.5f,1,- 3.25f), Quaternion.Euler(0,180,0))));
 			milkIcon.transform.parent = iconparent.transform;
 			milkIcon.transform.localPosition = new Vector3(- 4.5f,- 3.25f,9);
 		}
-		if (ticket_icon_posted == isTrue && !usedticket)
+		if (ticket_icon_posted && !usedticket)
 		{
 			GameObject ticketIcon;
 			ticketIcon = ((GameObject)(Instantiate(ticketicon_prefab, new Vector3(- 4,1,- 3.25f), Quaternion.Euler(0,180,0))));
@@ -407,21 +406,21 @@ public class MASTER_CONTROL : MonoBehaviour
 		// same slot as the milk and key icons.
 		if (!combination_used)
 		{
-			if (five_icon_posted == isTrue && combination_acquired == isTrue)
+			if (five_icon_posted && combination_acquired)
 			{
 				GameObject fiveIcon;
 				fiveIcon = ((GameObject)(Instantiate(fiveicon_prefab, new Vector3(- 4.5f,1,- 3.25f), Quaternion.Euler(0,180,0))));
 				fiveIcon.transform.parent = iconparent.transform;
 				fiveIcon.transform.localPosition = new Vector3(- 4.5f,- 3.25f,9);
 			}
-			if (three_icon_posted == isTrue && combination_acquired == isTrue)
+			if (three_icon_posted && combination_acquired)
 			{
 				GameObject threeIcon;
 				threeIcon = ((GameObject)(Instantiate(threeicon_prefab, new Vector3(- 4,1,- 3.25f), Quaternion.Euler(0,180,0))));
 				threeIcon.transform.parent = iconparent.transform;
 				threeIcon.transform.localPosition = new Vector3(- 4,- 3.25f,9);
 			}
-			if (eight_icon_posted == isTrue && combination_acquired == isTrue)
+			if (eight_icon_posted && combination_acquired)
 			{
 				GameObject eightIcon;
 				eightIcon = ((GameObject)(Instantiate(eighticon_prefab, new Vector3(- 3.5f,1,- 3.25f), Quaternion.Euler(0,180,0))));
@@ -429,7 +428,7 @@ public class MASTER_CONTROL : MonoBehaviour
 				eightIcon.transform.localPosition = new Vector3(- 3.5f,- 3.25f,9);
 			}
 		}
-		if (keys_icon_posted == isTrue && got_keys == isTrue && !keys_used)
+		if (keys_icon_posted && got_keys && !keys_used)
 		{
 			GameObject keyIcon;
 			keyIcon = ((GameObject)(Instantiate(keyicon_prefab, new Vector3(- 4.5f,1,- 3.25f), Quaternion.Euler(0,180,0))));
@@ -557,7 +556,7 @@ public class MASTER_CONTROL : MonoBehaviour
 				PLAYER_SCRIPT.lastmove = "down";
 			}
 		}
-		else if (onbike == isTrue)
+		else if (onbike)
 		{
 			if (doorEntered == "APARTMENT")
 			{
@@ -603,22 +602,21 @@ public class MASTER_CONTROL : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update()
 	{
-		bool isTrue = true;
-		if (Application.loadedLevelName == "JANITOR_INSTALLATION" && fadeout == isTrue)
+		if (Application.loadedLevelName == "JANITOR_INSTALLATION" && fadeout)
 		{
 			StartCoroutine(Fadein(Color.white,Color.black,2));
 			fadeout = false;
 		}
 		else if (Application.loadedLevelName == "APARTMENT")
 		{
-			if (fadeout == isTrue)
+			if (fadeout)
 			{
 				StartCoroutine(Fadein(Color.white,Color.black,2));
 				fadeout = false;
 			}
 			// Each icon is created the first frame its item flag is set. The posted flag is set at
 			// once so only one copy is made, and Awake rebuilds it in later scenes.
-			if (got_keys == isTrue && keys_icon_posted == false)
+			if (got_keys && keys_icon_posted == false)
 			{
 				GameObject keyIcon = (GameObject)Object.Instantiate(keyicon_prefab, new Vector3(- 4.5f,1,- 3.25f), Quaternion.Euler(0,180,0));
 				keys_icon_posted = true;
@@ -628,26 +626,26 @@ public class MASTER_CONTROL : MonoBehaviour
 		}
 		else if (Application.loadedLevelName == "NIGHTMARE_WORLD")
 		{
-			if (fadeout == isTrue)
+			if (fadeout)
 			{
 				StartCoroutine(Fadein(Color.white,Color.black,(float)(1)));
 				fadeout = false;
 			}
-			if (gotfive == isTrue && five_icon_posted == false)
+			if (gotfive && five_icon_posted == false)
 			{
 				GameObject fiveIcon = (GameObject)Object.Instantiate(fiveicon_prefab, new Vector3(- 4.5f,1,- 3.25f), Quaternion.Euler(0,180,0));
 				five_icon_posted = true;
 				fiveIcon.transform.parent = iconparent.transform;
 				fiveIcon.transform.localPosition = new Vector3(- 4.5f,- 3.25f,9);
 			}
-			if (gotthree == isTrue && three_icon_posted == false)
+			if (gotthree && three_icon_posted == false)
 			{
 				GameObject threeIcon = (GameObject)Object.Instantiate(threeicon_prefab, new Vector3(- 4,1,- 3.25f), Quaternion.Euler(0,180,0));
 				three_icon_posted = true;
 				threeIcon.transform.parent = iconparent.transform;
 				threeIcon.transform.localPosition = new Vector3(- 4,- 3.25f,9);
 			}
-			if (goteight == isTrue && eight_icon_posted == false)
+			if (goteight && eight_icon_posted == false)
 			{
 				GameObject eightIcon = (GameObject)Object.Instantiate(eighticon_prefab, new Vector3(- 3.5f,1,- 3.25f), Quaternion.Euler(0,180,0));
 				eight_icon_posted = true;
@@ -657,7 +655,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		}
 		else if (Application.loadedLevelName == "SHOP")
 		{
-			if (gotmilk == isTrue && milk_icon_posted == false)
+			if (gotmilk && milk_icon_posted == false)
 			{
 				GameObject milkIcon = (GameObject)Object.Instantiate(milkicon_prefab, new Vector3(- 4.5f,1,- 3.25f), Quaternion.Euler(0,180,0));
 				milk_icon_posted = true;
@@ -668,7 +666,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		else if (Application.loadedLevelName == "GRAVEYARD")
 		{
 			// The ticket icon is not posted once the ticket has been used.
-			if (gotticket == isTrue && ticket_icon_posted == false && !usedticket)
+			if (gotticket && ticket_icon_posted == false && !usedticket)
 			{
 				GameObject ticketIcon = (GameObject)Object.Instantiate(ticketicon_prefab, new Vector3(- 4,1,- 3.25f), Quaternion.Euler(0,180,0));
 				ticket_icon_posted = true;
@@ -681,15 +679,15 @@ public class MASTER_CONTROL : MonoBehaviour
 		{
 			if (Application.loadedLevelName != "CYCLING_TO_SHOP" && Application.loadedLevelName != "CYCLING_AFTER_THIEF")
 			{
-				if (combination_acquired == isTrue)
+				if (combination_acquired)
 				{
 					// rangeonce is false while the player is on foot and true once mounted. It
 					// stops the same Jump press from both mounting and dismounting.
-					if (BICYCLE_SCRIPT.inrange == isTrue && Input.GetButtonDown("Jump") && !rangeonce && !gotmilk)
+					if (BICYCLE_SCRIPT.inrange && Input.GetButtonDown("Jump") && !rangeonce && !gotmilk)
 					{
 						StartCoroutine(bikeunlocked());
 					}
-					else if (BICYCLE_SCRIPT.inrange == isTrue && Input.GetButtonDown("Jump") && !rangeonce && gotmilk == isTrue)
+					else if (BICYCLE_SCRIPT.inrange && Input.GetButtonDown("Jump") && !rangeonce && gotmilk)
 					{
 						onoldbike = true;
 						FMODsound.jump_off_bike = true;
@@ -699,7 +697,7 @@ public class MASTER_CONTROL : MonoBehaviour
 						rangeonce = true;
 						Destroy(GameObject.FindWithTag("BICYCLE"));
 					}
-					else if (Application.loadedLevelName == "OUTSIDE_SHOP" && onbike == isTrue && Input.GetButtonDown("Jump") && rangeonce == isTrue && (GameObject.FindWithTag("PLAYER_PARENT") == null || !GameObject.FindWithTag("PLAYER_PARENT").animation.IsPlaying("OUTSIDE_SHOP_INTRO")) && object.Equals(PARK_HERE_OUTSIDE_SHOP.parkinrange, true) && !gotmilk)
+					else if (Application.loadedLevelName == "OUTSIDE_SHOP" && onbike && Input.GetButtonDown("Jump") && rangeonce && (GameObject.FindWithTag("PLAYER_PARENT") == null || !GameObject.FindWithTag("PLAYER_PARENT").animation.IsPlaying("OUTSIDE_SHOP_INTRO")) && object.Equals(PARK_HERE_OUTSIDE_SHOP.parkinrange, true) && !gotmilk)
 					{
 						FMODsound.jump_off_bike = true;
 						onbike = false;
@@ -713,7 +711,7 @@ public class MASTER_CONTROL : MonoBehaviour
 						bikelocation = Application.loadedLevelName;
 						rangeonce = false;
 					}
-					else if ((Application.loadedLevelName == "OUTSIDE_SHOP" || Application.loadedLevelName == "OUTSIDE_G&M") && onoldbike == isTrue && Input.GetButtonDown("Jump") && rangeonce == isTrue && (GameObject.FindWithTag("PLAYER_PARENT") == null || !GameObject.FindWithTag("PLAYER_PARENT").animation.IsPlaying("OUTSIDE_SHOP_INTRO")) && gotmilk == isTrue)
+					else if ((Application.loadedLevelName == "OUTSIDE_SHOP" || Application.loadedLevelName == "OUTSIDE_G&M") && onoldbike && Input.GetButtonDown("Jump") && rangeonce && (GameObject.FindWithTag("PLAYER_PARENT") == null || !GameObject.FindWithTag("PLAYER_PARENT").animation.IsPlaying("OUTSIDE_SHOP_INTRO")) && gotmilk)
 					{
 						FMODsound.jump_off_bike = true;
 						onoldbike = false;
@@ -726,7 +724,7 @@ public class MASTER_CONTROL : MonoBehaviour
 						bikelocation = Application.loadedLevelName;
 						rangeonce = false;
 					}
-					else if (Application.loadedLevelName != "OUTSIDE_SHOP" && Application.loadedLevelName != "OUTSIDE_G&M" && onbike == isTrue && Input.GetButtonDown("Jump") && rangeonce == isTrue && GameObject.FindWithTag("PLAYER_PARENT") == null)
+					else if (Application.loadedLevelName != "OUTSIDE_SHOP" && Application.loadedLevelName != "OUTSIDE_G&M" && onbike && Input.GetButtonDown("Jump") && rangeonce && GameObject.FindWithTag("PLAYER_PARENT") == null)
 					{
 						FMODsound.jump_off_bike = true;
 						onbike = false;
@@ -750,7 +748,7 @@ public class MASTER_CONTROL : MonoBehaviour
 							bicycle.name = "BICYCLE";
 							once = true;
 						}
-						else if (Application.loadedLevelName == "OUTSIDE_SHOP" && gotmilk == isTrue && !oldbikeonce)
+						else if (Application.loadedLevelName == "OUTSIDE_SHOP" && gotmilk && !oldbikeonce)
 						{
 							GameObject oldBicycle;
 							oldBicycle = ((GameObject)(Instantiate(oldbike_prefab, new Vector3(- 2.5f,1,- 2.83f), Quaternion.Euler(0,180,0))));
@@ -759,7 +757,7 @@ public class MASTER_CONTROL : MonoBehaviour
 							oldbikeonce = true;
 							once = true;
 						}
-						else if ( (Application.loadedLevelName == "OUTSIDE_SHOP" || Application.loadedLevelName == "OUTSIDE_G&M") && gotmilk == isTrue && oldbikeonce == isTrue)
+						else if ( (Application.loadedLevelName == "OUTSIDE_SHOP" || Application.loadedLevelName == "OUTSIDE_G&M") && gotmilk && oldbikeonce)
 						{
 							GameObject parkedOldBicycle;
 							parkedOldBicycle = ((GameObject)(Instantiate(oldbike_prefab, bikevector, Quaternion.Euler(0,180,0))));

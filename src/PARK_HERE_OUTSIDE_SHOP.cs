@@ -15,16 +15,15 @@ public class PARK_HERE_OUTSIDE_SHOP : MonoBehaviour
 	// Update is called once per frame
     public virtual void LateUpdate()
     {
-        bool by = true;
         if (MASTER_CONTROL.onbike == false && MASTER_CONTROL.gotmilk == false)
         {
             renderer.enabled = false;
         }
-        else if (MASTER_CONTROL.onbike == by && MASTER_CONTROL.gotmilk == false)
+        else if (MASTER_CONTROL.onbike && MASTER_CONTROL.gotmilk == false)
         {
             renderer.enabled = true;
         }
-        else if (MASTER_CONTROL.onbike == false || MASTER_CONTROL.onbike == by && MASTER_CONTROL.gotmilk == by)
+        else if (MASTER_CONTROL.onbike == false || MASTER_CONTROL.onbike && MASTER_CONTROL.gotmilk)
         {
             renderer.enabled = false;
         }
@@ -53,16 +52,14 @@ public class PARK_HERE_OUTSIDE_SHOP : MonoBehaviour
     }
 
 	public virtual void OnTriggerEnter (Collider col){
-        bool by = true;
         // Any collider counts, so every trigger entry or exit toggles parkinrange, which is stored
         // as a boxed bool.
-        parkinrange = by;
+        parkinrange = true;
 	}
 
 
 	public virtual void  OnTriggerExit ( Collider col  ){
-        bool by = false;
-        parkinrange = by;
+        parkinrange = false;
 	}
 
     public virtual void Main()

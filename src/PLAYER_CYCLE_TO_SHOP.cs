@@ -58,12 +58,11 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
 
     public virtual void Update()
     {
-        bool by = true;
         if (Application.loadedLevelName == "CYCLING_TO_SHOP")
         {
             // killed_once is static and outlives the reload in Anothertry, so the music reset
             // fires once in each loaded scene after an earlier death.
-            if (killed_once == by && once2 == false)
+            if (killed_once && once2 == false)
             {
                 FMODmusicCC.reset_CC = true;
                 once2 = true;
@@ -71,7 +70,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
         }
         else if (Application.loadedLevelName == "CYCLING_AFTER_THIEF")
         {
-            if (killed_once1 == by && once3 == false)
+            if (killed_once1 && once3 == false)
             {
                 FMODmusicBC.reset_BC = true;
                 once3 = true;
@@ -102,7 +101,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
             {
                 if (Application.loadedLevelName == "CYCLING_TO_SHOP")
                 {
-                    if (parent.animation["PLAYER_BOOST"].enabled != by)
+                    if (!parent.animation["PLAYER_BOOST"].enabled)
                     {
                         transform.position += Vector3.zero;
                         transform.Translate(0, 0, speed * Time.deltaTime);
@@ -111,7 +110,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
 
                 if (Application.loadedLevelName == "CYCLING_AFTER_THIEF")
                 {
-                    if (stranger.animation["THIEF_STRANGER_BOOST"].enabled != by)
+                    if (!stranger.animation["THIEF_STRANGER_BOOST"].enabled)
                     {
 
                         transform.position += Vector3.zero;
@@ -125,7 +124,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
             {
                 if (Application.loadedLevelName == "CYCLING_TO_SHOP")
                 {
-                    if (parent.animation["PLAYER_BOOST"].enabled != by)
+                    if (!parent.animation["PLAYER_BOOST"].enabled)
                     {
                         transform.position += Vector3.zero;
                         transform.Translate(0, 0, -1 * speed * Time.deltaTime);
@@ -133,7 +132,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
                 }
                 if (Application.loadedLevelName == "CYCLING_AFTER_THIEF")
                 {
-                    if (stranger.animation["THIEF_STRANGER_BOOST"].enabled != by)
+                    if (!stranger.animation["THIEF_STRANGER_BOOST"].enabled)
                     {
                         transform.position += Vector3.zero;
                         transform.Translate(0, 0, -1 * speed * Time.deltaTime);
@@ -145,7 +144,7 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
 
         // This runs every frame after death: all typing text is finished at once, and the sounds
         // and the reload coroutine are started again each frame.
-        if(killed == by)
+        if(killed)
         {
 
             if(GameObject.FindWithTag("EVIL_THOUGHT_TEXT") != null)

@@ -37,10 +37,9 @@ public class PLAYER_END_CREDITS : MonoBehaviour
 
     public virtual void Update()
     {
-        bool by = true;
         // beginendcredits is static and set from outside; once2 makes sure the credits animation
         // starts only once.
-        if (beginendcredits == by && once2 == false)
+        if (beginendcredits && once2 == false)
         {
             renderer.enabled = true;
             animation.Play("END_CREDITS");

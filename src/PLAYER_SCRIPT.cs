@@ -79,7 +79,6 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	
 	public void Awake ()
 	{
-		bool yes = true;
 		box_collider =  ( (BoxCollider)(gameObject.GetComponent(typeof(BoxCollider))) );
 		// Walking speed is 1.5; either bike doubles it to 3. GRAVEYARD and SHOP force walking,
 		// whatever the bike state.
@@ -89,13 +88,13 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		}
 		else
 		{
-			if ( ( ( MASTER_CONTROL.onbike == yes ) && ( !MASTER_CONTROL.onoldbike ) ) )
+			if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 			{
 				speed = 3;
 			}
 			else
 			{
-				if ( ( ( !MASTER_CONTROL.onbike ) && ( MASTER_CONTROL.onoldbike == yes ) ) )
+				if ( ( ( !MASTER_CONTROL.onbike ) && ( MASTER_CONTROL.onoldbike ) ) )
 				{
 					speed = 3;
 				}
@@ -150,7 +149,6 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	
 	public void Update ()
 	{
-		bool ado = true;
 		if ( ( Application.loadedLevelName == "NIGHTMARE_WORLD" ) )
 		{
 			// The placeholder is used while no dot exists, so dotofdeath is never left null here.
@@ -166,7 +164,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 					dotofdeath = GameObject.FindWithTag("DOT_OF_DEATH_PLACEHOLDER").transform;
 				}
 			}
-			if ( ( ( nightmarebegin == ado ) && ( warp == ado ) ) )
+			if ( ( ( nightmarebegin ) && ( warp ) ) )
 			{
 				// Only x and z are compared; height is ignored.
 				dragdistance = Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(dotofdeath.transform.position.x, dotofdeath.transform.position.z));
@@ -179,7 +177,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 				}
 				else
 				{
-					if ( ( killed == ado ) )
+					if ( ( killed ) )
 					{
 						result = Mathf.Lerp(0.1f, 0, Mathf.InverseLerp(0, 4, dragdistance));
 					}
@@ -209,7 +207,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 					}
 					else
 					{
-						if ( ( fixsize == ado ) )
+						if ( ( fixsize ) )
 						{
 							FMODsound.walking = false;
 							transform.position = new Vector3(dotofdeath.transform.position.x, transform.position.y, transform.position.z);
@@ -225,7 +223,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		{
 			if ( ( Application.loadedLevelName == "MAIN_GALLERY" ) )
 			{
-				if ( ( ( Input.GetButtonDown("Jump") ) && ( currentbench == "BENCH_DOWN_PICASSO" || currentbench == "BENCH_DOWN_STARRY" || currentbench == "BENCH_LEFT_POLLOCK" || currentbench == "BENCH_UP_DALI" || currentbench == "BENCH_UP_WARHOL" ) && ( ( bench_range == ado ) && ( !keydown_once_bench ) ) ))
+				if ( ( ( Input.GetButtonDown("Jump") ) && ( currentbench == "BENCH_DOWN_PICASSO" || currentbench == "BENCH_DOWN_STARRY" || currentbench == "BENCH_LEFT_POLLOCK" || currentbench == "BENCH_UP_DALI" || currentbench == "BENCH_UP_WARHOL" ) && ( ( bench_range ) && ( !keydown_once_bench ) ) ))
 				{
 					FMODsound.jump_on_bench = true;
 					FMODsound.walking = false;
@@ -237,9 +235,9 @@ public class PLAYER_SCRIPT : MonoBehaviour
 			}
 			else
 			{
-				if ( ( ( Application.loadedLevelName == "APARTMENT" ) && ( MASTER_CONTROL.needcombination == ado ) && ( !MASTER_CONTROL.combination_acquired ) ) )
+				if ( ( ( Application.loadedLevelName == "APARTMENT" ) && ( MASTER_CONTROL.needcombination ) && ( !MASTER_CONTROL.combination_acquired ) ) )
 				{
-					if ( ( ( Input.GetButtonDown("Jump") ) && ( ( bed_range == ado ) && ( !keydown_once_bed ) ) ))
+					if ( ( ( Input.GetButtonDown("Jump") ) && ( ( bed_range ) && ( !keydown_once_bed ) ) ))
 					{
 						FMODsound.jump_on_bench = true;
 						FMODsound.walking = false;
@@ -262,7 +260,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							introplaying = true;
 							framePlay(23, 27);
 						}
-						if ( ( ( ( !MASTER_CONTROL.onbike ) && ( Input.GetButtonDown("Jump") ) && ( baginrange == ado ) ) && ( !keydown_once_bag ) ))
+						if ( ( ( ( !MASTER_CONTROL.onbike ) && ( Input.GetButtonDown("Jump") ) && ( baginrange ) ) && ( !keydown_once_bag ) ))
 						{
 							keydown_once_bag = true;
 							BAG_BANG.bang = true;
@@ -298,7 +296,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 						{
 							if ( ( Application.loadedLevelName == "GRAVEYARD" ) )
 							{
-								if ( ( ( Input.GetButtonDown("Jump") ) && ( TICKET_SCRIPT.ticketinrange == ado ) && ( !MASTER_CONTROL.gotticket ) ) )
+								if ( ( ( Input.GetButtonDown("Jump") ) && ( TICKET_SCRIPT.ticketinrange ) && ( !MASTER_CONTROL.gotticket ) ) )
 								{
 									UnityEngine.Object.Destroy(GameObject.FindWithTag("TICKET"));
 									FMODsound.collected_pitch = 0.1f;
@@ -324,13 +322,13 @@ public class PLAYER_SCRIPT : MonoBehaviour
 									{
 										// Fire2 and Fire1 share keydown_once. Either one blocks
 										// both until the walk ends, where lerpy() resets the flag.
-										if ( ( ( !CIRCUIT_DOOR.locked ) && ( Input.GetAxis("Fire2") != 0 ) && ( CIRCUIT_DOOR.circuitopen == ado ) && ( !MASTER_CONTROL.onbike ) && ( !keydown_once ) ) )
+										if ( ( ( !CIRCUIT_DOOR.locked ) && ( Input.GetAxis("Fire2") != 0 ) && ( CIRCUIT_DOOR.circuitopen ) && ( !MASTER_CONTROL.onbike ) && ( !keydown_once ) ) )
 										{
 											StartCoroutine(Techno_Off()) ;
 										}
 										else
 										{
-											if ( ( ( !CIRCUIT_DOOR.locked ) && ( Input.GetAxis("Fire1") != 0 ) && ( CIRCUIT_DOOR.circuitopen == ado ) && ( !MASTER_CONTROL.onbike ) && ( !keydown_once ) && ( GameObject.FindWithTag("ANGRY_NEIGHBOUR") == null ) ) )
+											if ( ( ( !CIRCUIT_DOOR.locked ) && ( Input.GetAxis("Fire1") != 0 ) && ( CIRCUIT_DOOR.circuitopen ) && ( !MASTER_CONTROL.onbike ) && ( !keydown_once ) && ( GameObject.FindWithTag("ANGRY_NEIGHBOUR") == null ) ) )
 											{
 												FMODsound.walking = false;
 												FMODsound.circuit_switch = true;
@@ -341,11 +339,11 @@ public class PLAYER_SCRIPT : MonoBehaviour
 												StartCoroutine(neighbourani()) ;
 											}
 										}
-										if ( ( ( stopplayer0 == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+										if ( ( ( stopplayer0 ) && ( !MASTER_CONTROL.onbike ) ) )
 										{
 											pause();
 										}
-										if ( ( ( freeze == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+										if ( ( ( freeze ) && ( !MASTER_CONTROL.onbike ) ) )
 										{
 											StartCoroutine(playanifreeze()) ;
 										}
@@ -355,18 +353,18 @@ public class PLAYER_SCRIPT : MonoBehaviour
 										if ( ( ( Application.loadedLevelName == "MUSEUM_HALLWAY_ABC" ) && ( !MASTER_CONTROL.secretdoorcomplete ) ) )
 										{
 											secretdoor_update = secretdoor.transform.position.x;
-											if ( ( ( MASTER_CONTROL.secretdoorfound == ado ) && ( !doorfound_once ) && ( !MASTER_CONTROL.eyesclosed ) ) )
+											if ( ( ( MASTER_CONTROL.secretdoorfound ) && ( !doorfound_once ) && ( !MASTER_CONTROL.eyesclosed ) ) )
 											{
 												FMODsound.walking = false;
 												pauseonce = false;
 												doorfound_once = true;
 												stopplayer2 = true;
 											}
-											if ( ( stopplayer2 == ado ) )
+											if ( ( stopplayer2 ) )
 											{
 												pause();
 											}
-											if ( ( freeze == ado ) )
+											if ( ( freeze ) )
 											{
 												StartCoroutine(playanifreeze()) ;
 											}
@@ -375,18 +373,18 @@ public class PLAYER_SCRIPT : MonoBehaviour
 										{
 											if ( ( Application.loadedLevelName == "JANITOR_INSTALLATION" ) )
 											{
-												if ( ( ( Input.GetButtonDown("Jump") ) && ( MASTER_CONTROL.conversation_over == ado ) && ( !installationstarted_once ) ) )
+												if ( ( ( Input.GetButtonDown("Jump") ) && ( MASTER_CONTROL.conversation_over ) && ( !installationstarted_once ) ) )
 												{
 													FMODsound.walking = false;
 													pauseonce = false;
 													installationstarted_once = true;
 													stopplayer3 = true;
 												}
-												if ( ( stopplayer3 == ado ) )
+												if ( ( stopplayer3 ) )
 												{
 													pause();
 												}
-												if ( ( freeze == ado ) )
+												if ( ( freeze ) )
 												{
 													StartCoroutine(playanifreeze()) ;
 												}
@@ -402,9 +400,9 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		}
 		// Free movement runs only when no scripted sequence, punch, intro, shop theft or
 		// installation is active, and the player isn't killed.
-		if ( ( nightmarebegin == ado ) && ( !killed ) && ( !stopplayer0 ) && ( !stopplayer1 ) && ( !stopplayer2 ) && ( !stopplayer3 ) && ( !stopplayer4 ) && ( ANGRY_NEIGHBOUR.anidirection != "PUNCH" ) && ( !introplaying ) && ( !MASTER_CONTROL.buyingmilk ) && ( !INSTALLATION_MASTER.startinstallation ) )
+		if ( ( nightmarebegin ) && ( !killed ) && ( !stopplayer0 ) && ( !stopplayer1 ) && ( !stopplayer2 ) && ( !stopplayer3 ) && ( !stopplayer4 ) && ( ANGRY_NEIGHBOUR.anidirection != "PUNCH" ) && ( !introplaying ) && ( !MASTER_CONTROL.buyingmilk ) && ( !INSTALLATION_MASTER.startinstallation ) )
 		{
-			if ( ( MASTER_CONTROL.onbike == ado ) )
+			if ( ( MASTER_CONTROL.onbike ) )
 			{
 				// Records where the bike is, so its position persists while riding.
 				MASTER_CONTROL.bikepos = transform.position;
@@ -443,7 +441,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 					}
 					else
 					{
-						if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+						if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 						{
 							box_collider.center = new Vector3(0, 0, 2.5f);
 							box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -454,7 +452,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 						}
 						else
 						{
-							if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+							if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 							{
 								box_collider.center = new Vector3(0, 0, 2.5f);
 								box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -492,7 +490,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 						}
 						else
 						{
-							if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+							if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 							{
 								box_collider.center = new Vector3(0, 0, 2.5f);
 								box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -503,7 +501,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+								if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 								{
 									box_collider.center = new Vector3(0, 0, 2.5f);
 									box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -537,7 +535,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 						}
 						else
 						{
-							if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+							if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 							{
 								box_collider.center = new Vector3(0, 0, 2.5f);
 								box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -548,7 +546,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+								if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 								{
 									box_collider.center = new Vector3(0, 0, 2.5f);
 									box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -592,7 +590,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 						}
 						else
 						{
-							if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+							if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 							{
 								box_collider.center = new Vector3(0, 0, 2.5f);
 								box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -603,7 +601,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+								if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 								{
 									box_collider.center = new Vector3(0, 0, 2.5f);
 									box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -641,7 +639,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+								if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 								{
 									box_collider.center = new Vector3(0, 0, 2.5f);
 									box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -652,7 +650,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 								}
 								else
 								{
-									if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+									if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 									{
 										box_collider.center = new Vector3(0, 0, 2.5f);
 										box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -686,7 +684,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+								if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 								{
 									box_collider.center = new Vector3(0, 0, 2.5f);
 									box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -697,7 +695,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 								}
 								else
 								{
-									if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+									if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 									{
 										box_collider.center = new Vector3(0, 0, 2.5f);
 										box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -736,7 +734,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 						}
 						else
 						{
-							if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+							if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 							{
 								box_collider.center = new Vector3(-0.3f, 0, 3.8f);
 								box_collider.size = new Vector3(7.33f, 0.5f, 2.1f);
@@ -747,7 +745,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+								if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 								{
 									box_collider.center = new Vector3(-0.3f, 0, 3.8f);
 									box_collider.size = new Vector3(7.33f, 0.5f, 2.1f);
@@ -784,7 +782,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+								if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 								{
 									box_collider.center = new Vector3(0.3f, 0, 3.8f);
 									box_collider.size = new Vector3(7.33f, 0.5f, 2.1f);
@@ -795,7 +793,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 								}
 								else
 								{
-									if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+									if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 									{
 										box_collider.center = new Vector3(0.3f, 0, 3.8f);
 										box_collider.size = new Vector3(7.33f, 0.5f, 2.1f);
@@ -881,7 +879,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 							}
 							else
 							{
-								if ( ( ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) ) )
+								if ( ( ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) ) )
 								{
 									box_collider.center = new Vector3(0, 0, 2.5f);
 									box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -938,7 +936,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 								}
 								else
 								{
-									if ( ( ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) ) )
+									if ( ( ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) ) )
 									{
 										box_collider.center = new Vector3(0, 0, 2.5f);
 										box_collider.size = new Vector3(4, 0.5f, 4.35f);
@@ -1002,7 +1000,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		}
 		// After a death, physics are frozen and Anothertry() is started again on every frame while
 		// killed stays true. The reload ends it.
-		if ( ( killed == ado ) && ( !MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) )
+		if ( ( killed ) && ( !MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) )
 		{
 			rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			if ( ( Application.loadedLevelName != "NIGHTMARE_WORLD" ) )
@@ -1013,7 +1011,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		}
 		else
 		{
-			if ( ( killed == ado ) && ( MASTER_CONTROL.onbike == ado ) && ( !MASTER_CONTROL.onoldbike ) )
+			if ( ( killed ) && ( MASTER_CONTROL.onbike ) && ( !MASTER_CONTROL.onoldbike ) )
 			{
 				rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 				framePlay(37, 38);
@@ -1021,7 +1019,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 			}
 			else
 			{
-				if ( ( killed == ado ) && ( MASTER_CONTROL.onoldbike == ado ) && ( !MASTER_CONTROL.onbike ) )
+				if ( ( killed ) && ( MASTER_CONTROL.onoldbike ) && ( !MASTER_CONTROL.onbike ) )
 				{
 					rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 					framePlay(60, 61);
@@ -1045,7 +1043,6 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	/// </summary>
 	public virtual void framePlay ( int bot , int top  )
 	{
-		bool yes = true;
 		// A frame left over from another range snaps to bot, so changing direction starts the new
 		// cycle at once.
 		if ( ( frame < bot ) || ( frame > top ))
@@ -1061,7 +1058,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 					renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 1 - 0.015625f * frame));
 					frame ++;
 				}
-				if ( ( MASTER_CONTROL.onbike == yes ) )
+				if ( ( MASTER_CONTROL.onbike ) )
 				{
 					renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 1 - 0.015625f * frame));
 					frame ++;
@@ -1103,7 +1100,6 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	
 	public virtual void OnCollisionEnter ( Collision hit  )
 	{
-		bool yes = true;
 		// Any car contact kills at once. Every open road or bike text is finished first, so no
 		// typing coroutine is left running across the reload.
 		if ( ( ( hit.gameObject.tag == "CAR_TOP" ) || ( hit.gameObject.tag == "CAR_BOT" ) ))
@@ -1144,7 +1140,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 				once = true;
 			}
 			MASTER_CONTROL.bikelocation = Application.loadedLevelName;
-			if ( ( ( ( MASTER_CONTROL.bikelocation == "OUTSIDE_APART" ) && ( MASTER_CONTROL.onbike == yes ) ) ))
+			if ( ( ( ( MASTER_CONTROL.bikelocation == "OUTSIDE_APART" ) && ( MASTER_CONTROL.onbike ) ) ))
 			{
 				// When riding outside the apartment, this stores where the bike should reappear
 				// after the reload.
@@ -1241,7 +1237,6 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	/// </summary>
 	public IEnumerator playanifreeze ()
 	{
-		bool yes = true;
 		animation.Play("PLAYER_FREEZE");
 		yield return new WaitForSeconds(0.05f);
 		if ( ( Application.loadedLevelName == "JANITOR_INSTALLATION" ) )
@@ -1250,7 +1245,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		}
 		else
 		{
-			if ( ( ( Application.loadedLevelName == "HALLWAY" ) && ( freezeonce == yes ) ))
+			if ( ( ( Application.loadedLevelName == "HALLWAY" ) && ( freezeonce ) ))
 			{
 				StartCoroutine(freezey()) ;
 				freezeonce = false;

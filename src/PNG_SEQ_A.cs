@@ -29,9 +29,8 @@ public class PNG_SEQ_A : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool aaa = true;
         //play if True and framcounter is below max frame number
-        if (INSTALLATION_MASTER.startpng == aaa && frameCounter < (numberOfFrames - 1))
+        if (INSTALLATION_MASTER.startpng && frameCounter < (numberOfFrames - 1))
         {
             if (!once)
             {
@@ -44,7 +43,7 @@ public class PNG_SEQ_A : MonoBehaviour
         }//end 1 if
         else if (frameCounter == (numberOfFrames - 1)&& !endonce)
         {   
-            if (once == aaa)
+            if (once)
             {
                 once = false;
             }//end once

@@ -27,10 +27,9 @@ public class PNG_SEQ_B : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool aaa = true;
 
         // With numberOfFrames of 1 or less nothing ever plays.
-        if(INSTALLATION_MASTER.startpng == aaa && frameCounter < (numberOfFrames - 1))//play if True and framcounter is below max frame number
+        if(INSTALLATION_MASTER.startpng && frameCounter < (numberOfFrames - 1))//play if True and framcounter is below max frame number
         {
             // Started on every Update while the flag holds. Each run advances one frame after
             // 0.016 s and stops at numberOfFrames-1, which then stays on screen.

@@ -39,21 +39,20 @@ public class PNG_SEQ_DS : MonoBehaviour
     }//end void start
     public virtual void Update()
     {
-        bool aaa = true;
         
         // New forward steps are requested only while frameCounter is 2 or less. playerdead takes
         // priority over collected_all in the branches below.
-        if(wakeywakey == aaa && playerdead == false && collected_all == false && frameCounter <= 2)
+        if(wakeywakey && playerdead == false && collected_all == false && frameCounter <= 2)
         {
             StartCoroutine(waittostart());
         }
-        else if(playerdead == aaa)
+        else if(playerdead)
         {
             FMODsound.dot_end = true; // need this one
             StartCoroutine("Playbackward", 0.5f);
             goMaterial.mainTexture = texture;
         }
-        else if(collected_all == aaa && frameCounter >= 0)
+        else if(collected_all && frameCounter >= 0)
         {
             StartCoroutine(waittostartbackwards()); // need this one
             goMaterial.mainTexture = texture;

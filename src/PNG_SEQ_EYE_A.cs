@@ -59,9 +59,8 @@ public class PNG_SEQ_EYE_A : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        bool aaa = true;
 
-        if(eyeopenA == aaa)
+        if(eyeopenA)
         {
             // The drip sound is stopped only in APARTMENT.
             if(Application.loadedLevelName == "APARTMENT")
@@ -71,7 +70,7 @@ public class PNG_SEQ_EYE_A : MonoBehaviour
             StartCoroutine("Playbackward", 0.016f);
             goMaterial.mainTexture = texture;
         }
-        else if(eyeclosedA == aaa)
+        else if(eyeclosedA)
         {
             StartCoroutine("Playforward", 0.016f);
             goMaterial.mainTexture = texture;

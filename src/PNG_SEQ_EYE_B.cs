@@ -37,14 +37,13 @@ public class PNG_SEQ_EYE_B : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        bool aaa = true;
 
-        if(eyeopenB == aaa)
+        if(eyeopenB)
         {
             StartCoroutine("Playbackward", 0.016f);
             goMaterial.mainTexture = texture;
         }
-        else if(eyeclosedB == aaa)
+        else if(eyeclosedB)
         {
             StartCoroutine("Playforward", 0.016f);
             goMaterial.mainTexture = texture;

@@ -15,7 +15,6 @@ public class ROBIN1 : MonoBehaviour {
 	
 	void Awake(){
 		
-		bool a = true;
 		
 		if(MASTER_CONTROL.birdhasflown == false && MASTER_CONTROL.robin1once == false) {
 			FMODsound_robin.robin_condition = 0.5f;
@@ -28,7 +27,7 @@ public class ROBIN1 : MonoBehaviour {
 				renderer.material.SetTextureOffset("_MainTex", new Vector2(0,0.03125f*frame));
 				gameObject.layer = 23;
 		}
-		else if(MASTER_CONTROL.robin1once == a ) {
+		else if(MASTER_CONTROL.robin1once ) {
 				// After it has flown, show the resting frame at offset 0.3125, which is row 10, on
 				// layer 14.
 				renderer.material.SetTextureOffset("_MainTex", new Vector2(0,0.3125f));
@@ -41,9 +40,8 @@ public class ROBIN1 : MonoBehaviour {
 	
 	void LateUpdate () {
 		
-		bool a = true;
 		
-		if(fly == a && MASTER_CONTROL.robin1once == false ) {
+		if(fly && MASTER_CONTROL.robin1once == false ) {
 			if (Time.time > nextframe ) {
 			
 				// Step off the idle frame 32 once, so the sequence begins at 31.

@@ -17,8 +17,7 @@ public class ROBIN_FLY : MonoBehaviour {
 	public bool isRunning;
 
 	void Awake(){
-		bool a = true;
-		if(MASTER_CONTROL.gotticket == a) Destroy(gameObject);
+		if(MASTER_CONTROL.gotticket) Destroy(gameObject);
 	}
 	
 	void Start(){
@@ -28,14 +27,13 @@ public class ROBIN_FLY : MonoBehaviour {
 	
 	void Update () {
 	
-		bool i = true;
 	    transform.Translate(speed * Time.deltaTime, 0, 0);
 		
 		// Once x reaches robposX - 12.5 or less, the robin lets go of the ticket.
 		if(transform.position.x > GRAVEYARDMASTER_2DARRAY.robposX - 12.5f == false) 	hasticket = false;
 		
 		if(hasticket == false && isRunning == false) 		framePlay(1,3);			// start
-		else if(hasticket == i && isRunning == false) 		framePlay(3,5);	// loop
+		else if(hasticket && isRunning == false) 		framePlay(3,5);	// loop
 		
 		
 	

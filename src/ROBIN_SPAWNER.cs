@@ -13,8 +13,7 @@ public class ROBIN_SPAWNER : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool a = true;
-		if(create == a && once == false && MASTER_CONTROL.birdhasflown == false) {
+		if(create && once == false && MASTER_CONTROL.birdhasflown == false) {
 				Instantiate(flyby_prefab,new Vector3( 5f ,6f ,8f),Quaternion.Euler(0f,180f,0f));
 				
 				MASTER_CONTROL.birdhasflown = true;

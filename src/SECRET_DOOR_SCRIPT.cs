@@ -18,7 +18,6 @@ public class SECRET_DOOR_SCRIPT : MonoBehaviour {
 	
 	void Awake(){
 		
-		bool a = true;
 		
 		// In the hallway, a finished door shows as open (offset 0). Otherwise it shows closed at
 		// frame 2.
@@ -26,7 +25,7 @@ public class SECRET_DOOR_SCRIPT : MonoBehaviour {
 			
 			PLAYER_SCRIPT.gg = false;
 			
-			if(MASTER_CONTROL.secretdoorcomplete == a) 					door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0,0));
+			if(MASTER_CONTROL.secretdoorcomplete) 					door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0,0));
 			if(MASTER_CONTROL.secretdoorcomplete == false) 				door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0,0.25f*frame));
 			
 		}
@@ -54,9 +53,8 @@ public class SECRET_DOOR_SCRIPT : MonoBehaviour {
 	
 	
 	void Update () {
-		bool a = true;
 		
-		if(secret_door_close == a)  {
+		if(secret_door_close)  {
 		
 			if (Time.time > nextframe ) {
 		
@@ -84,7 +82,7 @@ public class SECRET_DOOR_SCRIPT : MonoBehaviour {
 			}
 		}
 		
-		if(secret_door_open == a) {
+		if(secret_door_open) {
 						
 			if(Application.loadedLevelName == "MUSEUM_HALLWAY_ABC" && frame == 2) door.renderer.enabled	= true;
 			

@@ -10,7 +10,6 @@ public class SET_GRASS : MonoBehaviour {
 	/// lasts after the scene ends.
 	/// </summary>
 	void Awake(){
-		bool g = true;
 		
 		if(MASTER_CONTROL.grass_is_green == false) {
 				// The loop runs to 9 but the inner check stops at 8, so allmaterials needs at
@@ -21,7 +20,7 @@ public class SET_GRASS : MonoBehaviour {
 						renderer.sharedMaterial.SetFloat("_Blend",0);
 					}
 				}
-		} else 	if(MASTER_CONTROL.grass_is_green == g) {
+		} else 	if(MASTER_CONTROL.grass_is_green) {
 				for(int i = 0; i < 9; i++) {
 					if (i < 8) {
 						renderer.sharedMaterial = allmaterials[i];
