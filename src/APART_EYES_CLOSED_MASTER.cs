@@ -19,9 +19,8 @@ public class APART_EYES_CLOSED_MASTER : MonoBehaviour
 	public virtual void Update ()
 	{
 
-		bool truth = (bool)true;
 		// Eye input and the eye sprites only work while the circuit door is locked.
-		if(CIRCUIT_DOOR.locked == truth){
+		if(CIRCUIT_DOOR.locked){
 		MASTER_CONTROL.APARTeyesclosed = APARTeyesclosedtrigger;
 		
 		// Once the keys are taken, Jump no longer toggles the eyes.
@@ -40,7 +39,7 @@ public class APART_EYES_CLOSED_MASTER : MonoBehaviour
 
 			}
 
-			else if (once == truth && !once1) {
+			else if (once && !once1) {
 				FMODsound.apart_ambience_pause_on = true;
 				FMODsound.drips_off = true;
 				
@@ -49,7 +48,7 @@ public class APART_EYES_CLOSED_MASTER : MonoBehaviour
 
 			}
 
-			else if (once == truth && once1 == truth) {
+			else if (once && once1) {
 				FMODsound.apart_ambience_pause_off = true;
 				FMODsound.drips_on = true;
 				once1 = false;
@@ -64,7 +63,7 @@ public class APART_EYES_CLOSED_MASTER : MonoBehaviour
 			
 		}
 		
-		if (APARTeyesclosedtrigger == truth && !(MASTER_CONTROL.keys_used)) {
+		if (APARTeyesclosedtrigger && !(MASTER_CONTROL.keys_used)) {
 			closeeyeshere.StopCoroutine ("typeText");
 			closeeyeshere.finishtypeText ();
 			smelly.StopCoroutine ("typeText");
@@ -80,7 +79,7 @@ public class APART_EYES_CLOSED_MASTER : MonoBehaviour
 			//if eyes open
 		}
 		
-		else if (APARTeyesclosedtrigger == truth && MASTER_CONTROL.keys_used) {
+		else if (APARTeyesclosedtrigger && MASTER_CONTROL.keys_used) {
 			 
 			PNG_SEQ_EYE_A.eyeopenA = true;
 			PNG_SEQ_EYE_B.eyeopenB = true;

@@ -115,7 +115,6 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 	public virtual void Update ()
 	{ 
 		
-		bool yeppy = (bool)true;
 		// The _VIBES texture tiles once per world unit. A Unity plane is 10 units across at scale
 		// 1.
 		renderer.material.SetTextureScale("_VIBES",new Vector2(transform.localScale.x*10,transform.localScale.z*10));
@@ -126,7 +125,7 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 		if (!(vibbing_a)) {
 			// The impact sound picks its event by object name and fires once per contact, until
 			// the reset at the end of the fade-out.
-			if(contact == yeppy && !audonce){
+			if(contact && !audonce){
 				if(Application.loadedLevelName == "APARTMENT"){
 					if(gameObject.name == "TV_AUD")FMODsoundVIBES.tvbang_on = true;
 					else if(gameObject.name == "COFFEETABLE_AUD")FMODsoundVIBES.coffeetablebang_on = true;
@@ -141,7 +140,7 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 					else if(gameObject.name == "KITCHEN_TABLE_AUD")FMODsoundVIBES.kitchenbang_on = true;
 					else if(gameObject.name == "WALL_LEFT_AUD")FMODsoundVIBES.a_apartwallbang_on = true;
 					// Hitting anything in this scene while the keys are in range collects them.
-					if(KEYS_IN_RANGE.keys_in_range == yeppy)
+					if(KEYS_IN_RANGE.keys_in_range)
 					{
 						FMODsoundVIBES.keys_on = true;
 						MASTER_CONTROL.got_keys = true;
@@ -152,7 +151,7 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 				}
 				audonce = true;
 			}
-			if (contact == yeppy && !maponce && aniover == yeppy) {
+			if (contact && !maponce && aniover) {
 				// While the player stands inside this object's footprint, the ripple centre tracks
 				// the player's position on the texture.
 				if (!(player.transform.position.z > transform.position.z + transform.localScale.z * 10 / 2)) {
@@ -283,7 +282,7 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 		
 		// The && binds before the ||. A ripple already in "yes" keeps animating after contact
 		// ends.
-		if (contact == yeppy && madecontact == "start" || madecontact == "yes") {
+		if (contact && madecontact == "start" || madecontact == "yes") {
 			
 			
 			aniover = false;
@@ -368,7 +367,7 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 		
 		// Because the && binds before the ||, this block always runs while there is contact, but
 		// fade-out frames only advance once index reaches 8.
-		if (contact == yeppy || !(contact) && madecontact == "midbreak" && !(vibbing_a)) {
+		if (contact || !(contact) && madecontact == "midbreak" && !(vibbing_a)) {
 			
 			
 			
@@ -485,7 +484,7 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 		contact = false;
 		nocontact = true;
 		
-		maponce = default(bool);
+		maponce = false;
 	}
 
 
@@ -499,12 +498,12 @@ public class A_VIBES_ANI_FMOD : MonoBehaviour
 
 		if (Application.loadedLevelName == "MUSEUM_HALLWAY_ABC"){
 			FMODsound.ambience_off = true;
-			EYES_CLOSED_MASTER.eyesclosedtrigger = default(bool);
+			EYES_CLOSED_MASTER.eyesclosedtrigger = false;
 			
 			
 		} else if (Application.loadedLevelName == "APARTMENT"){
 			FMODsound.apart_ambience_off = true;
-			APART_EYES_CLOSED_MASTER.APARTeyesclosedtrigger = default(bool);
+			APART_EYES_CLOSED_MASTER.APARTeyesclosedtrigger = false;
 			
 			
 		}

@@ -18,11 +18,11 @@ public class BAG_BANG : MonoBehaviour
 	}
 	
 	public virtual void LateUpdate ()
-	{ bool yeppy = (bool)true;
+	{
 		
 		
 		// The bag bursts only once per load. The once flag is never reset.
-		if (bang == yeppy && !(once)) {
+		if (bang && !(once)) {
 			
 			
 			StartCoroutine (boom ());

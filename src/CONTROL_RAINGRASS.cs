@@ -127,7 +127,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 
 	public CONTROL_RAINGRASS()
 	{
-		entrance_pos = new Vector3((float)(-5), (float)0, (float)0);
+		entrance_pos = new Vector3(-5f, 0f, 0f);
 		RAINfrom2 = 0.2f;
 		LIGHTINGfrom2 = 1;
 		rain_end_once = true;
@@ -138,7 +138,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 
 	static CONTROL_RAINGRASS()
 	{
-		magicgrave_pos = default(Vector3);
+		magicgrave_pos = Vector3.zero;
 	}
 
 	public virtual void Awake()
@@ -213,13 +213,13 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 		{
 			// Fades dark_map2 from 0.6 to 1 over one second. It runs only once per component,
 			// guarded by once6.
-			StartCoroutine_Auto(LightingFadeIn((float)1));
+			StartCoroutine_Auto(LightingFadeIn(1f));
 			once6 = true;
 		}
 		current_pos = Vector3.Distance(playerpos.position, magicgrave_pos);
 		// This is 10 at the grave and 0 at maindistance or farther. The value 2.5 is reached at
 		// 75% of maindistance from the grave, 1.5 at 85%, and 7.5 at 25%.
-		GB_begin_answer = Mathf.Lerp((float)10, (float)0, Mathf.InverseLerp((float)0, maindistance, current_pos));
+		GB_begin_answer = Mathf.Lerp(10f, 0f, Mathf.InverseLerp(0f, maindistance, current_pos));
 		if (!MASTER_CONTROL.grass_is_green)
 		{
 			// Start and end form a hysteresis: GB starts above 2.5 and ends below 1.5, which
@@ -250,7 +250,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 		// This is 4.99 at d/4 from the grave and 0 at 3d/4; Lerp clamps outside that range.
 		// Keeping it at 4.99 keeps the rounded value below 5, so one band always matches. Example:
 		// 3.27 maps to 3.5.
-		GB_answer = Mathf.Lerp(4.99f, (float)0, Mathf.InverseLerp((float)0, maindistance * 0.5f, current_pos - maindistance * 0.25f));
+		GB_answer = Mathf.Lerp(4.99f, 0f, Mathf.InverseLerp(0f, maindistance * 0.5f, current_pos - maindistance * 0.25f));
 		GB_roundanswer = Mathf.Round(GB_answer * 100f) / 100f;
 		if (!(GB_roundanswer < 0) && !(GB_roundanswer >= 1))
 		{
@@ -273,7 +273,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			GB_halfanswer = 4.5f;
 		}
 		FMODmusicGRAVE.GB_STATUS = GB_halfanswer;
-		fade_answer = Mathf.Lerp((float)0, (float)10, Mathf.InverseLerp((float)0, maindistance, current_pos));
+		fade_answer = Mathf.Lerp(0f, 10f, Mathf.InverseLerp(0f, maindistance, current_pos));
 		if (MASTER_CONTROL.grass_is_green && !(fade_answer <= 7.5f) && !once)
 		{
 			FMODmusicGRAVE.end_GA = true;
@@ -281,7 +281,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			once = true;
 		}
 		// This is 0 at the grave and 3.99 at d/2 or beyond. It is banded into 0.5 to 3.5 like GB.
-		answer = Mathf.Lerp((float)0, 3.99f, Mathf.InverseLerp((float)0, maindistance * 0.5f, current_pos));
+		answer = Mathf.Lerp(0f, 3.99f, Mathf.InverseLerp(0f, maindistance * 0.5f, current_pos));
 		roundanswer = Mathf.Round(answer * 100f) / 100f;
 		if (!(roundanswer < 0) && !(roundanswer >= 1))
 		{
@@ -300,7 +300,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			GA_halfanswer = 3.5f;
 		}
 		FMODmusicGRAVE.GA_STATUS = GA_halfanswer;
-		heart_begin_answer = Mathf.Lerp((float)10, (float)0, Mathf.InverseLerp((float)0, maindistance, current_pos));
+		heart_begin_answer = Mathf.Lerp(10f, 0f, Mathf.InverseLerp(0f, maindistance, current_pos));
 		// The heartbeat starts once the player is within 27.5% of maindistance. Its rate rises
 		// from 0 at d/4 to 1 at the grave.
 		if (!MASTER_CONTROL.grass_is_green && !(heart_begin_answer <= 7.25f) && !once4)
@@ -308,7 +308,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			FMODsound.begin_heart = true;
 			once4 = true;
 		}
-		heart_answer = Mathf.Lerp(1f, (float)0, Mathf.InverseLerp((float)0, maindistance * 0.25f, current_pos));
+		heart_answer = Mathf.Lerp(1f, 0f, Mathf.InverseLerp(0f, maindistance * 0.25f, current_pos));
 		FMODsound.heart_rate = heart_answer;
 		float playerZ = playerpos.transform.position.z;
 		Vector3 rainGoal = RAINgoalpos.transform.position;
@@ -335,7 +335,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			RAINposvalue = RAINfrom2;
 		}
 		// Maps alpha 0 to 0.2 onto rain strength 0 to 1.
-		float rainStrength = Mathf.Lerp((float)0, (float)1, Mathf.InverseLerp((float)0, 0.2f, RAINposvalue));
+		float rainStrength = Mathf.Lerp(0f, 1f, Mathf.InverseLerp(0f, 0.2f, RAINposvalue));
 		if (!MASTER_CONTROL.grass_is_green)
 		{
 			if (!(rainStrength <= 0))
@@ -358,7 +358,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 					rain_end_once = true;
 					rain_once = false;
 				}
-				FMODsound.rain_strength = (float)0;
+				FMODsound.rain_strength = 0f;
 			}
 		}
 		LIGHTINGdist = Vector3.Distance(LIGHTINGgoalpos.position, playerpos.position);
@@ -386,7 +386,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			rainColor.a = RAINposvalue;
 			renderer.sharedMaterial.color = rainColor;
 			// Full lighting value 1 gives tint 0.6, the darkest.
-			dark_map = Mathf.Lerp(1f, 0.6f, Mathf.InverseLerp((float)0, (float)1, LIGHTINGposvalue));
+			dark_map = Mathf.Lerp(1f, 0.6f, Mathf.InverseLerp(0f, 1f, LIGHTINGposvalue));
 			// Before lighting_pos.x the tint follows distance. Past it, the tint uses dark_map2,
 			// which stays at 0.6 until brighten fades it to 1. At exactly lighting_pos.x nothing
 			// is applied.

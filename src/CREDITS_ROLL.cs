@@ -32,7 +32,7 @@ public class CREDITS_ROLL : MonoBehaviour
 			ga += CreditSpeed * Time.deltaTime / 10;
 			// ga is never reset or clamped, so the offset keeps decreasing while roll is true.
 			float offset = 1 - ga;
-			renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, offset));
+			renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, offset));
 		}
 	}
 

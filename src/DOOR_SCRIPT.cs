@@ -110,7 +110,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 					{
 						FMODsound.doorclosed = true;
 					}
-					door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.25f * (float)frame));
+					door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.25f * frame));
 					lastframe = frame;
 					frame++;
 					nextframe = Time.time + framerate;
@@ -148,7 +148,7 @@ public class DOOR_SCRIPT : MonoBehaviour
 					{
 						FMODsound.dooropen = true;
 					}
-					door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.25f * (float)frame));
+					door.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.25f * frame));
 					lastframe = frame;
 					frame--;
 					nextframe = Time.time + framerate;

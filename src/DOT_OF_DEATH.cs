@@ -68,7 +68,7 @@ public class DOT_OF_DEATH : MonoBehaviour
 			randomZ = UnityEngine.Random.Range(-2f, 2f);
 			tChange = Time.time + UnityEngine.Random.Range(0.5f, 1.5f);
 		}
-		transform.Translate(new Vector3(randomX, 0f, randomZ) * (float)this.moveSpeed * Time.deltaTime);
+		transform.Translate(new Vector3(randomX, 0f, randomZ) * this.moveSpeed * Time.deltaTime);
 	}
 
 

@@ -59,7 +59,7 @@ public class FMODmusicINTRO : MonoBehaviour
 		if (Application.loadedLevelName == "TITLE_SCREEN" && id == 19)
 		{
 			begin_TM = true;
-			StartCoroutine(FadeInSound((float)2));
+			StartCoroutine(FadeInSound(2f));
 		}
 	}
 
@@ -74,12 +74,12 @@ public class FMODmusicINTRO : MonoBehaviour
 			if (begin_TM)
 			{
 				BeginMus();
-				StartCoroutine(FadeInSound((float)2));
+				StartCoroutine(FadeInSound(2f));
 				begin_TM = false;
 			}
 			if (end_TM)
 			{
-				StartCoroutine(FadeOutSound((float)2));
+				StartCoroutine(FadeOutSound(2f));
 				// EndMus waits 2.1 seconds, just past the 2-second fade-out, so the cue ends after
 				// the volume reaches zero.
 				StartCoroutine(EndMus());
@@ -105,7 +105,7 @@ public class FMODmusicINTRO : MonoBehaviour
 		while (i < 1f)
 		{
 			i += Time.deltaTime * rate;
-			volume = Mathf.Lerp((float)0, fade_volume, i);
+			volume = Mathf.Lerp(0f, fade_volume, i);
 			yield return null;
 		}
 	}
@@ -117,7 +117,7 @@ public class FMODmusicINTRO : MonoBehaviour
 		while (i < 1f)
 		{
 			i += Time.deltaTime * rate;
-			volume = Mathf.Lerp(fade_volume, (float)0, i);
+			volume = Mathf.Lerp(fade_volume, 0f, i);
 			yield return null;
 		}
 	}
@@ -130,7 +130,7 @@ public class FMODmusicINTRO : MonoBehaviour
 
 	public virtual IEnumerator EndMus()
 	{
-		yield return (object)new WaitForSeconds(2.1f);
+		yield return new WaitForSeconds(2.1f);
 		result = musiccue.end();
 		ERRCHECK(result);
 	}

@@ -147,8 +147,6 @@ public class FMODsoundVIBES : MonoBehaviour
 	
     public virtual void Update()
     {
-		// Always true; comparing once with boo is the same as checking once == true.
-		
 		result = Thing.setVolume(volume);
 		// Read before the locator checks below so they see this frame's state.
 		result = Thing.getState(ref isplaying);

@@ -151,10 +151,6 @@ public class FMODsound_car : MonoBehaviour
 	// Update is called once per frame
 	public void Update ()
 	{
-		// theTruth is always true, so each comparison below is the same as testing the flag
-		// itself.
-		bool theTruth = new bool();
-		theTruth = true;
 	
 		//set the volume again, so that it can change while playing
 		result = Thing.setVolume(volume);
@@ -199,18 +195,18 @@ public class FMODsound_car : MonoBehaviour
 			
 			// car_on starts true and is cleared after the first start, so the event starts once
 			// per component.
-			if (car_on == theTruth) 
+			if (car_on) 
 			{
 				Begin();
 				car_on = false;
 			}
 			// car_off is static and never cleared here, so while it is true every car and piano
 			// calls End each frame.
-			if (car_off == theTruth) End();
+			if (car_off) End();
 
 			
 			//clause to stop car audio when levels change based on tags
-			if (local_car_off == theTruth) 
+			if (local_car_off) 
 			{
 				End ();
 				local_car_off = false;
@@ -222,16 +218,16 @@ public class FMODsound_car : MonoBehaviour
 		}
 		else if (UseEvent == "PIANO"){
 			
-			if (car_on == theTruth) 
+			if (car_on) 
 			{
 				Begin();
 				car_on = false;
 			}
-			if (car_off == theTruth) End();
+			if (car_off) End();
 
 			
 			//clause to stop car audio when levels change based on tags
-			if (local_car_off == theTruth) 
+			if (local_car_off) 
 			{
 				End ();
 				local_car_off = false;

@@ -149,8 +149,6 @@ public class FMODsound_crowd : MonoBehaviour
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool theTruth = new bool();
-		theTruth = true;
 		
 		// remove the sound object once the player is outside the gallery levels
 		if (Application.loadedLevelName != "MUSEUM_HALLWAY_ABC" && Application.loadedLevelName != "MONA_ROOM" && Application.loadedLevelName != "MAIN_GALLERY" && Application.loadedLevelName != "OUTSIDE_G&M" && Application.loadedLevelName != "SCULPT_ROOM" && Application.loadedLevelName != "JANITOR_INSTALLATION") { End(); Destroy(gameObject); }
@@ -243,14 +241,14 @@ public class FMODsound_crowd : MonoBehaviour
 		result = CROWD_LOWPASS.setValue(crowd_lowpass);
 		
 		//These are to play the sound when an object/area is triggered from somewher else which means that the sound is not linked to an animation - always use when sounds will fade rather than stop
-		if (crowd_on == theTruth) 
+		if (crowd_on) 
 		{
 			Begin();
 			crowd_on = false;
 		}
 		// Both static flags are cleared after use, so any script can request one start or one
 		// stop.
-		if (crowd_off == theTruth) 
+		if (crowd_off) 
 		{
 			End();
 			crowd_off = false;

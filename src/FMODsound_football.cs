@@ -112,8 +112,6 @@ public class FMODsound_football : MonoBehaviour
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool theTruth = new bool();
-		theTruth = true;
 		
 		//set the volume again, so that it can change while playing
 		result = Thing.setVolume(volume);
@@ -127,25 +125,25 @@ public class FMODsound_football : MonoBehaviour
 			// set how muffled the sound is through the door.
 			result = NEIGHBOUR_DOOR.setValue(neigh_door_open);
 		
-			if (footballon == theTruth) 
+			if (footballon) 
 			{
 				Begin();
 				footballon = false;
 			}
 		
-			if (footballoff == theTruth) 
+			if (footballoff) 
 			{
 				End();
 				footballoff = false;
 			}
 			// If both pause flags are set in the same frame, pause wins and the resume request
 			// waits for the next frame.
-			if (football_pause_on == theTruth) 
+			if (football_pause_on) 
 			{
 				Thing.setPaused(true);
 				football_pause_on = false;
 			}
-			else if (football_pause_off == theTruth) 
+			else if (football_pause_off) 
 			{
 				Thing.setPaused(false);
 				football_pause_off = false;

@@ -34,8 +34,6 @@ public class FULLSCREEN_ART : MonoBehaviour
 
     public void LateUpdate()
     {
-        // Compared against the static off flag, which this class only reads.
-        bool convert=true;
         // With no cart or janitor in the scene, slots 10 and 11 hide and show their placeholders
         // instead, so turworldnoff needs at least 12 entries.
         if (GameObject.FindWithTag("CART") == null)
@@ -51,7 +49,7 @@ public class FULLSCREEN_ART : MonoBehaviour
 
         }
         // it's off and has been toggled
-        if (off == convert && !once)
+        if (off && !once)
         {
 
 

@@ -21,15 +21,12 @@ public class HINT_ARROWS_GRAVE : MonoBehaviour
     /// flowers have grown.
     /// </summary>
     void  LateUpdate () {
-    
-    // Always true, so this branch fires whenever grave_read is true.
-    var new_read = true;
-         
+             
           if (this.gameObject.name == "READ_GRAVE" && MASTER_CONTROL.flowersgrown == false) {
                    if (grave_read == false) {
                    this.renderer.enabled = true;
                    }
-                   else if (grave_read == new_read){
+                   else if (grave_read){
                    this.renderer.enabled = false;
                    }
           }
@@ -38,7 +35,7 @@ public class HINT_ARROWS_GRAVE : MonoBehaviour
                    if(grave_read == false) {
                     this.renderer.enabled = false;
                    }
-                   else if (grave_read == new_read){
+                   else if (grave_read){
                     this.renderer.enabled = true;
                    }
          }

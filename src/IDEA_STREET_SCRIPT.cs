@@ -27,7 +27,7 @@ public partial class IDEA_STREET_SCRIPT : MonoBehaviour {
 				frame--;
 			}
 			if (frame <= 1 && frame > -1) {
-				ideasymbol.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 0.5f * frame));
+				ideasymbol.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f * frame));
 				frame--;
 				nextframe = Time.time + framerate;
 				if (frame == -1) {
@@ -108,6 +108,6 @@ public partial class IDEA_STREET_SCRIPT : MonoBehaviour {
 	/// Sets the initial texture half. With frame still 1 the offset is 0.5.
 	/// </summary>
 	public virtual  void Main()  {
-		ideasymbol.renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 0.5f * frame));
+		ideasymbol.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f * frame));
 	}
 }

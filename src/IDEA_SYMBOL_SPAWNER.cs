@@ -22,7 +22,7 @@ public partial class IDEA_SYMBOL_SPAWNER : MonoBehaviour {
 	public virtual  void Start()  {
 		// The first spawn is after 8 s, then one every 8 s. Spawns stop once textcounter passes 4,
 		// but the repeat keeps running.
-		InvokeRepeating("spawn", (float)8, (float)8);
+		InvokeRepeating("spawn", 8f, 8f);
 		textcounter = 1;
 	}
 	/// <summary>
@@ -33,7 +33,7 @@ public partial class IDEA_SYMBOL_SPAWNER : MonoBehaviour {
 	public virtual  void spawn()  {
 		if (textcounter <= 4) {
 			startpos = new Vector3(10, transform.position.y, transform.position.z);
-			GameObject clone = (GameObject)(UnityEngine.Object.Instantiate(ideaprefab, startpos, Quaternion.Euler((float)0, (float)180, (float)0)));
+			GameObject clone = (GameObject)(UnityEngine.Object.Instantiate(ideaprefab, startpos, Quaternion.Euler(0f, 180f, 0f)));
 			clone.transform.parent = parent.transform;
 			string ci = textcounter.ToString();
 			clone.name = RuntimeServices.op_Addition("idea_symbol", ci);
@@ -41,22 +41,22 @@ public partial class IDEA_SYMBOL_SPAWNER : MonoBehaviour {
 			// IDEA_SYMBOL1 to 4 and IDEATEXT1 to 4 must exist.
 			clone.tag = RuntimeServices.op_Addition("IDEA_SYMBOL", ci);
 			if (textcounter == 1) {
-				GameObject ideatext1 = (GameObject)(UnityEngine.Object.Instantiate(textprefab1, startpos, Quaternion.Euler((float)0, (float)180, (float)0)));
+				GameObject ideatext1 = (GameObject)(UnityEngine.Object.Instantiate(textprefab1, startpos, Quaternion.Euler(0f, 180f, 0f)));
 				ideatext1.name = "FIRST_GEAR_TEXT";
 				ideatext1.tag = "IDEATEXT1";
 			}
 			if (textcounter == 2) {
-				GameObject ideatext2 = (GameObject)(UnityEngine.Object.Instantiate(textprefab2, startpos, Quaternion.Euler((float)0, (float)180, (float)0)));
+				GameObject ideatext2 = (GameObject)(UnityEngine.Object.Instantiate(textprefab2, startpos, Quaternion.Euler(0f, 180f, 0f)));
 				ideatext2.name = "SECOND_GEAR_TEXT";
 				ideatext2.tag = "IDEATEXT2";
 			}
 			if (textcounter == 3) {
-				GameObject ideatext3 = (GameObject)(UnityEngine.Object.Instantiate(textprefab3, startpos, Quaternion.Euler((float)0, (float)180, (float)0)));
+				GameObject ideatext3 = (GameObject)(UnityEngine.Object.Instantiate(textprefab3, startpos, Quaternion.Euler(0f, 180f, 0f)));
 				ideatext3.name = "THIRD_GEAR_TEXT";
 				ideatext3.tag = "IDEATEXT3";
 			}
 			if (textcounter == 4) {
-				GameObject ideatext4 = (GameObject)(UnityEngine.Object.Instantiate(textprefab4, startpos, Quaternion.Euler((float)0, (float)180, (float)0)));
+				GameObject ideatext4 = (GameObject)(UnityEngine.Object.Instantiate(textprefab4, startpos, Quaternion.Euler(0f, 180f, 0f)));
 				ideatext4.name = "FORTH_GEAR_TEXT";
 				ideatext4.tag = "IDEATEXT4";
 			}

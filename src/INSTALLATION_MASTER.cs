@@ -32,7 +32,7 @@ public partial class INSTALLATION_MASTER : MonoBehaviour {
 	/// </summary>
 	public virtual  IEnumerator begininstallation()  {
 		JANITOR_LEVER_POS.lever_up = false;
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2f);
 		if (!once) {
 			FMODsound.beams_off = true;
 			FMODsound.teleport_on = true;

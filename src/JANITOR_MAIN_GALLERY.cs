@@ -47,12 +47,12 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 				FMODsound.janitor_walking_start = true;
 				// Positive local z is DOWN and negative is UP. Positive x is LEFT and negative is
 				// RIGHT, because the sprite is facing away.
-				transform.Translate((float)0, (float)0, speed * Time.deltaTime);
+				transform.Translate(0f, 0f, speed * Time.deltaTime);
 				framePlay(1, 5);
 				lastmove = "down";
 			}
 			else if (anidirection == "DIA_DOWN_LEFT" && animation.isPlaying) {
-				diagonal = new Vector3(speed * Time.deltaTime, (float)0, speed * Time.deltaTime);
+				diagonal = new Vector3(speed * Time.deltaTime, 0f, speed * Time.deltaTime);
 				// A diagonal step is made as long as one axis step rather than √2 times longer.
 				// Example: (0.025, 0, 0.025) becomes about (0.0177, 0, 0.0177).
 				newdiag = Sphericize(diagonal);
@@ -61,7 +61,7 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 				lastmove = "down";
 			}
 			else if (anidirection == "DIA_DOWN_RIGHT" && animation.isPlaying) {
-				diagonal = new Vector3(-1 * speed * Time.deltaTime, (float)0, speed * Time.deltaTime);
+				diagonal = new Vector3(-1 * speed * Time.deltaTime, 0f, speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(1, 5);
@@ -70,19 +70,19 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 			else if (anidirection == "UP" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.12f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate((float)0, (float)0, -1 * speed * Time.deltaTime);
+				transform.Translate(0f, 0f, -1 * speed * Time.deltaTime);
 				framePlay(13, 17);
 				lastmove = "up";
 			}
 			else if (anidirection == "DIA_UP_RIGHT" && animation.isPlaying) {
-				diagonal = new Vector3(-1 * speed * Time.deltaTime, (float)0, -1 * speed * Time.deltaTime);
+				diagonal = new Vector3(-1 * speed * Time.deltaTime, 0f, -1 * speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(13, 17);
 				lastmove = "up";
 			}
 			else if (anidirection == "DIA_UP_LEFT" && animation.isPlaying) {
-				diagonal = new Vector3(speed * Time.deltaTime, (float)0, -1 * speed * Time.deltaTime);
+				diagonal = new Vector3(speed * Time.deltaTime, 0f, -1 * speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(13, 17);
@@ -91,14 +91,14 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 			else if (anidirection == "LEFT" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.12f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate(speed * Time.deltaTime, (float)0, (float)0);
+				transform.Translate(speed * Time.deltaTime, 0f, 0f);
 				framePlay(9, 13);
 				lastmove = "left";
 			}
 			else if (anidirection == "RIGHT" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.12f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate(-1 * speed * Time.deltaTime, (float)0, (float)0);
+				transform.Translate(-1 * speed * Time.deltaTime, 0f, 0f);
 				framePlay(5, 9);
 				lastmove = "right";
 			}
@@ -107,22 +107,22 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 				frame = 1;
 				// The sheet has 64 rows, each 1/64 = 0.015625 high. Frame 1 gives offset 1 −
 				// 0.015625 = 0.984375.
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 			else if (lastmove == "up") {
 				FMODsound.janitor_walking_end = true;
 				frame = 13;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 			else if (lastmove == "left") {
 				FMODsound.janitor_walking_end = true;
 				frame = 9;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 			else if (lastmove == "right") {
 				FMODsound.janitor_walking_end = true;
 				frame = 5;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 		}
 		// The cart frames are the no-cart ranges shifted by 16. Down is 1 to 5 versus 17 to 21.
@@ -130,19 +130,19 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 			if (anidirection == "DOWN" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.16f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate((float)0, (float)0, speed * Time.deltaTime);
+				transform.Translate(0f, 0f, speed * Time.deltaTime);
 				framePlay(17, 21);
 				lastmove = "down";
 			}
 			else if (anidirection == "DIA_DOWN_LEFT" && animation.isPlaying) {
-				diagonal = new Vector3(speed * Time.deltaTime, (float)0, speed * Time.deltaTime);
+				diagonal = new Vector3(speed * Time.deltaTime, 0f, speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(17, 21);
 				lastmove = "down";
 			}
 			else if (anidirection == "DIA_DOWN_RIGHT" && animation.isPlaying) {
-				diagonal = new Vector3(-1 * speed * Time.deltaTime, (float)0, speed * Time.deltaTime);
+				diagonal = new Vector3(-1 * speed * Time.deltaTime, 0f, speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(17, 21);
@@ -151,19 +151,19 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 			else if (anidirection == "UP" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.16f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate((float)0, (float)0, -1 * speed * Time.deltaTime);
+				transform.Translate(0f, 0f, -1 * speed * Time.deltaTime);
 				framePlay(29, 33);
 				lastmove = "up";
 			}
 			else if (anidirection == "DIA_UP_RIGHT" && animation.isPlaying) {
-				diagonal = new Vector3(-1 * speed * Time.deltaTime, (float)0, -1 * speed * Time.deltaTime);
+				diagonal = new Vector3(-1 * speed * Time.deltaTime, 0f, -1 * speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(29, 33);
 				lastmove = "up";
 			}
 			else if (anidirection == "DIA_UP_LEFT" && animation.isPlaying) {
-				diagonal = new Vector3(speed * Time.deltaTime, (float)0, -1 * speed * Time.deltaTime);
+				diagonal = new Vector3(speed * Time.deltaTime, 0f, -1 * speed * Time.deltaTime);
 				newdiag = Sphericize(diagonal);
 				transform.Translate(newdiag);
 				framePlay(29, 33);
@@ -172,36 +172,36 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 			else if (anidirection == "LEFT" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.16f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate(speed * Time.deltaTime, (float)0, (float)0);
+				transform.Translate(speed * Time.deltaTime, 0f, 0f);
 				framePlay(21, 25);
 				lastmove = "left";
 			}
 			else if (anidirection == "RIGHT" && animation.isPlaying) {
 				FMODsound.janitor_floorvalue = 0.16f;
 				FMODsound.janitor_walking_start = true;
-				transform.Translate(-1 * speed * Time.deltaTime, (float)0, (float)0);
+				transform.Translate(-1 * speed * Time.deltaTime, 0f, 0f);
 				framePlay(25, 29);
 				lastmove = "right";
 			}
 			else if (lastmove == "down") {
 				FMODsound.janitor_walking_end = true;
 				frame = 17;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 			else if (lastmove == "up") {
 				FMODsound.janitor_walking_end = true;
 				frame = 29;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 			else if (lastmove == "left") {
 				FMODsound.janitor_walking_end = true;
 				frame = 21;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 			else if (lastmove == "right") {
 				FMODsound.janitor_walking_end = true;
 				frame = 25;
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 			}
 		}
 		if (anidirection == "STOPPED") {
@@ -230,7 +230,7 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 		}
 		if (!(Time.time <= nextframe)) {
 			if (frame < top) {
-				renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 1 - (0.015625f * frame)));
+				renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 1 - (0.015625f * frame)));
 				frame++;
 			}
 			if (frame >= top) {
@@ -291,7 +291,7 @@ public partial class JANITOR_MAIN_GALLERY : MonoBehaviour {
 	/// The 1 s delay lets the walking-end sound flag be handled before the object is gone.
 	/// </summary>
 	public virtual  IEnumerator DestroyJanitor()  {
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		UnityEngine.Object.Destroy(gameObject);
 	}
 	public virtual  void Main()  {

@@ -21,44 +21,44 @@ public partial class KEYS_IN_RANGE : MonoBehaviour {
 			// a box, so that spot is twice as likely.
 			randomnum = UnityEngine.Random.Range(0, 10);
 			if (randomnum == 0) {
-				box_collider.center = new Vector3((float)-2, (float)1, -1.9f);
-				box_collider.size = new Vector3(1.5f, (float)1, 0.75f);
+				box_collider.center = new Vector3(-2f, 1f, -1.9f);
+				box_collider.size = new Vector3(1.5f, 1f, 0.75f);
 			}
 			else if (randomnum == 1) {
-				box_collider.center = new Vector3((float)-2, (float)1, -0.85f);
-				box_collider.size = new Vector3(1.2f, (float)1, 0.5f);
+				box_collider.center = new Vector3(-2f, 1f, -0.85f);
+				box_collider.size = new Vector3(1.2f, 1f, 0.5f);
 			}
 			else if (randomnum == 2) {
-				box_collider.center = new Vector3((float)-2, (float)1, -0.05f);
-				box_collider.size = new Vector3(2.25f, (float)1, (float)1);
+				box_collider.center = new Vector3(-2f, 1f, -0.05f);
+				box_collider.size = new Vector3(2.25f, 1f, 1f);
 			}
 			else if (randomnum == 3) {
-				box_collider.center = new Vector3(-3.5f, (float)1, (float)2);
-				box_collider.size = new Vector3(1.25f, (float)1, 1.4f);
+				box_collider.center = new Vector3(-3.5f, 1f, 2f);
+				box_collider.size = new Vector3(1.25f, 1f, 1.4f);
 			}
 			else if (randomnum == 4) {
-				box_collider.center = new Vector3((float)-2, (float)1, 2.25f);
-				box_collider.size = new Vector3(1.2f, (float)1, 0.5f);
+				box_collider.center = new Vector3(-2f, 1f, 2.25f);
+				box_collider.size = new Vector3(1.2f, 1f, 0.5f);
 			}
 			else if (randomnum == 5) {
-				box_collider.center = new Vector3(-0.5f, (float)1, 2.35f);
-				box_collider.size = new Vector3(1.2f, (float)1, 0.5f);
+				box_collider.center = new Vector3(-0.5f, 1f, 2.35f);
+				box_collider.size = new Vector3(1.2f, 1f, 0.5f);
 			}
 			else if (randomnum == 6) {
-				box_collider.center = new Vector3(0.75f, (float)1, 2.4f);
-				box_collider.size = new Vector3(0.65f, (float)1, 0.4f);
+				box_collider.center = new Vector3(0.75f, 1f, 2.4f);
+				box_collider.size = new Vector3(0.65f, 1f, 0.4f);
 			}
 			else if (randomnum == 7) {
-				box_collider.center = new Vector3((float)2, (float)1, 2.4f);
-				box_collider.size = new Vector3(1.7f, (float)1, 0.75f);
+				box_collider.center = new Vector3(2f, 1f, 2.4f);
+				box_collider.size = new Vector3(1.7f, 1f, 0.75f);
 			}
 			else if (randomnum == 8) {
-				box_collider.center = new Vector3((float)2, (float)1, 2.4f);
-				box_collider.size = new Vector3(1.7f, (float)1, 0.75f);
+				box_collider.center = new Vector3(2f, 1f, 2.4f);
+				box_collider.size = new Vector3(1.7f, 1f, 0.75f);
 			}
 			else if (randomnum == 9) {
-				box_collider.center = new Vector3(3.25f, (float)1, 0.3f);
-				box_collider.size = new Vector3(1.75f, (float)1, 1.25f);
+				box_collider.center = new Vector3(3.25f, 1f, 0.3f);
+				box_collider.size = new Vector3(1.75f, 1f, 1.25f);
 			}
 		}
 	}

@@ -28,18 +28,18 @@ public partial class KITCHEN_TABLE : MonoBehaviour {
 		}
 	}
 	public virtual  IEnumerator eatcornflakes()  {
-		renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 0.5f));
+		renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 		yield return new WaitForSeconds(0.5f);
 		FMODsound.eating = true;
-		renderer.material.SetTextureOffset("_MainTex", new Vector2((float)0, 0.25f));
+		renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.25f));
 		yield return new WaitForSeconds(0.5f);
 		once = false;
 	}
 	public virtual  IEnumerator startfade()  {
 		// The fade ends after 72 s, and the title loads at 73 s.
-		yield return new WaitForSeconds((float)70);
-		StartCoroutine(Fadein(Color.white, Color.black, (float)2));
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(70f);
+		StartCoroutine(Fadein(Color.white, Color.black, 2f));
+		yield return new WaitForSeconds(3f);
 		Application.LoadLevel("TITLE_SCREEN");
 	}
 	/// <summary>

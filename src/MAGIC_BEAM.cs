@@ -12,16 +12,15 @@ public class MAGIC_BEAM : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        var boolTrue = true;
         // Only the object named MAGIC_BEAMS_B_L raises the sound flag, and only once for each
         // instance, because beaming is static and shared by every beam.
-        if (gameObject.name == "MAGIC_BEAMS_B_L" && beaming == boolTrue && !once)
+        if (gameObject.name == "MAGIC_BEAMS_B_L" && beaming && !once)
         {
             FMODsound.beams_on = true;
             once = true;
         }
 
-        if (beaming == boolTrue)
+        if (beaming)
         {
             if (!(Time.time <= nextframe))
             {

@@ -350,7 +350,7 @@ public class MASTER_CONTROL : MonoBehaviour
 			float mappedZ;
 			// Same mapping with the range -2.5..3 onto -3.9..3. For example, bikeZ 0.25 gives t
 			// 0.5 and z -0.45. A bikeZ below -2.5 clamps to -3.9.
-			mappedZ = Mathf.Lerp(- 3.9f,(float)(3),Mathf.InverseLerp(- 2.5f,(float)(3),bikeZ));
+			mappedZ = Mathf.Lerp(- 3.9f,3f,Mathf.InverseLerp(- 2.5f,3f,bikeZ));
 			float newZ;
 			newZ = mappedZ;
 			Vector3 playerPos;
@@ -628,7 +628,7 @@ public class MASTER_CONTROL : MonoBehaviour
 		{
 			if (fadeout)
 			{
-				StartCoroutine(Fadein(Color.white,Color.black,(float)(1)));
+				StartCoroutine(Fadein(Color.white,Color.black,1f));
 				fadeout = false;
 			}
 			if (gotfive && five_icon_posted == false)
@@ -802,8 +802,8 @@ public class MASTER_CONTROL : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator reloadtitlescreen()
 	{
-		yield return new WaitForSeconds((float)(12));
-		StartCoroutine(Fadein(Color.white,Color.black,(float)(2)));
+		yield return new WaitForSeconds(12f);
+		StartCoroutine(Fadein(Color.white,Color.black,2f));
 		yield return new WaitForSeconds(1.5f);
 		FMODsound_techno.techno_off = true;
 		yield return new WaitForSeconds(0.6f);

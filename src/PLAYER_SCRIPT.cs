@@ -1473,7 +1473,7 @@ public class PLAYER_SCRIPT : MonoBehaviour
 				}
 			}
 		}
-		Vector3 endPoint = default(Vector3);
+		Vector3 endPoint = Vector3.zero;
 		if ( ( Application.loadedLevelName == "HALLWAY" ) )
 		{
 			endPoint = new Vector3(0.251f, 1, 1.75f);

@@ -23,7 +23,6 @@ public class SNAIL : MonoBehaviour {
 	public void Update () {
 
 		//True related	
-		bool a=true;
 		
 		//Assigns its position to the snail text's position
 		GameObject.FindWithTag("SNAIL_TEXT").transform.position =transform.position;
@@ -39,7 +38,7 @@ public class SNAIL : MonoBehaviour {
 		}
 		
 		//Moves and animates snail.
-		if (go==a){
+		if (go){
 			transform.Translate(speed*Time.deltaTime, 0,0);
 			//Animates snail.
 			if (Time.time>nextframe)
@@ -63,12 +62,11 @@ public class SNAIL : MonoBehaviour {
 	
 	//What happens when player collides.
 	public void OnTriggerEnter( Collider col){
-		bool a=true;
 		if (col.gameObject.tag=="PLAYER")
 		{
 			
 			// soundswitch picks the track: true plays the music, false plays the singing.
-			if (soundswitch==a){FMODsound.snail_mus_start=true;}
+			if (soundswitch){FMODsound.snail_mus_start=true;}
 			else if(soundswitch!=true){FMODsound.snail_sing_start=true;}
 			go=true;
 		}
@@ -76,11 +74,10 @@ public class SNAIL : MonoBehaviour {
 	
 	//What happens when player exits.
 	public void OnTriggerExit( Collider col){
-		bool a=true;
 		if (col.gameObject.tag=="PLAYER")
 		{
 			
-			if (soundswitch==a)
+			if (soundswitch)
 			{
 				FMODsound.snail_mus_end=true;	
 				// After the music the snail has a 1 in 4 chance (rand 2 of 0 to 3) of singing next
@@ -89,7 +86,7 @@ public class SNAIL : MonoBehaviour {
 				if (rand==2)
 				{soundswitch=false;}
 			}
-			else if(soundswitch!=a){soundswitch=true;}
+			else if(!soundswitch){soundswitch=true;}
 			go=false;
 		}
 }

@@ -11,8 +11,6 @@ public class STRANGER_PARENT_LAYER : MonoBehaviour
     public virtual void Update()
     {
 
-        int stlayer = default(int);
-        stlayer = GameObject.FindWithTag("STRANGER").layer;
-        gameObject.layer = stlayer;
+        gameObject.layer = GameObject.FindWithTag("STRANGER").layer;
     }
 }

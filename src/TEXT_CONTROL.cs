@@ -661,11 +661,10 @@ public IEnumerator typeText() {
 
 
 public void OnGUI(){
-var a = true; 
     
         // Thought bubbles (testy true) use aTexture with green text. Spoken lines use bTexture
         // with black text.
-        if(testy == a){
+        if(testy){
         customButton.normal.background = aTexture;
         customButton.normal.textColor = new Color(0.07058824f, 0.3882353f, 0.06666667f,1);
         } else if(testy == false){

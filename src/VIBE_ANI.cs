@@ -81,9 +81,9 @@ public class VIBE_ANI : MonoBehaviour
 		aniover = true;
 		madecontact = "start";
 		// Texture indices: 0 to 5 ramp in, 6 and 7 loop, 8 to 13 ramp out.
-		vibestart = new UnityScript.Lang.Array(new object[]{(int)0, (int)1, (int)2, (int)3, (int)4, (int)5});
-		vibemid = new UnityScript.Lang.Array(new object[]{(int)6, (int)7});
-		vibeend = new UnityScript.Lang.Array(new object[]{(int)8, (int)9, (int)10, (int)11, (int)12, (int)13});
+		vibestart = new UnityScript.Lang.Array(new object[]{0, 1, 2, 3, 4, 5});
+		vibemid = new UnityScript.Lang.Array(new object[]{6, 7});
+		vibeend = new UnityScript.Lang.Array(new object[]{8, 9, 10, 11, 12, 13});
 	}
 
 	public virtual void Update()
