@@ -44,13 +44,11 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
           this.camera_pos = Vector3.Lerp(this.entrance_pos, CAMERA_PULL_BACK.magicgrave_pos_cam, 0.5f);
           float rangeEnd;
           float rangeBegin;
-          float goalX = this.camera_pos.x + 8f;
           Vector3 goalPos = this.CAMgoalpos.transform.position;
-          goalPos.x = goalX;
+          goalPos.x = this.camera_pos.x + 8f;
           this.CAMgoalpos.transform.position = goalPos;
-          float goalZ = this.camera_pos.z;
           goalPos = this.CAMgoalpos.transform.position;
-          goalPos.z = goalZ;
+          goalPos.z = this.camera_pos.z;
           this.CAMgoalpos.transform.position = goalPos;
           rangeEnd = 4f;
           // Zoom starts once the player is within half the entrance-to-grave distance minus 5; for
@@ -64,10 +62,9 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
     }
     public virtual void LateUpdate() {
           int index;
-          float playerZ = this.playerpos.transform.position.z;
           Vector3 goalPos = this.CAMgoalpos.transform.position;
           // The goal follows the player on z, so the distance reflects x and y only.
-          goalPos.z = playerZ;
+          goalPos.z = this.playerpos.transform.position.z;
           this.CAMgoalpos.transform.position = goalPos;
           this.CAMdist = Vector3.Distance(this.CAMgoalpos.position, this.playerpos.position);
           this.CAMdistance = this.CAMdist;

@@ -45,19 +45,16 @@ public class CLOUDS : MonoBehaviour {
           // Clouds are invisible below size 11.5 and reach 0.75 alpha at 13.5; pullback comes from
           // CAMERA_PULL_BACK.
           this.result = Mathf.Lerp(0f,0.75f,Mathf.InverseLerp(11.5f,13.5f,CLOUDS.pullback));
-          float alpha = this.result;
           Color cloudColor = this.renderer.material.color;
-          cloudColor.a = alpha;
+          cloudColor.a = this.result;
           this.renderer.material.color = cloudColor;
           // Scale runs from 1.5 down to 1 over the same range, with x kept at twice z.
           this.result2 = Mathf.Lerp(1.5f,1f,Mathf.InverseLerp(11.5f,13.5f,CLOUDS.pullback));
-          float scaleX = this.result2*2;
           Vector3 scale = this.transform.localScale;
-          scale.x = scaleX;
+          scale.x = this.result2*2;
           this.transform.localScale = scale;
-          float scaleZ = this.result2;
           scale = this.transform.localScale;
-          scale.z = scaleZ;
+          scale.z = this.result2;
           this.transform.localScale = scale;
     }
     public virtual void Main() {

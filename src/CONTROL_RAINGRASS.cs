@@ -310,10 +310,9 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 		}
 		heart_answer = Mathf.Lerp(1f, 0f, Mathf.InverseLerp(0f, maindistance * 0.25f, current_pos));
 		FMODsound.heart_rate = heart_answer;
-		float playerZ = playerpos.transform.position.z;
 		Vector3 rainGoal = RAINgoalpos.transform.position;
 		// The rain goal follows the player's z, so only the x offset counts in the distance.
-		rainGoal.z = playerZ;
+		rainGoal.z = playerpos.transform.position.z;
 		RAINgoalpos.transform.position = rainGoal;
 		RAINdist = Vector3.Distance(RAINgoalpos.position, playerpos.position);
 		RAINdistance = RAINdist;

@@ -407,24 +407,20 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 		nocontact = false;
 		if (col.contacts[0].normal == new Vector3(-1f, 0f, 0f) || col.contacts[0].normal == new Vector3(1f, 0f, 0f))
 		{
-			float x = col.contacts[0].point.x;
 			Vector3 position = this.locater.position;
-			position.x = x;
+			position.x = col.contacts[0].point.x;
 			this.locater.position = position;
-			float z = col.contacts[0].point.z + 0.2f;
 			Vector3 position2 = this.locater.position;
-			position2.z = z;
+			position2.z = col.contacts[0].point.z + 0.2f;
 			this.locater.position = position2;
 		}
 		else if (col.contacts[0].normal == new Vector3(0f, 0f, -1f) || col.contacts[0].normal == new Vector3(0f, 0f, 1f))
 		{
-			float x = col.contacts[0].point.x - 0.25f;
 			Vector3 position3 = this.locater.position;
-			position3.x = x;
+			position3.x = col.contacts[0].point.x - 0.25f;
 			this.locater.position = position3;
-			float z = col.contacts[0].point.z;
 			Vector3 position4 = this.locater.position;
-			position4.z = z;
+			position4.z = col.contacts[0].point.z;
 			this.locater.position = position4;
 		}
 	}

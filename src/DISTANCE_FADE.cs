@@ -46,33 +46,29 @@ public class DISTANCE_FADE : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		float num = Vector3.Distance(this.fadecam.position, this.fadeobj.position);
-		this.distance = num;
+		this.distance = Vector3.Distance(this.fadecam.position, this.fadeobj.position);
 		// A distance of exactly 1.5 or 2.5 matches no branch and keeps the previous alpha.
-		if (num > this.to1)
+		if (this.distance > this.to1)
 		{
-			int num2 = 1;
 			Color color = this.fademat.color;
-			color.a = (float)num2;
+			color.a = 1f;
 			this.fademat.color = color;
 		}
-		else if (num < this.to1 && num > this.from1)
+		else if (this.distance < this.to1 && this.distance > this.from1)
 		{
-			this.mapin = num - this.from1;
+			this.mapin = this.distance - this.from1;
 			// Maps 0..1 of the range onto 0..1 alpha. Example: distance 2.0 gives mapin 0.5 and
 			// alpha 0.5.
 			this.pol = (this.mapin - this.from3) / (this.to3 - this.from3) * (this.to2 - this.from2) + this.from2;
-			float num3 = this.pol;
-			Color color2 = this.fademat.color;
-			color2.a = num3;
-			this.fademat.color = color2;
+			Color color = this.fademat.color;
+			color.a = this.pol;
+			this.fademat.color = color;
 		}
-		else if (num < this.from1)
+		else if (this.distance < this.from1)
 		{
-			int num4 = 0;
-			Color color3 = this.fademat.color;
-			color3.a = (float)num4;
-			this.fademat.color = color3;
+			Color color = this.fademat.color;
+			color.a = 0f;
+			this.fademat.color = color;
 		}
 	}
 

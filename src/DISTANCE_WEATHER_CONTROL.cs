@@ -46,20 +46,19 @@ public class DISTANCE_WEATHER_CONTROL : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Vector3.Distance(this.goalpos.position, this.playerpos.position);
-		this.distance = num;
+		this.distance = Vector3.Distance(this.goalpos.position, this.playerpos.position);
 		// Exactly 5 matches no branch and keeps the last value.
-		if (num > this.rangebegin)
+		if (this.distance > this.rangebegin)
 		{
 			this.positionvalue = 1f;
 		}
-		else if (num < this.rangebegin && num > this.rangeend)
+		else if (this.distance < this.rangebegin && this.distance > this.rangeend)
 		{
-			this.mapin = num - this.rangeend;
+			this.mapin = this.distance - this.rangeend;
 			this.pol = (this.mapin - this.from3) / (this.to3 - this.from3) * (this.to2 - this.from2) + this.from2;
 			this.positionvalue = this.pol;
 		}
-		else if (num < this.rangeend)
+		else if (this.distance < this.rangeend)
 		{
 			this.positionvalue = 0f;
 		}

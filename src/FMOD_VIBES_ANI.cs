@@ -357,26 +357,22 @@ public class FMOD_VIBES_ANI : MonoBehaviour
 		// The 0.2 and -0.25 shifts differ by wall direction.
 		if(col.contacts[0].normal == new Vector3(-1, 0 ,0) || col.contacts[0].normal == new Vector3(1, 0, 0))
 		{
-			float nnn = col.contacts[0].point.x;
 			var locaterposx = locater.position;
-			locaterposx.x = nnn;
+			locaterposx.x = col.contacts[0].point.x;
 			locater.position = locaterposx;
-			float nn = col.contacts[0].point.z + 0.2f;
 			var locaterposz = locater.position;
-			locaterposz.z = nn;
+			locaterposz.z = col.contacts[0].point.z + 0.2f;
 			locater.position = locaterposz;
 		}
 		else
 		{
 			if(col.contacts[0].normal == new Vector3(0, 0 ,-1) || col.contacts[0].normal == new Vector3(0, 0, 1))
 			{
-				float vvv = col.contacts[0].point.x - 0.25f;
 				var locaterposx = locater.position;
-				locaterposx.x = vvv;
+				locaterposx.x = col.contacts[0].point.x - 0.25f;
 				locater.position = locaterposx;
-				float ccc = col.contacts[0].point.z;
 				var locaterposz = locater.position;
-				locaterposz.z = ccc;
+				locaterposz.z = col.contacts[0].point.z;
 				locater.position = locaterposz;
 			}
 		}

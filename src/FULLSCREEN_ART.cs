@@ -38,14 +38,12 @@ public class FULLSCREEN_ART : MonoBehaviour
         // instead, so turworldnoff needs at least 12 entries.
         if (GameObject.FindWithTag("CART") == null)
         {
-            GameObject temp = GameObject.FindWithTag("CART_PLACEHOLDER");
-            turworldnoff[10] = temp;
+            turworldnoff[10] = GameObject.FindWithTag("CART_PLACEHOLDER");
 
         }
         if (GameObject.FindWithTag("JANITOR") == null)
         {
-            GameObject temp = GameObject.FindWithTag("JANITOR_PLACEHOLDER");
-            turworldnoff[11] = temp;
+            turworldnoff[11] = GameObject.FindWithTag("JANITOR_PLACEHOLDER");
 
         }
         // it's off and has been toggled

@@ -68,10 +68,6 @@ public class NUMBERS_SPAWNER : MonoBehaviour
             number.name = "THREE";
         else if (i == 2)
             number.name = "EIGHT";
-        // These three steps leave i unchanged, so only a collection moves i forward.
-        int i2 = i;
-        int i3 = (i = ++i);
-        i = i2;
         running = false;
     }
 

@@ -12,25 +12,21 @@ public class NUMBER_DESTROY : MonoBehaviour
         // use x from -2 to 3.9.
         if (gameObject.name == "FIVE")
         {
-            float tmp1 = Mathf.Clamp(transform.position.x, -2, 3.9f);
-            Vector3 tmp2 = transform.position;
-            tmp2.x = tmp1;
-            transform.position = tmp2;
-            float tmp3 = Mathf.Clamp(transform.position.z, -2.4f, 0);
-            Vector3 tmp4 = transform.position;
-            tmp4.z = tmp3;
-            transform.position = tmp4;
+            Vector3 position = transform.position;
+            position.x = Mathf.Clamp(transform.position.x, -2, 3.9f);
+            transform.position = position;
+            position = transform.position;
+            position.z = Mathf.Clamp(transform.position.z, -2.4f, 0);
+            transform.position = position;
         }
         else
         {
-            float tmp5 = Mathf.Clamp(transform.position.x, -2, 3.9f);
-            Vector3 tmp6 = transform.position;
-            tmp6.x = tmp5;
-            transform.position = tmp6;
-            float tmp7 = Mathf.Clamp(transform.position.z, -2.4f, 2.4f);
-            Vector3 tmp8 = transform.position;
-            tmp8.z = tmp7;
-            transform.position = tmp8;
+            Vector3 position = transform.position;
+            position.x = Mathf.Clamp(transform.position.x, -2, 3.9f);
+            transform.position = position;
+            position = transform.position;
+            position.z = Mathf.Clamp(transform.position.z, -2.4f, 2.4f);
+            transform.position = position;
         }
     }
 

@@ -100,10 +100,9 @@ public class OBSTACLE_SCROLL : MonoBehaviour
                 absvalue = Mathf.Abs(posoffset % 60);
                 if (absvalue < 0) absvalue = 0 + absvalue;
                 if (absvalue >= 0) absvalue = 30 - absvalue;
-                float src = absvalue;
                 Vector3 newPosition;
                 newPosition = sphere.transform.position;
-                newPosition.x = src;
+                newPosition.x = absvalue;
                 sphere.transform.position = newPosition;
             }
             else
@@ -112,10 +111,9 @@ public class OBSTACLE_SCROLL : MonoBehaviour
                 absvalue = Mathf.Abs(posoffset % 40);
                 if (absvalue < 0) absvalue = 0 + absvalue;
                 if (absvalue >= 0) absvalue = 20 - absvalue;
-                float src = absvalue;
                 Vector3 newPosition;
                 newPosition = sphere.transform.position;
-                newPosition.x = src;
+                newPosition.x = absvalue;
                 sphere.transform.position = newPosition;
             }
         }

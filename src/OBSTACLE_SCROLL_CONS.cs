@@ -45,10 +45,9 @@ public class OBSTACLE_SCROLL_CONS : MonoBehaviour
 
         if (absvalue < 0) absvalue = 0 + absvalue;
         if (absvalue >= 0) absvalue = 20 - absvalue;
-        float src = absvalue;
         Vector3 newPosition;
         newPosition = sphere.transform.position;
-        newPosition.x = src;
+        newPosition.x = absvalue;
         sphere.transform.position = newPosition;
     }
 

@@ -25,10 +25,9 @@ public class OBSTACLE_SCROLL_PIANO : MonoBehaviour
         float absvalue = Mathf.Abs(posoffset % 60);
         if (absvalue < 0) absvalue = 0 + absvalue;
         if (absvalue >= 0) absvalue = 20 - absvalue;
-        float src = absvalue;
         Vector3 newPosition;
         newPosition = sphere.transform.position;
-        newPosition.x = src;
+        newPosition.x = absvalue;
         sphere.transform.position = newPosition;
     }
 

@@ -202,9 +202,8 @@ public class PLAYER_CYCLE_TO_SHOP : MonoBehaviour
             float absvalue = Mathf.Abs(posoffset % 40);
             if (absvalue < 0) absvalue = 0 + absvalue;
             if (absvalue >= 0) absvalue = 20 - absvalue;
-            float src = absvalue;
             newPosition = sphere.transform.position;
-            newPosition.x = src;
+            newPosition.x = absvalue;
             sphere.transform.position = newPosition;
         }
 

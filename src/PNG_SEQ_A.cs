@@ -63,8 +63,7 @@ public class PNG_SEQ_A : MonoBehaviour
         {
             // Maps counter 0..209 onto 0..7 for the sound parameter, and InverseLerp clamps
             // anything above 209 to 7. Example: frame 105 gives about 3.52.
-            float ans = Mathf.Lerp(0f, 7f, Mathf.InverseLerp(0f, 209f, frameCounter));
-            FMODsound.teleport_seek = ans;
+            FMODsound.teleport_seek = Mathf.Lerp(0f, 7f, Mathf.InverseLerp(0f, 209f, frameCounter));
             frameCounter += 1;
             texture = (Texture)Resources.Load(baseName + frameCounter.ToString("D4"));
         }//end 1 if

@@ -35,9 +35,8 @@ public class SHUFFLE_BAG_CODE : MonoBehaviour
         else
         {
             MonoBehaviour.print(this.arr1);
-            int seedVariable1 = 1;
             // Reseeding with 1 every frame makes the draw order the same on every run.
-            UnityEngine.Random.seed = seedVariable1;
+            UnityEngine.Random.seed = 1;
             // The integer Range excludes its upper end, so the index is always a valid position in
             // the current array.
             int generateRandom1 = UnityEngine.Random.Range(0, this.arr1.length);

@@ -32,14 +32,12 @@ public class GRAVES_SCRIPT : MonoBehaviour
         int z = UnityScript.Lang.UnityBuiltins.parseInt(nn[1]);
         // Simplifies to 3x+2z+9, so "1:2" gives 16.
         float total = x*2+z*3+x+4-z+5;
-        int ntotal = (int)total;
         // This sets Unity's shared random state, so later Random calls elsewhere follow this seed
         // as well.
-        Random.seed = ntotal;
+        Random.seed = (int)total;
         // The second seed is always between 1 and 100, so at most 100 different layouts exist.
-        int xx = 1+Random.Range(0,100);
 
-        Random.seed = xx;
+        Random.seed = 1+Random.Range(0,100);
         
         for (int y = 0; y < 24; y++)
         {
