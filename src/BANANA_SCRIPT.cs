@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Moves the companion on the XZ plane from the same axes the player uses, and steps its sprite

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Swaps the bed picture once after the static bed_death flag is raised.

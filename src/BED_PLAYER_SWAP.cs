@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Shows the bed in use while the player is in bed and still needs the combination. Also reports

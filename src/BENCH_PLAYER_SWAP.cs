@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Shows the sat-on picture for whichever bench PLAYER_SCRIPT names as current.

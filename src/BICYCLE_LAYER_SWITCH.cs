@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Puts this object on layer 10 when the player is above the z threshold and on layer 8 when below.

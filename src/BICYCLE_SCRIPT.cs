@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Any collider entering or leaving sets the static inrange, with no filter on the object.

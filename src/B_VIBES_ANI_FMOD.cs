@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Bump effect: on contact it plays an FMOD bang chosen by object name, positions the _VIBES

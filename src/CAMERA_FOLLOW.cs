@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Keeps the target at the viewport centre with SmoothDamp. For x below 0 it follows only

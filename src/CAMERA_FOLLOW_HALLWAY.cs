@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 /// <summary>
 /// Follows only while target x is at or below 0, and then only along the hallway, horizontally. For

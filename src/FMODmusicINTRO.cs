@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -35,7 +34,7 @@ public class FMODmusicINTRO : MonoBehaviour
 		SoundController = GameObject.FindWithTag("FMOD_SOUND_CONTROL");
 		if (SoundController == null)
 		{
-			Debug.LogError(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("FMODsystem for ", this), " on "), transform.name), " not found!"));
+			Debug.LogError("FMODsystem for " + this + " on " + transform.name + " not found!");
 			UnityEngine.Object.Destroy(this);
 			return;
 		}
@@ -92,7 +91,7 @@ public class FMODmusicINTRO : MonoBehaviour
 	{
 		if (result != 0)
 		{
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("FMOD error! ", result), " - "), FMOD.Error.String(result)), " on Object "), gameObject.name));
+			Debug.Log("FMOD error! " + result + " - " + FMOD.Error.String(result) + " on Object " + gameObject.name);
 		}
 	}
 

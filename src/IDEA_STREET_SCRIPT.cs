@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public partial class IDEA_STREET_SCRIPT : MonoBehaviour {
@@ -89,7 +88,7 @@ public partial class IDEA_STREET_SCRIPT : MonoBehaviour {
 			IDEA_SYMBOL_SPAWNER.textcounter = SPEED_CONTROL.counter;
 			int i = SPEED_CONTROL.counter - 1;
 			string si = i.ToString();
-			string n = RuntimeServices.op_Addition("IDEA_SYMBOL", si);
+			string n = "IDEA_SYMBOL" + si;
 			// Destroys every object with that tag, this symbol included. An empty result skips the
 			// loop.
 			GameObject[] myTag = GameObject.FindGameObjectsWithTag(n);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public partial class IDEA_SYMBOL_SPAWNER : MonoBehaviour {
@@ -36,10 +35,10 @@ public partial class IDEA_SYMBOL_SPAWNER : MonoBehaviour {
 			GameObject clone = (GameObject)(UnityEngine.Object.Instantiate(ideaprefab, startpos, Quaternion.Euler(0f, 180f, 0f)));
 			clone.transform.parent = parent.transform;
 			string ci = textcounter.ToString();
-			clone.name = RuntimeServices.op_Addition("idea_symbol", ci);
+			clone.name = "idea_symbol" + ci;
 			// Assigning a tag that is not defined in the project's tag list throws, so
 			// IDEA_SYMBOL1 to 4 and IDEATEXT1 to 4 must exist.
-			clone.tag = RuntimeServices.op_Addition("IDEA_SYMBOL", ci);
+			clone.tag = "IDEA_SYMBOL" + ci;
 			if (textcounter == 1) {
 				GameObject ideatext1 = (GameObject)(UnityEngine.Object.Instantiate(textprefab1, startpos, Quaternion.Euler(0f, 180f, 0f)));
 				ideatext1.name = "FIRST_GEAR_TEXT";

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public partial class JANITOR_LEVER_POS : MonoBehaviour {

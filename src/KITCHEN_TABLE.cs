@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public partial class KITCHEN_TABLE : MonoBehaviour {

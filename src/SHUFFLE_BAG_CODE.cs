@@ -1,7 +1,6 @@
 using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class SHUFFLE_BAG_CODE : MonoBehaviour
@@ -62,7 +61,7 @@ public class SHUFFLE_BAG_CODE : MonoBehaviour
                 valueAtpos_anon1 = 1;
             }
             MonoBehaviour.print(valueAtpos_anon1);
-            MonoBehaviour.print(RuntimeServices.op_Addition("bingo", this.arr1[generateRandom1]));
+            MonoBehaviour.print("bingo" + this.arr1[generateRandom1]);
             this.arr1.RemoveAt(generateRandom1);
             int dlength = this.arr1.length;
             if (dlength == 0)

@@ -8,22 +8,6 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        /// <summary>UnityScript's "+" when either side is a string: both sides as text.</summary>
-        public static string op_Addition(string lhs, object rhs)
-        {
-            return lhs + Convert.ToString(rhs, CultureInfo.InvariantCulture);
-        }
-
-        public static string op_Addition(object lhs, string rhs)
-        {
-            return Convert.ToString(lhs, CultureInfo.InvariantCulture) + rhs;
-        }
-
-        public static string op_Addition(string lhs, string rhs)
-        {
-            return lhs + rhs;
-        }
-
         /// <summary>UnityScript's "==": numbers compare by value whatever their boxed type.</summary>
         public static bool EqualityOperator(object lhs, object rhs)
         {
