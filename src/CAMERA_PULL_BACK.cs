@@ -30,7 +30,7 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
     private bool wind_once;
     private bool wind_end_once;
     public CAMERA_PULL_BACK() {
-          this.entrance_pos = new Vector3((0f - 5f),0f,0f);
+          this.entrance_pos = new Vector3(-5f,0f,0f);
           this.CAMrangeend = 4f;
           this.CAMrangebegin = 15f;
           this.CAMfrom2 = 13.5f;

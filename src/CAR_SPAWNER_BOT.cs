@@ -35,7 +35,7 @@ public class CAR_SPAWNER_BOT : MonoBehaviour {
     }
     public virtual IEnumerator spawn() {
           this.running = true;
-          float startX = (0 - 30);
+          float startX = -30;
           Vector3 spawnerPos = this.transform.position;
           // Bottom-lane cars start at x = -30 on this spawner's y and z.
           this.startpos = new Vector3(startX,spawnerPos.y,spawnerPos.z);

@@ -40,7 +40,7 @@ public class CAR_SPAWNER_TOP : MonoBehaviour {
     public virtual IEnumerator spawn() {
           this.running = true;
           // Top-lane cars start at x = +30, mirroring the bottom lane.
-          float startX = 0 + 30;
+          float startX = 30;
           Vector3 spawnerPos = this.transform.position;
           this.startpos = new Vector3(startX,spawnerPos.y,spawnerPos.z);
           // Counting stops just past pianorandomn, so the piano appears only once per scene load.
@@ -49,7 +49,7 @@ public class CAR_SPAWNER_TOP : MonoBehaviour {
           }
           if (this.counter == this.pianorandomn && Application.loadedLevelName == "CYCLING_AFTER_THIEF") {
                 // The piano spawns at a fixed position, not at startpos.
-                this.car = (GameObject)Object.Instantiate(this.piano_prefab, new Vector3(0f,1f,0 - 0.25f), Quaternion.Euler(0f,180f,0f));
+                this.car = (GameObject)Object.Instantiate(this.piano_prefab, new Vector3(0f,1f,-0.25f), Quaternion.Euler(0f,180f,0f));
           }
           else {
                 this.Shuffle(true);

@@ -79,9 +79,7 @@ public class CIRCUIT_DOOR : MonoBehaviour {
           }
     }
     public virtual void OnTriggerEnter(Collider col) {
-          string colliderName;
-          Transform colliderTransform = col.transform;
-          colliderName = colliderTransform.name;
+          string colliderName = col.transform.name;
           // The player only opens the door on foot, not on the bike.
           if (colliderName == "PLAYER" && !MASTER_CONTROL.onbike) {
                 this.open = true;
@@ -90,9 +88,7 @@ public class CIRCUIT_DOOR : MonoBehaviour {
           }
     }
     public virtual void OnTriggerExit(Collider col) {
-          string colliderName;
-          Transform colliderTransform = col.transform;
-          colliderName = colliderTransform.name;
+          string colliderName = col.transform.name;
           // Closes only if this trigger opened it, so leaving after entering on the bike does
           // nothing.
           if (colliderName == "PLAYER" && CIRCUIT_DOOR.circuitopen) {
