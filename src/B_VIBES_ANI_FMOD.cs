@@ -389,23 +389,23 @@ public class B_VIBES_ANI_FMOD : MonoBehaviour
         // it where it was.
         if (col.contacts[0].normal == new Vector3(-1, 0, 0) || col.contacts[0].normal == new Vector3(1, 0, 0))
         {
-            Vector3 va = locater.position;
-            va.x = col.contacts[0].point.x;
-            locater.position = va;
-            Vector3 vu = locater.position;
-            vu.z = col.contacts[0].point.z + 0.2f;
-            locater.position = vu;
+            Vector3 position = locater.position;
+            position.x = col.contacts[0].point.x;
+            locater.position = position;
+            position = locater.position;
+            position.z = col.contacts[0].point.z + 0.2f;
+            locater.position = position;
         }
         else
         {
             if (col.contacts[0].normal == new Vector3(0, 0, -1) || col.contacts[0].normal == new Vector3(0, 0, 1))
             {
-                Vector3 vb = locater.position;
-                vb.x = col.contacts[0].point.x - 0.25f;
-                locater.position = vb;
-                Vector3 vy = locater.position;
-                vy.z = col.contacts[0].point.z;
-                locater.position = vy;
+                Vector3 position = locater.position;
+                position.x = col.contacts[0].point.x - 0.25f;
+                locater.position = position;
+                position = locater.position;
+                position.z = col.contacts[0].point.z;
+                locater.position = position;
             }
         }
     }

@@ -8,7 +8,7 @@ public class CREDITS_ROLL : MonoBehaviour
 
 	private float speedcontrol;
 
-	private float ga;
+	private float rolled;
 
 	[NonSerialized]
 	public static bool roll;
@@ -28,10 +28,10 @@ public class CREDITS_ROLL : MonoBehaviour
 	{
 		if (roll)
 		{
-			// ga grows by 0.0125 per second, so the offset falls from 1 to 0 in 80 seconds.
-			ga += CreditSpeed * Time.deltaTime / 10;
-			// ga is never reset or clamped, so the offset keeps decreasing while roll is true.
-			float offset = 1 - ga;
+			// rolled grows by 0.0125 per second, so the offset falls from 1 to 0 in 80 seconds.
+			rolled += CreditSpeed * Time.deltaTime / 10;
+			// rolled is never reset or clamped, so the offset keeps decreasing while roll is true.
+			float offset = 1 - rolled;
 			renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, offset));
 		}
 	}

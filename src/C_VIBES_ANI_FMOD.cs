@@ -410,18 +410,18 @@ public class C_VIBES_ANI_FMOD : MonoBehaviour
 			Vector3 position = this.locater.position;
 			position.x = col.contacts[0].point.x;
 			this.locater.position = position;
-			Vector3 position2 = this.locater.position;
-			position2.z = col.contacts[0].point.z + 0.2f;
-			this.locater.position = position2;
+			position = this.locater.position;
+			position.z = col.contacts[0].point.z + 0.2f;
+			this.locater.position = position;
 		}
 		else if (col.contacts[0].normal == new Vector3(0f, 0f, -1f) || col.contacts[0].normal == new Vector3(0f, 0f, 1f))
 		{
-			Vector3 position3 = this.locater.position;
-			position3.x = col.contacts[0].point.x - 0.25f;
-			this.locater.position = position3;
-			Vector3 position4 = this.locater.position;
-			position4.z = col.contacts[0].point.z;
-			this.locater.position = position4;
+			Vector3 position = this.locater.position;
+			position.x = col.contacts[0].point.x - 0.25f;
+			this.locater.position = position;
+			position = this.locater.position;
+			position.z = col.contacts[0].point.z;
+			this.locater.position = position;
 		}
 	}
 

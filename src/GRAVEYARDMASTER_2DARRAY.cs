@@ -67,7 +67,7 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
     /// Indexes match no fixed tile; a slot only holds whatever clone was placed into it last.
     /// </summary>
     public GameObject[] clone = new GameObject[25];
-    private int oo = 0;
+    private int cloneindex = 0;
     private int pp = 0;
     private string partA;
     private string partB;
@@ -111,11 +111,11 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
         else
         ypos = 0;
         // Position is x*10 and y*7, for example tile (1,-2) lands at (10, 0.25, -14).
-        clone[oo] = (GameObject)Instantiate (prefabenterance, new Vector3 (combinetiles[v].x*10, ypos, combinetiles[v].y*7), Quaternion.Euler (0, 180, 0));
+        clone[cloneindex] = (GameObject)Instantiate (prefabenterance, new Vector3 (combinetiles[v].x*10, ypos, combinetiles[v].y*7), Quaternion.Euler (0, 180, 0));
         partA = combinetiles[v].x.ToString();
         partB = combinetiles[v].y.ToString();
-        clone[oo].name = partA + ":" + partB;  //Can check 2darray-tiles name to check which clone is tied to which 2da tile
-        oo++;
+        clone[cloneindex].name = partA + ":" + partB;  //Can check 2darray-tiles name to check which clone is tied to which 2da tile
+        cloneindex++;
         }
         
     //RANDOM EDGE GRAVES
@@ -124,11 +124,11 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
         ypos = 0.25f;
         else
         ypos = 0;
-        clone[oo] = (GameObject)Instantiate (prefabrandomedge, new Vector3 (combinetiles[v].x*10, ypos, combinetiles[v].y*7), Quaternion.Euler (0, 180, 0));
+        clone[cloneindex] = (GameObject)Instantiate (prefabrandomedge, new Vector3 (combinetiles[v].x*10, ypos, combinetiles[v].y*7), Quaternion.Euler (0, 180, 0));
         partA = combinetiles[v].x.ToString();
         partB = combinetiles[v].y.ToString();
-        clone[oo].name = partA + ":" + partB;
-        oo++;
+        clone[cloneindex].name = partA + ":" + partB;
+        cloneindex++;
         }
         
         // INSTANCIATES RANDOM GRAVES EVERYWHERE ELSE
@@ -137,15 +137,15 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
         ypos = 0.25f;
         else
         ypos = 0;
-        clone[oo] = (GameObject)Instantiate (prefabrandom, new Vector3 (combinetiles[v].x*10, ypos, combinetiles[v].y*7), Quaternion.Euler (0, 180, 0));
+        clone[cloneindex] = (GameObject)Instantiate (prefabrandom, new Vector3 (combinetiles[v].x*10, ypos, combinetiles[v].y*7), Quaternion.Euler (0, 180, 0));
         partA = combinetiles[v].x.ToString();
         partB = combinetiles[v].y.ToString();
-        clone[oo].name = partA + ":" + partB;
-        oo++;
+        clone[cloneindex].name = partA + ":" + partB;
+        cloneindex++;
         }
     }
-    // Resetting oo lets the next full build start filling clone from index 0 again.
-    oo = 0;
+    // Resetting cloneindex lets the next full build start filling clone from index 0 again.
+    cloneindex = 0;
     for (var k = 0; k < gridsize; k++) {
        oldgrid[k] = combinetiles[k];
     }  

@@ -1305,8 +1305,8 @@ public class PLAYER_SCRIPT : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		// A spawned neighbour is detected through the ANGRY_NEIGHBOUR tag, which blocks a second
 		// Fire1 spawn in Update.
-		GameObject _Copy = (GameObject)Instantiate(angry_prefab, new UnityEngine.Vector3(0.8f, 1, 0.5f), UnityEngine.Quaternion.Euler(0, 180, 0));
-		_Copy.name = "ANGRY_NEIGHBOUR";
+		GameObject angry = (GameObject)Instantiate(angry_prefab, new UnityEngine.Vector3(0.8f, 1, 0.5f), UnityEngine.Quaternion.Euler(0, 180, 0));
+		angry.name = "ANGRY_NEIGHBOUR";
 		GameObject angryneigh = GameObject.FindWithTag("ANGRY_NEIGHBOUR");
 		angryneigh.animation.Play("ANGRY_NEIGHBOUR_ANI");
 		yield return new WaitForSeconds(0.25f);
@@ -1325,14 +1325,14 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	/// </summary>
 	public IEnumerator shopintroani ()
 	{
-		GameObject ho = GameObject.FindWithTag("WALL_LEFT");
-		ho.SetActive(false);
+		GameObject wallLeft = GameObject.FindWithTag("WALL_LEFT");
+		wallLeft.SetActive(false);
 		FMODsound.bikespeed = 0.35f;
 		FMODsound.cycling_on = true;
 		GameObject.FindWithTag("PLAYER_PARENT").animation.Play("OUTSIDE_SHOP_INTRO");
 		yield return new WaitForSeconds(1.075f);
 		lastmove = "right";
-		ho.SetActive(true);
+		wallLeft.SetActive(true);
 		introplaying = false;
 		MASTER_CONTROL.outsideshoparrived = true;
 		GameObject.FindWithTag("PLAYER").transform.parent = null;
@@ -1341,14 +1341,14 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	
 	public IEnumerator GMintroani ()
 	{
-		GameObject ho = GameObject.FindWithTag("WALL_LEFT");
-		ho.SetActive(false);
+		GameObject wallLeft = GameObject.FindWithTag("WALL_LEFT");
+		wallLeft.SetActive(false);
 		FMODsound.bikespeed = 0.35f;
 		FMODsound.oldbike_cycling_on = true;
 		GameObject.FindWithTag("PLAYER_PARENT").animation.Play("OUTSIDE_SHOP_INTRO");
 		yield return new WaitForSeconds(1.075f);
 		lastmove = "right";
-		ho.SetActive(true);
+		wallLeft.SetActive(true);
 		introplaying = false;
 		MASTER_CONTROL.outsideGMarrived = true;
 		GameObject.FindWithTag("PLAYER").transform.parent = null;
@@ -1363,8 +1363,8 @@ public class PLAYER_SCRIPT : MonoBehaviour
 	{
 		yield return new WaitForSeconds(4);
 		nightmarebegin = true;
-		GameObject DOT = (GameObject)Instantiate(dot_prefab, new UnityEngine.Vector3(1, 1, -1.75f), UnityEngine.Quaternion.Euler(0, 180, 0));
-		DOT.name = "DOT_OF_DEATH";
+		GameObject dot = (GameObject)Instantiate(dot_prefab, new UnityEngine.Vector3(1, 1, -1.75f), UnityEngine.Quaternion.Euler(0, 180, 0));
+		dot.name = "DOT_OF_DEATH";
 	}
 	
 	/// <summary>

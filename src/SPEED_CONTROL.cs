@@ -51,20 +51,18 @@ public class SPEED_CONTROL : MonoBehaviour {
 			
 			//Determines which level has been loaded, and repositions the idea symbol spawner.
 			if (Application.loadedLevelName=="CYCLING_TO_SHOP"){
-				float a=-0.25f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
 				// Only the spawner's z is moved. x and y are kept.
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				spawnerPos.z= -0.25f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.bikespeed=0.35f;
 				FMODsound.stranger_bikespeed=0.35f;
 			}
 			
 			else if (Application.loadedLevelName=="CYCLING_AFTER_THIEF"){
-				float a=-0.25f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= -0.25f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.oldbikespeed=0.35f;
 				FMODsound.stranger_newbikespeed=0.35f;
 			}
@@ -81,19 +79,17 @@ public class SPEED_CONTROL : MonoBehaviour {
 			PLAYER_CYCLE_TO_SHOP.framerate=0.075f;
 			StartCoroutine(newspeed2());
 			if (Application.loadedLevelName=="CYCLING_TO_SHOP"){
-				float a=-3.75f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= -3.75f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.bikespeed=0.4f;
 				FMODsound.stranger_bikespeed=0.4f;
 			}
 			
 			else if (Application.loadedLevelName=="CYCLING_AFTER_THIEF"){
-				float a=2.75f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= 2.75f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.oldbikespeed=0.4f;
 				FMODsound.stranger_newbikespeed=0.4f;
 			}
@@ -108,19 +104,17 @@ public class SPEED_CONTROL : MonoBehaviour {
 			PLAYER_CYCLE_TO_SHOP.framerate=0.05f;
 			StartCoroutine(newspeed3());
 			if (Application.loadedLevelName=="CYCLING_TO_SHOP"){
-				float a=-0.25f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= -0.25f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.bikespeed=0.45f;
 				FMODsound.stranger_bikespeed=0.45f;
 			}
 			
 			else if (Application.loadedLevelName=="CYCLING_AFTER_THIEF"){
-				float a=-3.75f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= -3.75f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.oldbikespeed=0.45f;
 				FMODsound.stranger_newbikespeed=0.45f;
 			}
@@ -135,19 +129,17 @@ public class SPEED_CONTROL : MonoBehaviour {
 			PLAYER_CYCLE_TO_SHOP.framerate=0.025f;
 			StartCoroutine(newspeed4());
 			if (Application.loadedLevelName=="CYCLING_TO_SHOP"){
-				float a=1.55f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= 1.55f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				FMODsound.bikespeed=0.5f;
 				FMODsound.stranger_bikespeed=0.5f;
 			}
 			
 			else if (Application.loadedLevelName=="CYCLING_AFTER_THIEF"){
-				float a=1.55f;
-				Vector3 b= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
-				b.z= a;
-				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=b;
+				Vector3 spawnerPos= GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position;
+				spawnerPos.z= 1.55f;
+				GameObject.FindWithTag("IDEA_SYMBOL_SPAWNER1").transform.position=spawnerPos;
 				// Here the old bike sound stays at 0.45, while the stranger's sound goes up to
 				// 0.5.
 				FMODsound.oldbikespeed=0.45f;
