@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 10: the cycling chase.</summary>
+    /// <summary>The cycling chase.</summary>
     public class CyclingTests : GameTest
     {
         /// <summary>A scrolling obstacle prefab: it moves its own transform.</summary>

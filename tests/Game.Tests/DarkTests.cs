@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 11 and 12: the nightmare combination, finding things with the eyes closed.</summary>
+    /// <summary>The nightmare combination, finding things with the eyes closed.</summary>
     public class DarkTests : GameTest
     {
         static Texture[] Ripple()

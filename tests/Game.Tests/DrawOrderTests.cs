@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 15: draw order.</summary>
+    /// <summary>Draw order.</summary>
     public class DrawOrderTests : GameTest
     {
         [Fact]

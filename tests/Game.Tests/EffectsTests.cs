@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 16: sprite and material effects, the creatures.</summary>
+    /// <summary>Sprite and material effects, the creatures.</summary>
     public class EffectsTests : GameTest
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 14: the gallery, the installation and the ending.</summary>
+    /// <summary>The gallery, the installation and the ending.</summary>
     public class GalleryTests : GameTest
     {
         static readonly string[] Benches = { "BENCH_UP_DALI", "BENCH_DOWN_PICASSO", "BENCH_LEFT_POLLOCK", "BENCH_DOWN_STARRY", "BENCH_UP_WARHOL" };

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 13: the graveyard.</summary>
+    /// <summary>The graveyard.</summary>
     public class GraveyardTests : GameTest
     {
         static Material[] Materials(string name, int count)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 5 to 8: player and camera, story state, doors, the hallway breaker.</summary>
+    /// <summary>Player and camera, story state, doors, the hallway breaker.</summary>
     public class PlayerTests : GameTest
     {
         /// <summary>Holds the axes for the given time and returns the sprite rows shown once the

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 2, 3 and 4: the sound system and effects, room sounds, music cues.</summary>
+    /// <summary>The sound system and effects, room sounds, music cues.</summary>
     public class SoundTests : GameTest
     {
         static GameObject Player(Vector3 position)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 1: start, title and character choice, through the start program's scenes.</summary>
+    /// <summary>Start, title and character choice, through the start program's scenes.</summary>
     public class StartTests : GameTest
     {
         public StartTests()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 9: dialogue bubbles.</summary>
+    /// <summary>Dialogue bubbles.</summary>
     public class TextTests : GameTest
     {
         static TEXT_CONTROL Hotspot(string name, Vector3 position)
