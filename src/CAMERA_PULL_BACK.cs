@@ -90,11 +90,11 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
           if (!MASTER_CONTROL.grass_is_green) {
                 // Wind runs 0 to 1 over the full size range, but only up to 0.3 once
                 // grass_is_green is set.
-                this.wind_map = Mathf.Lerp(0f,1f,Mathf.InverseLerp(3.68f,13.5f,this.CAMposvalue));
+                this.wind_map = Mathf.Lerp(0f,1f,Mathf.InverseLerp(this.CAMto2,this.CAMfrom2,this.CAMposvalue));
           }
           else {
                 if (MASTER_CONTROL.grass_is_green) {
-                      this.wind_map = Mathf.Lerp(0f,0.3f,Mathf.InverseLerp(3.68f,13.5f,this.CAMposvalue));
+                      this.wind_map = Mathf.Lerp(0f,0.3f,Mathf.InverseLerp(this.CAMto2,this.CAMfrom2,this.CAMposvalue));
                 }
           }
           if (this.wind_map <= 0) {
@@ -117,7 +117,7 @@ public class CAMERA_PULL_BACK : MonoBehaviour {
           }
           // Footsteps fade from 0.5 to silent as size grows, reaching 0 at size 12, before the
           // 13.5 maximum.
-          this.footsteps_map = Mathf.Lerp(0.5f,0f,Mathf.InverseLerp(3.68f,12f,this.CAMposvalue));
+          this.footsteps_map = Mathf.Lerp(0.5f,0f,Mathf.InverseLerp(this.CAMto2,12f,this.CAMposvalue));
           this.targetScript.volume = this.footsteps_map;
           // Assumes at least 7 cameras are assigned; fewer throws on indexing.
           for(index = 0; index < 7; index++) {

@@ -334,7 +334,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			RAINposvalue = RAINfrom2;
 		}
 		// Maps alpha 0 to 0.2 onto rain strength 0 to 1.
-		float rainStrength = Mathf.Lerp(0f, 1f, Mathf.InverseLerp(0f, 0.2f, RAINposvalue));
+		float rainStrength = Mathf.Lerp(0f, 1f, Mathf.InverseLerp(RAINto2, RAINfrom2, RAINposvalue));
 		if (!MASTER_CONTROL.grass_is_green)
 		{
 			if (!(rainStrength <= 0))
@@ -385,7 +385,7 @@ public class CONTROL_RAINGRASS : MonoBehaviour
 			rainColor.a = RAINposvalue;
 			renderer.sharedMaterial.color = rainColor;
 			// Full lighting value 1 gives tint 0.6, the darkest.
-			dark_map = Mathf.Lerp(1f, 0.6f, Mathf.InverseLerp(0f, 1f, LIGHTINGposvalue));
+			dark_map = Mathf.Lerp(1f, 0.6f, Mathf.InverseLerp(LIGHTINGto2, LIGHTINGfrom2, LIGHTINGposvalue));
 			// Before lighting_pos.x the tint follows distance. Past it, the tint uses dark_map2,
 			// which stays at 0.6 until brighten fades it to 1. At exactly lighting_pos.x nothing
 			// is applied.

@@ -19,7 +19,6 @@ public class SHUFFLE_BAG_CODE : MonoBehaviour
         this.from1 = 1;
         this.to1 = 5;
         this.once = true;
-        return;
     }
 
     /// <summary>
@@ -39,37 +38,35 @@ public class SHUFFLE_BAG_CODE : MonoBehaviour
             // The integer Range excludes its upper end, so the index is always a valid position in
             // the current array.
             int generateRandom1 = UnityEngine.Random.Range(0, this.arr1.length);
-            float valueAtpos_anon1 = 0f;
+            float valueAtPos = 0f;
             if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 1))
             {
-                valueAtpos_anon1 = 0.9f;
+                valueAtPos = 0.9f;
             }
             if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 2))
             {
-                valueAtpos_anon1 = 0.925f;
+                valueAtPos = 0.925f;
             }
             if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 3))
             {
-                valueAtpos_anon1 = 0.95f;
+                valueAtPos = 0.95f;
             }
             if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 4))
             {
-                valueAtpos_anon1 = 0.975f;
+                valueAtPos = 0.975f;
             }
             if (RuntimeServices.EqualityOperator(this.arr1[generateRandom1], 5))
             {
-                valueAtpos_anon1 = 1;
+                valueAtPos = 1;
             }
-            MonoBehaviour.print(valueAtpos_anon1);
+            MonoBehaviour.print(valueAtPos);
             MonoBehaviour.print("bingo" + this.arr1[generateRandom1]);
             this.arr1.RemoveAt(generateRandom1);
-            int dlength = this.arr1.length;
-            if (dlength == 0)
+            if (this.arr1.length == 0)
             {
                 this.once = false;
             }
         }
-        return;
     }
 
     /// <summary>
@@ -81,6 +78,5 @@ public class SHUFFLE_BAG_CODE : MonoBehaviour
         {
             this.arr1.Push(i);
         }
-        return;
     }
 }
