@@ -234,8 +234,8 @@ public class GRAVEYARDMASTER_2DARRAY : MonoBehaviour
                 
                     // Finds by name in the scene, so two objects with the same "x:y" name could
                     // return the wrong one.
-                    var arider = GameObject.Find(clone[g].name);
-                    Destroy(arider);
+                    var oldtile = GameObject.Find(clone[g].name);
+                    Destroy(oldtile);
                     clone[g] = new GameObject("slot" + g);
                     clone[g].tag = "slot";
                     } // DESTROYS CLONE[ARRAY INT] CORRESPONDING TO UN-REMAINING NUMBERS IN OLDGRID LIST
